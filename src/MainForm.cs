@@ -394,7 +394,7 @@ namespace f_footmark
 			try
 			{
 				this.SuspendLayout();
-				this.Text = "f_footmark_by_qualalia";
+				this.Text = Program.APP_NAME;
 
 				// Attached before anything reads this.Handle, so hMainForm is set on the first
 				// creation. MenuItemProc posts help requests to hMainForm.
@@ -585,7 +585,7 @@ namespace f_footmark
 					// as this form's own title. If the title changes on either side, this lookup
 					// and the wParam 20000 polling in WndProc find nothing.
 					IntPtr pMainForm = clsWinAPI.FindWindowEx(IntPtr.Zero, IntPtr.Zero, null, 
-									"f_footmark64_by_qualalia");
+									Program.APP_NAME_64);
 					if(pMainForm.ToInt32() > 0)
 					{
 						// 90000 is also the id this form's WndProc treats as an exit request.
@@ -887,7 +887,7 @@ namespace f_footmark
 							//   目印としてウインドウタイトルを確認する
 							//
 							// **************************************************************
-							IntPtr pX64MainForm = clsWinAPI.FindWindowEx(IntPtr.Zero, IntPtr.Zero, null, "f_footmark64_by_qualalia");
+							IntPtr pX64MainForm = clsWinAPI.FindWindowEx(IntPtr.Zero, IntPtr.Zero, null, Program.APP_NAME_64);
 
 							if(pX64MainForm.ToInt32() > 0)
 							{

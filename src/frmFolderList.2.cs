@@ -282,7 +282,7 @@ namespace f_footmark
                             // メインフォームのハンドル取得
                             if (Program.b64bitOs)
                             {
-                                hMainform64bit = clsWinAPI.FindWindowEx(IntPtr.Zero, IntPtr.Zero, null, "f_footmark64_by_qualalia");
+                                hMainform64bit = clsWinAPI.FindWindowEx(IntPtr.Zero, IntPtr.Zero, null, Program.APP_NAME_64);
                             }
                         }
 

@@ -34,11 +34,11 @@ namespace f_footmark
                         int nValue;
                         if (bGetUrl)
                         {
-                            nValue = (int)Program.GetFileNameFromUrlRule.Use;
+                            nValue = Program.GET_URL_YES;
                         }
                         else
                         {
-                            nValue = (int)Program.GetFileNameFromUrlRule.NotUse;
+                            nValue = Program.GET_URL_NO;
                         }
 
                         // When the value is unchanged, the open lists are not flagged and no
@@ -62,7 +62,7 @@ namespace f_footmark
                         }
                         // The message is posted, so the list state is redrawn later on the UI
                         // thread instead of inside this call.
-                        clsWinAPI.PostMessage(Program.hFolderList, clsWinAPI.WM_COMMAND, (UInt32)Program.COpenFolderDialog.DialogUpdateMode.FolderListState, 0);
+                        clsWinAPI.PostMessage(Program.hFolderList, clsWinAPI.WM_COMMAND, (UInt32)IDM_SETTING, 0);
 
                         break;
                     }
@@ -296,31 +296,31 @@ namespace f_footmark
                 {
                     switch (i)
                     {
-                        case (int)MainForm.IconFolderIndex.White:
+                        case Program.FOLDER_ICON_WHITE:
                             iconSmall = MainResource.IconFolderWhite_16;
                             iconLarge = MainResource.IconFolderWhite;
                             break;
-                        case (int)MainForm.IconFolderIndex.Blue:
+                        case Program.FOLDER_ICON_BLUE:
                             iconSmall = MainResource.IconFolderBlue_16;
                             iconLarge = MainResource.IconFolderBlue;
                             break;
-                        case (int)MainForm.IconFolderIndex.Cyan:
+                        case Program.FOLDER_ICON_CYAN:
                             iconSmall = MainResource.IconFolderCyan_16;
                             iconLarge = MainResource.IconFolderCyan;
                             break;
-                        case (int)MainForm.IconFolderIndex.Green:
+                        case Program.FOLDER_ICON_GREEN:
                             iconSmall = MainResource.IconFolderGreen_16;
                             iconLarge = MainResource.IconFolderGreen;
                             break;
-                        case (int)MainForm.IconFolderIndex.Magenta:
+                        case Program.FOLDER_ICON_MAGENTA:
                             iconSmall = MainResource.IconFolderMagenta_16;
                             iconLarge = MainResource.IconFolderMagenta;
                             break;
-                        case (int)MainForm.IconFolderIndex.Purple:
+                        case Program.FOLDER_ICON_PURPLE:
                             iconSmall = MainResource.IconFolderPurple_16;
                             iconLarge = MainResource.IconFolderPurple;
                             break;
-                        case (int)MainForm.IconFolderIndex.Red:
+                        case Program.FOLDER_ICON_RED:
                             iconSmall = MainResource.IconFolderRed_16;
                             iconLarge = MainResource.IconFolderRed;
                             break;
@@ -427,7 +427,7 @@ namespace f_footmark
                 {
                     switch (j)
                     {
-                        case (int)MainForm.FavariteIconIndex.Yellow:
+                        case Program.FAVORITE_ICON_YELLOW:
                             // Windows 2000 gets its own yellow favorite icon.
                             if (Program.nOsVersion == clsWinAPI.OsVersion.m2000)
                             {
@@ -440,31 +440,31 @@ namespace f_footmark
                                 iconLarge = MainResource.IconFavoriteFolderYellow;
                             }
                             break;
-                        case (int)MainForm.FavariteIconIndex.White:
+                        case Program.FAVORITE_ICON_WHITE:
                             iconSmall = MainResource.IconFavoriteFolderWhite_16;
                             iconLarge = MainResource.IconFavoriteFolderWhite;
                             break;
-                        case (int)MainForm.FavariteIconIndex.Blue:
+                        case Program.FAVORITE_ICON_BLUE:
                             iconSmall = MainResource.IconFavoriteFolderBlue_16;
                             iconLarge = MainResource.IconFavoriteFolderBlue;
                             break;
-                        case (int)MainForm.FavariteIconIndex.Cyan:
+                        case Program.FAVORITE_ICON_CYAN:
                             iconSmall = MainResource.IconFavoriteFolderCyan_16;
                             iconLarge = MainResource.IconFavoriteFolderCyan;
                             break;
-                        case (int)MainForm.FavariteIconIndex.Green:
+                        case Program.FAVORITE_ICON_GREEN:
                             iconSmall = MainResource.IconFavoriteFolderGreen_16;
                             iconLarge = MainResource.IconFavoriteFolderGreen;
                             break;
-                        case (int)MainForm.FavariteIconIndex.Magenta:
+                        case Program.FAVORITE_ICON_MAGENTA:
                             iconSmall = MainResource.IconFavoriteFolderMagenta_16;
                             iconLarge = MainResource.IconFavoriteFolderMagenta;
                             break;
-                        case (int)MainForm.FavariteIconIndex.Purple:
+                        case Program.FAVORITE_ICON_PURPLE:
                             iconSmall = MainResource.IconFavoriteFolderPurple_16;
                             iconLarge = MainResource.IconFavoriteFolderPurple;
                             break;
-                        case (int)MainForm.FavariteIconIndex.Red:
+                        case Program.FAVORITE_ICON_RED:
                             iconSmall = MainResource.IconFavoriteFolderRed_16;
                             iconLarge = MainResource.IconFavoriteFolderRed;
                             break;
@@ -684,7 +684,7 @@ namespace f_footmark
                 int nGP;
                 for (nGP = 0; nGP < Program.settingData.FolderGroupList.Length; nGP++)
                 {
-                    if (Program.settingData.FolderGroupList[nGP].nGroupIconType == (int)Program.FolderGroupIconType.FolderList)
+                    if (Program.settingData.FolderGroupList[nGP].nGroupIconType == Program.FOLDER_GROUP_ICON_TYPE_FILE)
                     {
                         nGroupIconNum++;
                     }
@@ -705,7 +705,7 @@ namespace f_footmark
                     Array.Resize<int>(ref nFolderGroupIconIndex, Program.settingData.FolderGroupList.Length);
                     for (nGP = 0; nGP < Program.settingData.FolderGroupList.Length; nGP++)
                     {
-                        if (Program.settingData.FolderGroupList[nGP].nGroupIconType == (int)Program.FolderGroupIconType.FolderList)
+                        if (Program.settingData.FolderGroupList[nGP].nGroupIconType == Program.FOLDER_GROUP_ICON_TYPE_FILE)
                         {
                             nFolderGroupIconIndex[nGP] = imageSmallIcon.Images.Count;
                             imageSmallIcon.Images.Add((Bitmap)bmpGroupIconSmall[nGG].Clone());
@@ -726,7 +726,7 @@ namespace f_footmark
 
                             nGG++;
                         }
-                        else if (Program.settingData.FolderGroupList[nGP].nGroupIconType == (int)Program.FolderGroupIconType.Resource)
+                        else if (Program.settingData.FolderGroupList[nGP].nGroupIconType == Program.FOLDER_GROUP_ICON_TYPE_RESOURCE)
                         {
                             // Resource-type groups store an index straight from settings, and it
                             // is used as an image-list index without a range check.
@@ -760,7 +760,7 @@ namespace f_footmark
                 nGroupIconNum = 0;
                 for (nGP = 0; nGP < Program.settingData.FavoriteFolder.Length; nGP++)
                 {
-                    if (Program.settingData.FavoriteFolder[nGP].nFavoriteIconType == (int)MainForm.IconListType.FolderList)
+                    if (Program.settingData.FavoriteFolder[nGP].nFavoriteIconType == Program.FAVORITE_FOLDER_ICON_TYPE_FILE)
                     {
                         nGroupIconNum++;
                     }
@@ -778,7 +778,7 @@ namespace f_footmark
                     Array.Resize<int>(ref nFavariteFolderIconIndex, Program.settingData.FavoriteFolder.Length);
                     for (nGP = 0; nGP < Program.settingData.FavoriteFolder.Length; nGP++)
                     {
-                        if (Program.settingData.FavoriteFolder[nGP].nFavoriteIconType == (int)MainForm.IconListType.FolderList)
+                        if (Program.settingData.FavoriteFolder[nGP].nFavoriteIconType == Program.FAVORITE_FOLDER_ICON_TYPE_FILE)
                         {
                             nFavariteFolderIconIndex[nGP] = imageSmallIcon.Images.Count;
                             imageSmallIcon.Images.Add((Bitmap)bmpGroupIconSmall[nGG].Clone());
@@ -1011,7 +1011,7 @@ namespace f_footmark
 						sItemTitle = MainForm.GetFolderTitle(sFolderPath);
 					}
 					bNoHistory = Program.settingData.FolderGroupList[nGroupPos].bNoHistory;
-					nIconType = (int)MainForm.IconListType.GroupList;
+					nIconType = FOLDER_TYPE_GROUP;
 					// Indexes nFolderGroupIconIndex by group position, so InitIconList must have
 					// sized it to FolderGroupList before this runs.
 					nIconIndex = nFolderGroupIconIndex[nGroupPos];
@@ -1038,7 +1038,7 @@ namespace f_footmark
                             sItemTitle = MainForm.GetFolderTitle(sFolderPath);
                         }
                         nIconIndex = specialFolderList[nSPPos].nIconIndex;
-                        nIconType = (int)MainForm.IconListType.SpecialFolder;
+                        nIconType = FOLDER_TYPE_SPECIAL;
 
                         return true;
                     }
@@ -1053,7 +1053,7 @@ namespace f_footmark
                             // A folder under a special folder keeps the plain folder icon; only
                             // the special folder itself gets its own icon.
                             nIconIndex = nIconFolderIndex[0];
-                            nIconType = (int)MainForm.IconListType.Normal;
+                            nIconType = FOLDER_TYPE_LOCAL;
 
                             return true;
                         }
@@ -1068,7 +1068,7 @@ namespace f_footmark
                     sItemTitle = MainForm.GetFolderTitle(sFolderPath);
                 }
                 nIconIndex = nIconFolderIndex[0];
-                nIconType = (int)MainForm.IconListType.Normal;
+                nIconType = FOLDER_TYPE_LOCAL;
 
                 return true;
             }

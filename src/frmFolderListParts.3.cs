@@ -53,22 +53,22 @@ namespace f_footmark
                     // the image-list choice decides the final mode.
                     switch (nViewType)
                     {
-                        case frmFolderList.VIEW_LARGE_ICON:
+                        case Program.VIEW_TYPE_ICON:
                             lstFolderList.View = View.LargeIcon;
                             lstFolderList.VirtualMode = true;
                             toolStripView.Image = MainResource.IconViewIcon_16.ToBitmap();
                             break;
-                        case frmFolderList.VIEW_SMALL_ICON:
+                        case Program.VIEW_TYPE_LIST:
                             lstFolderList.View = View.List;
                             lstFolderList.VirtualMode = true;
                             toolStripView.Image = MainResource.IconViewList_16.ToBitmap();
                             break;
-                        case frmFolderList.VIEW_TILE:
+                        case Program.VIEW_TYPE_TILE:
                             lstFolderList.VirtualMode = false;
                             lstFolderList.View = View.Tile;
                             toolStripView.Image = MainResource.IconViewTile_16.ToBitmap();
                             break;
-                        case frmFolderList.VIEW_THUMBNAIL:
+                        case Program.VIEW_TYPE_THUMB:
                             lstFolderList.View = View.LargeIcon;
                             lstFolderList.VirtualMode = true;
                             toolStripView.Image = MainResource.IconViewThumb_16.ToBitmap();
@@ -82,7 +82,7 @@ namespace f_footmark
                     }
                     // The thumbnail view reuses the LargeIcon view with the thumbnail image list
                     // in place of the large icon list.
-                    if (nViewType == frmFolderList.VIEW_THUMBNAIL)
+                    if (nViewType == Program.VIEW_TYPE_THUMB)
                     {
                         lstFolderList.LargeImageList = frmFolderList.imageThumbIcon;
                     }
@@ -97,9 +97,9 @@ namespace f_footmark
                     // Group view and tile view force non-virtual mode. A WinForms ListView shows
                     // no groups in virtual mode and does not support tile view there. The
                     // small-icon list is always virtual, even when group view is on.
-                    if (nViewType != frmFolderList.VIEW_SMALL_ICON)
+                    if (nViewType != Program.VIEW_TYPE_LIST)
                     {
-                        if ((bFolderGroupView) || (nViewType == frmFolderList.VIEW_TILE))
+                        if ((bFolderGroupView) || (nViewType == Program.VIEW_TYPE_TILE))
                         {
                             lstFolderList.VirtualMode = false;
                         }
@@ -146,7 +146,7 @@ namespace f_footmark
                         {
                             for (int i = 0; i < columnHeaderProperty.Length; i++)
                             {
-                                if (columnHeaderProperty[i].nItem == frmFolderList.COLUMN_ORDER)
+                                if (columnHeaderProperty[i].nItem == frmFolderList.COLUMN_ITEM_ORDER)
                                 {
                                     frmFolderList.folderListManager[nFolderListMgrPos].nSortColumn = i;
                                     break;
@@ -278,19 +278,19 @@ namespace f_footmark
                     {
                         switch (columnHeaderProperty[i].nItem)
                         {
-                            case frmFolderList.COLUMN_PROGRAM_PATH:
+                            case frmFolderList.COLUMN_ITEM_PATH:
                                 Program.settingData.nWidthProgramPath = lstFolderList.Columns[i].Width;
                                 break;
-                            case frmFolderList.COLUMN_FOLDER:
+                            case frmFolderList.COLUMN_ITEM_FOLDER:
                                 Program.settingData.nWidthFolder = lstFolderList.Columns[i].Width;
                                 break;
-                            case frmFolderList.COLUMN_UPDATE_DATETIME:
+                            case frmFolderList.COLUMN_ITEM_DATE:
                                 Program.settingData.nWidthUpdateTime = lstFolderList.Columns[i].Width;
                                 break;
-                            case frmFolderList.COLUMN_URL_STRING:
+                            case frmFolderList.COLUMN_ITEM_URL:
                                 Program.settingData.nWidthUrlString = lstFolderList.Columns[i].Width;
                                 break;
-                            case frmFolderList.COLUMN_ORDER:
+                            case frmFolderList.COLUMN_ITEM_ORDER:
                                 Program.settingData.nWidthOrder = lstFolderList.Columns[i].Width;
                                 break;
                         }
@@ -604,7 +604,7 @@ namespace f_footmark
                                     // In the icon views, only the label area under the image is
                                     // invalidated. For example, with bounds 100 px high and 48 px
                                     // images, the area starts 48 px down and is 52 px high.
-                                    if ((nViewType == frmFolderList.VIEW_THUMBNAIL) || (nViewType == frmFolderList.VIEW_LARGE_ICON))
+                                    if ((nViewType == Program.VIEW_TYPE_THUMB) || (nViewType == Program.VIEW_TYPE_ICON))
                                     {
                                         rectReDraw = new Rectangle(lastListViewItem.Bounds.X,
                                             lastListViewItem.Bounds.Y + lastListViewItem.ImageList.ImageSize.Height,
@@ -617,7 +617,7 @@ namespace f_footmark
                                     }
                                     lstFolderList.Invalidate(rectReDraw, false);
                                 }
-                                if ((nViewType == frmFolderList.VIEW_THUMBNAIL) || (nViewType == frmFolderList.VIEW_LARGE_ICON))
+                                if ((nViewType == Program.VIEW_TYPE_THUMB) || (nViewType == Program.VIEW_TYPE_ICON))
                                 {
                                     rectReDraw = new Rectangle(listViewItem.Bounds.X,
                                         listViewItem.Bounds.Y + listViewItem.ImageList.ImageSize.Height,
@@ -954,20 +954,20 @@ namespace f_footmark
                             // opens 8 px in from the left and at half the row height.
                             switch (nViewType)
                             {
-                                case frmFolderList.VIEW_LARGE_ICON:
+                                case Program.VIEW_TYPE_ICON:
                                     xPos += lstFolderList.Items[nSelPos].Bounds.Width / 2;
                                     yPos += 16;
                                     break;
-                                case frmFolderList.VIEW_SMALL_ICON:
-                                case frmFolderList.VIEW_DETAIL:
+                                case Program.VIEW_TYPE_LIST:
+                                case Program.VIEW_TYPE_DETAIL:
                                     xPos += 8;
                                     yPos += lstFolderList.Items[nSelPos].Bounds.Height / 2;
                                     break;
-                                case frmFolderList.VIEW_TILE:
+                                case Program.VIEW_TYPE_TILE:
                                     xPos += lstFolderList.LargeImageList.ImageSize.Width / 2;
                                     yPos += lstFolderList.Items[nSelPos].Bounds.Height / 2;
                                     break;
-                                case frmFolderList.VIEW_THUMBNAIL:
+                                case Program.VIEW_TYPE_THUMB:
                                     xPos += lstFolderList.Items[nSelPos].Bounds.Width / 2;
                                     yPos += Program.settingData.nThumbSize / 2;
                                     break;
@@ -996,7 +996,7 @@ namespace f_footmark
                             ListViewItem listViewItem = lstFolderList.GetItemAt(point.X, point.Y);
                             // A right click inside the header height in Details view opens the
                             // column menu; a click on an item opens the item menu.
-                            if ((nViewType == frmFolderList.VIEW_DETAIL) &&
+                            if ((nViewType == Program.VIEW_TYPE_DETAIL) &&
                                 (point.Y < frmFolderList.nColumnHeight))
                             {
                                 fContextMenu.nMenuType = 4;

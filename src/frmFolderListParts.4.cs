@@ -4,10 +4,6 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 
-using f_footmark.otherFunc;
-using f_footmark.otherFunc.folder;
-using f_footmark.otherFunc.mail;
-using f_footmark.otherFunc.thumbnailView;
 
 using Microsoft.VisualBasic.FileIO;
 

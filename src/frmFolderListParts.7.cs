@@ -222,7 +222,7 @@ namespace f_footmark
 					)
 					{
 						//URLルールの確認(ParterFolderモードを除く全ルールを対象、リンク先が異なるときはキャッシュを使用しない)
-						if (bUrlRuleCheck == true && nListFilterPos != (int)frmFolderList.ListFilter.PartnerFolder && nListFilterPos != (int)frmFolderList.ListFilter.AllFolder && nListFilterPos != (int)frmFolderList.ListFilter.FavoriteFolder)
+						if (bUrlRuleCheck == true && nListFilterPos != frmFolderList.LIST_FILTER_PRG_PATH && nListFilterPos != frmFolderList.LIST_FILTER_ALL && nListFilterPos != frmFolderList.LIST_FILTER_NO_URL)
 						{
 							// For filters other than partner, all and favorite folders, the URL
 							// rule is resolved again. If it no longer resolves, or resolves to
@@ -320,14 +320,14 @@ namespace f_footmark
 										// With FavoriteAndPriority, favorites count toward the
 										// message only when no folder row is left. With Normal
 										// they never count.
-										if (nFavoriteFolderType == (int)frmFolderList.FavoriteFolderType.FavoriteAndPriority)
+										if (nFavoriteFolderType == Program.FAVORITE_FOLDER_TYPE_ZERO)
 										{
 											if (nFolderCnt >= 1)
 											{
 												nFavoriteCnt = 0;
 											}
 										}
-										else if (nFavoriteFolderType == (int)frmFolderList.FavoriteFolderType.Normal)
+										else if (nFavoriteFolderType == Program.FAVORITE_FOLDER_TYPE_NONE)
 										{
 											nFavoriteCnt = 0;
 										}
@@ -463,7 +463,7 @@ namespace f_footmark
 						sflMoveData = new frmFolderList.SelectFolderList();
 						sflMoveData.sFolder = "";
 						sflMoveData.sItemTitle = "";
-						sflMoveData.nFolderType = (int)frmFolderList.FolderType.UserRegist;
+						sflMoveData.nFolderType = frmFolderList.FOLDER_TYPE_LOCAL;
 						sflMoveData.sProgramPath = "";
 						sflMoveData.dtUpdateTime = DateTime.Now;
 						sflMoveData.sUrlString = "";
@@ -471,8 +471,8 @@ namespace f_footmark
 						sflMoveData.bSearchBoxWord = false;
 						sflMoveData.nOrder = -1;
 						sflMoveData.nFolderHistoryPos = -1;
-						sflMoveData.nIconIndex = frmFolderList.nIconFolderIndex[(int)frmFolderList.eFolderIcon.Normal];
-						sflMoveData.nIconType = (int)frmFolderList.IconType.System;
+						sflMoveData.nIconIndex = frmFolderList.nIconFolderIndex[Program.FOLDER_ICON_YELLOW];
+						sflMoveData.nIconType = frmFolderList.FOLDER_TYPE_LOCAL;
 						sflMoveData.sFolderUpper = "";
 						sflMoveData.nFolderLen = 0;
 						sflMoveData.sItemTitleUpper = "";

@@ -1,7 +1,5 @@
 using f_footmark;
-using form_move;
 using Microsoft.VisualBasic;
-using MyClass;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Windows.Forms;

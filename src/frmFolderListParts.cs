@@ -177,7 +177,7 @@ namespace f_footmark {
                // Thumbnail view keeps View.LargeIcon but swaps in the thumbnail image list, so the
                // image list is picked here from nViewType rather than from the ListView's View
                // value.
-               if (this.nViewType == (int)ViewType.ThumbIconView) {
+               if (this.nViewType == Program.VIEW_TYPE_THUMB) {
                    this.lstFolderList.LargeImageList = frmFolderList.imageThumbIcon;
                } else {
                    this.lstFolderList.LargeImageList = frmFolderList.imageLargeIcon;
@@ -190,16 +190,16 @@ namespace f_footmark {
                // Any nViewType not matched here, including an out-of-range saved value, falls back
                // to the Details view.
                switch (this.nViewType) {
-                   case (int)ViewType.LargeIconView:
+                   case Program.VIEW_TYPE_ICON:
                        this.lstFolderList.View = View.LargeIcon;
                        break;
-                   case (int)ViewType.ListView:
+                   case Program.VIEW_TYPE_LIST:
                        this.lstFolderList.View = View.List;
                        break;
-                   case (int)ViewType.Tile:
+                   case Program.VIEW_TYPE_TILE:
                        this.lstFolderList.View = View.Tile;
                        break;
-                   case (int)ViewType.ThumbIconView:
+                   case Program.VIEW_TYPE_THUMB:
                        this.lstFolderList.View = View.LargeIcon;
                        break;
                    default:

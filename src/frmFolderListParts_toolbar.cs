@@ -6,7 +6,6 @@ using System.Diagnostics;
 using System.Linq; // for .Net 3.0
 using System.Security.Principal;
 
-using Sgry.Azuki.Highlighter; // ソースの色付け
 
 namespace f_footmark
 {
@@ -333,25 +332,25 @@ namespace f_footmark
                     iToolbarButton = Program.settingData.nToolbarButton[nCounter];
                     switch (iToolbarButton)
                     {
-                        case (int)FolderListToolbarButton.Filter: // 絞込みコンボ
+                        case Program.TOOLBAR_ID_FILTER: // 絞込みコンボ
                             toolStripMain.Items.Add(toolStripComboFilter);
                             bContainsComboFilter = true;
                             break;
-                        case (int)FolderListToolbarButton.View: // 表示メニュー
+                        case Program.TOOLBAR_ID_VIEW: // 表示メニュー
                             // The view button's icon follows the current nViewType. Any value not
                             // listed, including the detail view, gets the detail icon.
                             switch (nViewType)
                             {
-                                case (int)ListViewTypeEnum.Icon:
+                                case Program.VIEW_TYPE_ICON:
                                     toolStripView.Image = MainResource.IconViewIcon_16.ToBitmap();
                                     break;
-                                case (int)ListViewTypeEnum.SmallIcon:
+                                case Program.VIEW_TYPE_LIST:
                                     toolStripView.Image = MainResource.IconViewList_16.ToBitmap();
                                     break;
-                                case (int)ListViewTypeEnum.Tile:
+                                case Program.VIEW_TYPE_TILE:
                                     toolStripView.Image = MainResource.IconViewTile_16.ToBitmap();
                                     break;
-                                case (int)ListViewTypeEnum.LargeIcon:
+                                case Program.VIEW_TYPE_THUMB:
                                     toolStripView.Image = MainResource.IconViewThumb_16.ToBitmap();
                                     break;
                                 default:
@@ -360,50 +359,50 @@ namespace f_footmark
                             }
                             toolStripMain.Items.Add(toolStripView);
                             break;
-                        case (int)FolderListToolbarButton.Sort: // 整列メニュー
+                        case Program.TOOLBAR_ID_SORT: // 整列メニュー
                             toolStripMain.Items.Add(toolStripSort);
                             break;
-                        case (int)FolderListToolbarButton.Favorite: // お気に入りメニュー
+                        case Program.TOOLBAR_ID_FAVORITE: // お気に入りメニュー
                             toolStripMain.Items.Add(toolStripFavorite);
                             break;
-                        case (int)FolderListToolbarButton.Exploler: // エクスプローラメニュー
+                        case Program.TOOLBAR_ID_EXPLOLER: // エクスプローラメニュー
                             toolStripMain.Items.Add(toolStripExploler);
                             break;
-                        case (int)FolderListToolbarButton.GroupList: // グループリストメニュー
+                        case Program.TOOLBAR_ID_GROUP_LIST: // グループリストメニュー
                             toolStripMain.Items.Add(toolStripGroupList);
                             break;
-                        case (int)FolderListToolbarButton.UrlCheck: // URL取得チェックメニュー
+                        case Program.TOOLBAR_ID_URL_CHECK: // URL取得チェックメニュー
                             toolStripMain.Items.Add(toolStripUrlCheck);
                             break;
-                        case (int)FolderListToolbarButton.ProgramInformation: // プログラムの情報ボタン
+                        case Program.TOOLBAR_ID_INFOICON: // プログラムの情報ボタン
                             toolStripMain.Items.Add(toolStripInfoIcon);
                             break;
-                        case (int)FolderListToolbarButton.ProgramName: // プログラムの名前
+                        case Program.TOOLBAR_ID_PROGRAMTITLE: // プログラムの名前
                             toolStripMain.Items.Add(toolStripTextProgramTitle);
                             // This is taken right after the Add, so it is the title's position
                             // counting the separators and buttons added before it. For example,
                             // layout {View, Separator, ProgramName} gives 2.
                             nProgramTitlePos = toolStripMain.Items.Count - 1;
                             break;
-                        case (int)FolderListToolbarButton.DeleteHistory: // 履歴から削除
+                        case Program.TOOLBAR_ID_DELETE: // 履歴から削除
                             toolStripMain.Items.Add(toolStripHistoryDelete);
                             break;
-                        case (int)FolderListToolbarButton.PathCopy: // パスとしてコピー
+                        case Program.TOOLBAR_ID_COPY: // パスとしてコピー
                             toolStripMain.Items.Add(toolStripPathCopy);
                             break;
-                        case (int)FolderListToolbarButton.Close: // 閉じる
+                        case Program.TOOLBAR_ID_CLOSE: // 閉じる
                             toolStripMain.Items.Add(toolStripClose);
                             break;
-                        case (int)FolderListToolbarButton.Reload: // 最新の情報に更新
+                        case Program.TOOLBAR_ID_RELOAD: // 最新の情報に更新
                             toolStripMain.Items.Add(toolStripReload);
                             break;
-                        case (int)FolderListToolbarButton.Help: // ヘルプ
+                        case Program.TOOLBAR_ID_HELP: // ヘルプ
                             toolStripMain.Items.Add(toolStripHelp);
                             break;
-                        case (int)FolderListToolbarButton.Setting: // 設定
+                        case Program.TOOLBAR_ID_SETTING: // 設定
                             toolStripMain.Items.Add(toolStripSetting);
                             break;
-                        case (int)FolderListToolbarButton.Separator: // 区切り
+                        case Program.TOOLBAR_ID_SEPARATOR: // 区切り
                             // Each Separator entry takes the next of the ten instances. For
                             // example, a layout with three separators uses indexes 0, 1 and 2. An
                             // eleventh would index past the array and end in the catch, returning
@@ -501,68 +500,68 @@ namespace f_footmark
                     // InitToolbar.
                     if (toolStripMain.Items[nCounter].Name.CompareTo(@"toolStripComboFilter") == 0)
                     {
-                        nPos = (int)FolderListToolbarButton.Filter;
+                        nPos = Program.TOOLBAR_ID_FILTER;
                     }
                     else if (toolStripMain.Items[nCounter].Name.CompareTo(@"toolStripView") == 0)
                     {
-                        nPos = (int)FolderListToolbarButton.View;
+                        nPos = Program.TOOLBAR_ID_VIEW;
                     }
                     else if (toolStripMain.Items[nCounter].Name.CompareTo(@"toolStripSort") == 0)
                     {
-                        nPos = (int)FolderListToolbarButton.Sort;
+                        nPos = Program.TOOLBAR_ID_SORT;
                     }
                     else if (toolStripMain.Items[nCounter].Name.CompareTo(@"toolStripFavorite") == 0)
                     {
-                        nPos = (int)FolderListToolbarButton.Favorite;
+                        nPos = Program.TOOLBAR_ID_FAVORITE;
                     }
                     else if (toolStripMain.Items[nCounter].Name.CompareTo(@"toolStripExploler") == 0)
                     {
-                        nPos = (int)FolderListToolbarButton.Exploler;
+                        nPos = Program.TOOLBAR_ID_EXPLOLER;
                     }
                     else if (toolStripMain.Items[nCounter].Name.CompareTo(@"toolStripGroupList") == 0)
                     {
-                        nPos = (int)FolderListToolbarButton.GroupList;
+                        nPos = Program.TOOLBAR_ID_GROUP_LIST;
                     }
                     else if (toolStripMain.Items[nCounter].Name.CompareTo(@"toolStripUrlCheck") == 0)
                     {
-                        nPos = (int)FolderListToolbarButton.UrlCheck;
+                        nPos = Program.TOOLBAR_ID_URL_CHECK;
                     }
                     else if (toolStripMain.Items[nCounter].Name.CompareTo(@"toolStripInfoIcon") == 0)
                     {
-                        nPos = (int)FolderListToolbarButton.ProgramInformation;
+                        nPos = Program.TOOLBAR_ID_INFOICON;
                     }
                     else if (toolStripMain.Items[nCounter].Name.CompareTo(@"toolStripTextProgramTitle") == 0)
                     {
-                        nPos = (int)FolderListToolbarButton.ProgramName;
+                        nPos = Program.TOOLBAR_ID_PROGRAMTITLE;
                     }
                     else if (toolStripMain.Items[nCounter].Name.CompareTo(@"toolStripHistoryDelete") == 0)
                     {
-                        nPos = (int)FolderListToolbarButton.DeleteHistory;
+                        nPos = Program.TOOLBAR_ID_DELETE;
                     }
                     else if (toolStripMain.Items[nCounter].Name.CompareTo(@"toolStripPathCopy") == 0)
                     {
-                        nPos = (int)FolderListToolbarButton.PathCopy;
+                        nPos = Program.TOOLBAR_ID_COPY;
                     }
                     else if (toolStripMain.Items[nCounter].Name.CompareTo(@"toolStripClose") == 0)
                     {
-                        nPos = (int)FolderListToolbarButton.Close;
+                        nPos = Program.TOOLBAR_ID_CLOSE;
                     }
                     else if (toolStripMain.Items[nCounter].Name.CompareTo(@"toolStripReload") == 0)
                     {
-                        nPos = (int)FolderListToolbarButton.Reload;
+                        nPos = Program.TOOLBAR_ID_RELOAD;
                     }
                     else if (toolStripMain.Items[nCounter].Name.CompareTo(@"toolStripHelp") == 0)
                     {
-                        nPos = (int)FolderListToolbarButton.Help;
+                        nPos = Program.TOOLBAR_ID_HELP;
                     }
                     else if (toolStripMain.Items[nCounter].Name.CompareTo(@"toolStripSetting") == 0)
                     {
-                        nPos = (int)FolderListToolbarButton.Setting;
+                        nPos = Program.TOOLBAR_ID_SETTING;
                     }
                     else if (toolStripMain.Items[nCounter].Name.Length > @"toolStripSeparator_".Length &&
                         toolStripMain.Items[nCounter].Name.Substring(0, @"toolStripSeparator_".Length).CompareTo(@"toolStripSeparator_") == 0)
                     {
-                        nPos = (int)FolderListToolbarButton.Separator;
+                        nPos = Program.TOOLBAR_ID_SEPARATOR;
                     }
 
                     // An item with an unknown name stops the whole conversion, so earlier slots

@@ -164,27 +164,27 @@ namespace f_footmark
 				Array.Resize(ref keyCodeMap,0);
 
 				// 使用メモリの解放
-				if (this.bitmapEditFolderGroupSmall != null) {
+				if (bitmapEditFolderGroupSmall != null) {
 					// Each edit bitmap is disposed only when present and then set to null, so
 					// running this a second time does nothing.
 					bitmapEditFolderGroupSmall.Dispose();
 				}
-				this.bitmapEditFolderGroupSmall = null;
+				bitmapEditFolderGroupSmall = null;
 
-				if (this.bitmapEditFolderGroupLarge != null) {
+				if (bitmapEditFolderGroupLarge != null) {
 					bitmapEditFolderGroupLarge.Dispose();
 				}
-				this.bitmapEditFolderGroupLarge = null;
+				bitmapEditFolderGroupLarge = null;
 
-				if (this.bitmapEditFavoriteSmall != null) {
+				if (bitmapEditFavoriteSmall != null) {
 					bitmapEditFavoriteSmall.Dispose();
 				}
-				this.bitmapEditFavoriteSmall = null;
+				bitmapEditFavoriteSmall = null;
 
-				if (this.bitmapEditFavoriteLarge != null) {
+				if (bitmapEditFavoriteLarge != null) {
 					bitmapEditFavoriteLarge.Dispose();
 				}
-				this.bitmapEditFavoriteLarge = null;
+				bitmapEditFavoriteLarge = null;
 
 				Array.Resize(ref sEditFavoriteProgramPath, 0);
 				Array.Resize(ref nDestToolbarButtonList,0);

@@ -200,11 +200,5 @@ namespace f_footmark
         /// would overwrite each other's swap.
         /// </summary>
         private static frmSettingDailog.FolderHistoryWork fhwWorkCompareSwap = default(frmSettingDailog.FolderHistoryWork);
-        /// <summary>
-        /// The single dialog object is created when the class is first touched, before any other
-        /// code runs, so every static field above belongs to one shared dialog and not to each
-        /// caller.
-        /// </summary>
-        private static frmSettingDailog instance = new frmSettingDailog();
     }
 }

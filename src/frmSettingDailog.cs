@@ -2,11 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Windows.Forms;
-using f_footmark.ListExecute;
-using f_footmark.util;
-using UtilityLibrary.FolderUtil;
-using UtilityLibrary.FileUtil;
-using UtilityLibrary.CsvUtil;
 
 namespace f_footmark
 {

@@ -269,13 +269,13 @@ namespace f_footmark
 
 				nGarbageCollectionCount = 0;
 
-				if (Program.settingData.nWebUpdateCheck == (int) frmSetting.WEB_CHECK_DEF.CHECK_DEF_START)
+				if (Program.settingData.nWebUpdateCheck == Program.WEB_UPDATE_CHECK_INIT)
 				{
 					// 起動時(前回実行から24時間以上経過)
 					Program.settingData.dtBeforeCheck = DateTime.Now.AddHours(-24);
 					timerWebUpdateCheck.Enabled = true;
 				}
-				else if (Program.settingData.nWebUpdateCheck == (int) frmSetting.WEB_CHECK_DEF.CHECK_DEF_HOUR_24)
+				else if (Program.settingData.nWebUpdateCheck == Program.WEB_UPDATE_CHECK_DONE)
 				{
 					// 定期的(24時間毎)にチェック
 					timerWebUpdateCheck.Enabled = true;
@@ -350,8 +350,8 @@ namespace f_footmark
 					// a changed nWebUpdateCheck setting.
 					if (wParam == IDM_CHANGE_TIMER)
 					{
-						if (Program.settingData.nWebUpdateCheck == (int) frmSetting.WEB_CHECK_DEF.CHECK_DEF_START ||
-							Program.settingData.nWebUpdateCheck == (int) frmSetting.WEB_CHECK_DEF.CHECK_DEF_HOUR_24)
+						if (Program.settingData.nWebUpdateCheck == Program.WEB_UPDATE_CHECK_INIT ||
+							Program.settingData.nWebUpdateCheck == Program.WEB_UPDATE_CHECK_DONE)
 						{
 							timerWebUpdateCheck.Enabled = true;
 						}
@@ -418,7 +418,7 @@ namespace f_footmark
 			try
 			{
 				// タイマー処理
-				if (Program.settingData.nWebCheckStatus == (int) frmSetting.STATUS_WEB_CHECK_DEF.STATUS_WEB_CHECK_DEF_EXEC)
+				if (Program.settingData.nWebCheckStatus == Program.WEB_UPD_STATUS_ACCESS)
 				{
 					// 中断
 					if (downloadClient != null)
@@ -434,7 +434,7 @@ namespace f_footmark
 					timerWebUpdateCheck.Enabled = false;
 					GetWebUpdateFile(false);
 
-					if (Program.settingData.nWebUpdateCheck != (int) frmSetting.WEB_CHECK_DEF.CHECK_DEF_NONE)
+					if (Program.settingData.nWebUpdateCheck != Program.WEB_UPDATE_CHECK_IGNORE)
 					{
 						timerWebUpdateCheck.Enabled = true;
 					}
@@ -471,20 +471,20 @@ namespace f_footmark
 
 				// Automatic checks in startup mode ask first. Answering No switches checking off,
 				// so the condition below is false and nothing is downloaded.
-				if (!bManualUpdateCheck && Program.settingData.nWebUpdateCheck == (int) frmSetting.WEB_CHECK_DEF.CHECK_DEF_START)
+				if (!bManualUpdateCheck && Program.settingData.nWebUpdateCheck == Program.WEB_UPDATE_CHECK_INIT)
 				{
 					MainForm.fWebUpdateCheck.txtStatus.Text = "アップデートチェックは未実行です";
 					SetFormPos();
 					DialogResult dlgResult = MessageBox.Show(MainForm.fWebUpdateCheck, "フォルダの足あとの" + System.Environment.NewLine + "アップデートチェックしますか？", "フォルダの足あと", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 					if (dlgResult != DialogResult.Yes)
 					{
-						Program.settingData.nWebUpdateCheck = (int) frmSetting.WEB_CHECK_DEF.CHECK_DEF_NONE;
-						Program.settingData.nWebCheckStatus = (int) frmSetting.STATUS_WEB_CHECK_DEF.STATUS_WEB_CHECK_DEF_CANCEL;
+						Program.settingData.nWebUpdateCheck = Program.WEB_UPDATE_CHECK_IGNORE;
+						Program.settingData.nWebCheckStatus = Program.WEB_UPD_STATUS_NONE;
 						MainForm.fWebUpdateCheck.Hide();
 					}
 				}
 
-				if (bManualUpdateCheck || Program.settingData.nWebUpdateCheck == (int) frmSetting.WEB_CHECK_DEF.CHECK_DEF_START || Program.settingData.nWebUpdateCheck == (int) frmSetting.WEB_CHECK_DEF.CHECK_DEF_HOUR_24)
+				if (bManualUpdateCheck || Program.settingData.nWebUpdateCheck == Program.WEB_UPDATE_CHECK_INIT || Program.settingData.nWebUpdateCheck == Program.WEB_UPDATE_CHECK_DONE)
 				{
 					MainForm.fWebUpdateCheck.txtStatus.Text = "アップデートチェック実行中...";
 					MainForm.fWebUpdateCheck.txtStatus.Invalidate();
@@ -496,7 +496,7 @@ namespace f_footmark
 
 					// The EXEC status is what lets the timer cancel a stalled download; the result
 					// arrives in downloadClient_DownloadFileCompleted.
-					Program.settingData.nWebCheckStatus = (int) frmSetting.STATUS_WEB_CHECK_DEF.STATUS_WEB_CHECK_DEF_EXEC;
+					Program.settingData.nWebCheckStatus = Program.WEB_UPD_STATUS_ACCESS;
 					downloadClient.DownloadFileAsync(uriWebUpdateCheckHtml, sWebUpdateCheckHtmlLocal);
 				}
 
@@ -516,16 +516,16 @@ namespace f_footmark
 				if (e.Error != null)
 				{
 					MainForm.fWebUpdateCheck.txtStatus.Text = "アップデートチェック中にエラーが発生しました";
-					if (bManualUpdateCheck || Program.settingData.nWebUpdateCheck == (int) frmSetting.WEB_CHECK_DEF.CHECK_DEF_START)
+					if (bManualUpdateCheck || Program.settingData.nWebUpdateCheck == Program.WEB_UPDATE_CHECK_INIT)
 					{
 						MainForm.fWebUpdateCheck.checkBoxNextInfo.Checked = false;
 						SetFormPos();
-						if (Program.settingData.nWebUpdateCheck == (int) frmSetting.WEB_CHECK_DEF.CHECK_DEF_START)
+						if (Program.settingData.nWebUpdateCheck == Program.WEB_UPDATE_CHECK_INIT)
 						{
-							Program.settingData.nWebUpdateCheck = (int) frmSetting.WEB_CHECK_DEF.CHECK_DEF_HOUR_24;
+							Program.settingData.nWebUpdateCheck = Program.WEB_UPDATE_CHECK_DONE;
 						}
 					}
-					Program.settingData.nWebCheckStatus = (int) frmSetting.STATUS_WEB_CHECK_DEF.STATUS_WEB_CHECK_DEF_FAIL;
+					Program.settingData.nWebCheckStatus = Program.WEB_UPD_STATUS_ERROR;
 					Program.settingData.dtBeforeCheck = DateTime.Now;
 					if (!bManualUpdateCheck)
 					{
@@ -534,7 +534,7 @@ namespace f_footmark
 						Program.settingData.nUpdateCheckFailCount++;
 						if (Program.settingData.nUpdateCheckFailCount >= 10)
 						{
-							Program.settingData.nWebUpdateCheck = (int) frmSetting.WEB_CHECK_DEF.CHECK_DEF_NONE;
+							Program.settingData.nWebUpdateCheck = Program.WEB_UPDATE_CHECK_IGNORE;
 							Program.settingData.nUpdateCheckFailCount = 0;
 						}
 					}
@@ -542,16 +542,16 @@ namespace f_footmark
 				else if (e.Cancelled)
 				{
 					MainForm.fWebUpdateCheck.txtStatus.Text = "アップデートチェックを中断しました";
-					if (bManualUpdateCheck || Program.settingData.nWebUpdateCheck == (int) frmSetting.WEB_CHECK_DEF.CHECK_DEF_START)
+					if (bManualUpdateCheck || Program.settingData.nWebUpdateCheck == Program.WEB_UPDATE_CHECK_INIT)
 					{
 						MainForm.fWebUpdateCheck.checkBoxNextInfo.Checked = false;
 						SetFormPos();
-						if (Program.settingData.nWebUpdateCheck == (int) frmSetting.WEB_CHECK_DEF.CHECK_DEF_START)
+						if (Program.settingData.nWebUpdateCheck == Program.WEB_UPDATE_CHECK_INIT)
 						{
-							Program.settingData.nWebUpdateCheck = (int) frmSetting.WEB_CHECK_DEF.CHECK_DEF_HOUR_24;
+							Program.settingData.nWebUpdateCheck = Program.WEB_UPDATE_CHECK_DONE;
 						}
 					}
-					Program.settingData.nWebCheckStatus = (int) frmSetting.STATUS_WEB_CHECK_DEF.STATUS_WEB_CHECK_DEF_FAIL;
+					Program.settingData.nWebCheckStatus = Program.WEB_UPD_STATUS_ERROR;
 					Program.settingData.dtBeforeCheck = DateTime.Now;
 				}
 				else
@@ -602,9 +602,9 @@ namespace f_footmark
 					}
 
 					// A startup-mode or manual check that completes turns on 24-hour checking.
-					if (bManualUpdateCheck || Program.settingData.nWebUpdateCheck == (int) frmSetting.WEB_CHECK_DEF.CHECK_DEF_START)
+					if (bManualUpdateCheck || Program.settingData.nWebUpdateCheck == Program.WEB_UPDATE_CHECK_INIT)
 					{
-						Program.settingData.nWebUpdateCheck = (int) frmSetting.WEB_CHECK_DEF.CHECK_DEF_HOUR_24;
+						Program.settingData.nWebUpdateCheck = Program.WEB_UPDATE_CHECK_DONE;
 					}
 
 					// The notice shows on a manual check. With "don't notify until next version"
@@ -628,7 +628,7 @@ namespace f_footmark
 					}
 
 					Program.settingData.dtBeforeCheck = DateTime.Now;
-					Program.settingData.nWebCheckStatus = (int) frmSetting.STATUS_WEB_CHECK_DEF.STATUS_WEB_CHECK_DEF_NONE;
+					Program.settingData.nWebCheckStatus = Program.WEB_UPD_STATUS_WAIT;
 				}
 				if (MainForm.hSettingDialog != IntPtr.Zero)
 				{
@@ -669,7 +669,7 @@ namespace f_footmark
 				// Cancelling stops the default context-help cursor; help is shown by the main form
 				// instead.
 				e.Cancel = true;
-				clsWinAPI.PostMessage(MainForm.hMainForm, clsWinAPI.WM_COMMAND, (uint) MainForm.COMMAND_WM.COMMAND_WM_SHOW_HELP, (uint) MainForm.COMMAND_WM_OPT.COMMAND_WM_OPT_INDEX);
+				clsWinAPI.PostMessage(MainForm.hMainForm, clsWinAPI.WM_COMMAND, 100, (uint) MainForm.HELP_KEYINDEX_HOWTO_UPDATE_CHECK);
 			}
 			catch (Exception )
 			{
@@ -684,7 +684,7 @@ namespace f_footmark
 			{
 				if (e.KeyCode == Keys.F1)
 				{
-					clsWinAPI.PostMessage(MainForm.hMainForm, clsWinAPI.WM_COMMAND, (uint) MainForm.COMMAND_WM.COMMAND_WM_SHOW_HELP, (uint) MainForm.COMMAND_WM_OPT.COMMAND_WM_OPT_INDEX);
+					clsWinAPI.PostMessage(MainForm.hMainForm, clsWinAPI.WM_COMMAND, 100, (uint) MainForm.HELP_KEYINDEX_HOWTO_UPDATE_CHECK);
 				}
 			}
 			catch (Exception )
