@@ -1,0 +1,27 @@
+#!/bin/bash
+# run.sh — one command to build and start f_footmark under Mono on Linux with the stand-ins for Windows.
+# Builds src (dotnet build), libffstub.so and fflaunch.exe, then runs
+#   mono fflaunch.exe f_footmark.exe ARGS
+# under xvfb-run -a unless DISPLAY is set. Environment: see stubs/README.md.
+set -e
+S=$(cd "$(dirname "$0")" && pwd)
+OUT=${FF_OUTDIR:-$S/../src/bin/Debug/net48}
+if [ -z "$FF_NOBUILD" ]; then
+  (cd "$S/../src" && dotnet build -nologo -v q) >&2
+  "$S/build.sh" "$OUT"
+fi
+OUT=$(cd "$OUT" && pwd)
+export MONO_IOMAP=all
+export MONO_HELP_VIEWER=${MONO_HELP_VIEWER:-$S/helpviewer}
+export FFSTUB_EXPLORER_LOG=${FFSTUB_EXPLORER_LOG:-$S/explorer.log}
+export FFSTUB_HELP_LOG=${FFSTUB_HELP_LOG:-$S/help.log}
+export PATH="$S:$PATH"
+cd "$OUT"
+# FFSTUB_TRAYER=1 starts a system tray (trayer) first, so the tray icon is visible
+run='[ -n "$FFSTUB_TRAYER" ] && command -v trayer >/dev/null && { trayer --edge top --align right --widthtype pixel --width 120 --height 24 & sleep 0.5; }
+exec mono fflaunch.exe f_footmark.exe "$@"'
+if [ -n "$DISPLAY" ]; then
+  exec bash -c "$run" run "$@"
+else
+  exec xvfb-run -a -s "-screen 0 1280x800x24" bash -c "$run" run "$@"
+fi
