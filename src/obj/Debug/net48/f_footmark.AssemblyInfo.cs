@@ -13,7 +13,7 @@ using System.Reflection;
 [assembly: System.Reflection.AssemblyCompanyAttribute("f_footmark")]
 [assembly: System.Reflection.AssemblyConfigurationAttribute("Debug")]
 [assembly: System.Reflection.AssemblyFileVersionAttribute("1.4.7.0")]
-[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.4.7+11f2ce9687852b5d688c10b2504994e68d5cb397")]
+[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.4.7+70de5fb2a6f09df2d00621b233b3936ae1a16feb")]
 [assembly: System.Reflection.AssemblyProductAttribute("f_footmark")]
 [assembly: System.Reflection.AssemblyTitleAttribute("f_footmark")]
 [assembly: System.Reflection.AssemblyVersionAttribute("1.4.7.0")]

@@ -1,0 +1,10 @@
+using System;
+using System.Windows.Forms;
+
+namespace f_footmark
+{
+	public class frmUrlRuleEdit : Form
+	{
+		// issue 7
+	}
+}
