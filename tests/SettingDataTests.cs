@@ -1,0 +1,38 @@
+using System;
+using f_footmark;
+using Xunit;
+
+namespace f_footmark.Tests
+{
+    public class SettingDataTests
+    {
+        [Fact]
+        public void CheckSettingDataClampsOutOfRangeValues()
+        {
+            Program.SettingData sd = new Program.SettingData();
+            Assert.True(Program.InitSettingData(ref sd));
+            Assert.Equal(1000, sd.nFolderHistoryMax);
+            sd.nOpacity = 10;
+            sd.nFolderHistoryMax = 5;
+            Assert.True(Program.CheckSettingData(ref sd));
+            Assert.Equal(100, sd.nOpacity);
+            Assert.InRange(sd.nFolderHistoryMax, 100, 10000);
+        }
+
+        [Fact]
+        public void HistoryIsSortedNewestFirst()
+        {
+            Program.FolderHistory[] fh = new Program.FolderHistory[3];
+            for (int i = 0; i < 3; i++)
+            {
+                fh[i].sProgramPath = "p" + i;
+                fh[i].sFolder = "/f" + i;
+                fh[i].sUrl = "";
+                fh[i].dtUpdateTime = new DateTime(2020, 1, 1).AddDays(i);
+            }
+            Program.MargeSortFolderHistoryDate(ref fh, 0, fh.Length - 1);
+            Assert.Equal("/f2", fh[0].sFolder);
+            Assert.Equal("/f0", fh[2].sFolder);
+        }
+    }
+}
