@@ -23,6 +23,7 @@ static class FFLaunch
     [DllImport("ffstub")] static extern IntPtr ffstub_host();
     [DllImport("ffstub")] static extern IntPtr ffstub_call_hook(int down, int vk);
     [DllImport("ffstub")] static extern void ffstub_logs(string s);
+    [DllImport("ffstub")] static extern void ffstub_exit(int code);
 
     const int OP_FIRST = 0, OP_POST = 1, OP_SEND = 2, OP_ISWINDOW = 3, OP_RECT = 4, OP_GETFG = 5, OP_SETFG = 6,
         OP_SETPOS = 7, OP_SHOW = 8, OP_ANIMATE = 9, OP_LAYERED = 10, OP_CLASS = 11, OP_TEXT = 12, OP_ENABLED = 13,
@@ -65,9 +66,11 @@ static class FFLaunch
         MethodInfo ep = app.EntryPoint;
         object r;
         try { r = ep.Invoke(null, ep.GetParameters().Length == 0 ? null : new object[] { rest }); }
-        catch (TargetInvocationException ex) { Err("Main threw: " + ex.InnerException); Environment.Exit(1); return 1; }
-        RestoreOs();
-        Environment.Exit(r is int ? (int)r : 0);   // also ends the feed thread
+        catch (TargetInvocationException ex) { Err("Main threw: " + ex.InnerException); r = 1; }
+        // The program has saved its files by now. Leave without running finalizers (an undisposed
+        // NotifyIcon's finalizer kills Mono after the X11 driver has shut down); this also ends the feed.
+        Console.Out.Flush(); Console.Error.Flush();
+        ffstub_exit(r is int ? (int)r : 0);
         return 0;
     }
 

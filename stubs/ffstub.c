@@ -59,6 +59,8 @@ EXPORT void ffstub_log(const char *fmt, ...)
     if ((fd = open(p, O_WRONLY | O_APPEND | O_CREAT, 0644)) >= 0) { if (write(fd, line, n) < 0) {} close(fd); }
 }
 
+/* process exit without finalizers: Mono's NotifyIcon finalizer crashes once the X11 driver is gone */
+EXPORT void ffstub_exit(int code) { _exit(code); }
 EXPORT void ffstub_logs(const char *s) { ffstub_log("%s", s); }
 
 /* ---- X11: other processes' windows ---- */
