@@ -379,7 +379,7 @@ namespace f_footmark
                     else if (nCommandNo == 7)
                     {
                         // フォルダを開くダイアログのフォーカスが移動した時にカレントフォルダを登録
-                        if (folderListManagerRegist.sCurrentFolder.Length > 0)
+                        if (folderListManagerRegist.sCurrentFolder.Length > 0 && Program.settingData.bLearnHistory)
                         {
                             Boolean bAppendFolder = true;
                             // A folder that belongs to a group marked bNoHistory is not added to
