@@ -339,11 +339,11 @@ namespace f_footmark
 						//最大履歴数1万件の上限をこえるとき
 
 						nLoadHistoryCount = 10000;
-						Array.Resize(ref folderHistoryRead, nLoadHistoryCount);
 						MessageBox.Show("フォルダ履歴最大数の上限(" + "10000" + "件)をこえる履歴数(" 
 										+ folderHistoryRead.Length.ToString()+ "件)を読み込みました。" + Environment.NewLine 
 										+ "10001件目以降の履歴は反映されません。"
 										, "フォルダの足あと 履歴読込", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						Array.Resize(ref folderHistoryRead, nLoadHistoryCount);
 					}
 					// The track bar value is in units of 100 entries. The suggested new value is
 					// length/100 + 1, capped at 100; for example, 2350 entries gives 24, that is
@@ -352,20 +352,20 @@ namespace f_footmark
 					{
 						//最大履歴数をこえる履歴を読み込んだ場合
 
-						int nWorkVal = folderHistoryWork.Length / 100 + 1;
+						int nWorkVal = folderHistoryRead.Length / 100 + 1;
 						if(nWorkVal > 100)
 						{
 							nWorkVal = 100;
 						}
 						DialogResult dr = MessageBox.Show("最大履歴数(" + trackBarMaxHistory.Value*100 + ")をこえるフォルダ履歴(" 
-							+ folderHistoryWork.Length + "件)を読み込みました。" + Environment.NewLine 
+							+ folderHistoryRead.Length + "件)を読み込みました。" + Environment.NewLine 
 							+ "最大履歴数を" + nWorkVal*100 + "件に変更しますか？", "フォルダの足あと 履歴読込", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 						if(dr == DialogResult.Yes)
 						{
 							trackBarMaxHistory.Value = nWorkVal;
 						}
 					}
-					txtHistoryCount.Text = folderHistoryWork.Length.ToString();
+					txtHistoryCount.Text = folderHistoryRead.Length.ToString();
 
 					//最新履歴再作成
 
