@@ -596,7 +596,7 @@ namespace f_footmark
 				{
 					///////////////////////////////////////
 					//プログラム画面のリストビュー作成
-					lvProgramSetting.Clear();
+					lvProgramSetting.Columns.Clear();
 					// Column order here must match the order in which the virtual list supplies
 					// sub-items; each width comes from the settings.
 					lvProgramSetting.Columns.Add("プログラム", Program.settingData.nListPrgWidthProgram, System.Windows.Forms.HorizontalAlignment.Left);
@@ -706,7 +706,7 @@ namespace f_footmark
 				//フォルダ変更履歴編集
 				{
 					//フォルダ履歴画面のリストビュー作成
-					lvFolderHistory.Clear();
+					lvFolderHistory.Columns.Clear();
 					// Column order must match the order of the history sub-items.
 					lvFolderHistory.Columns.Add("フォルダ", Program.settingData.nListHistroyWidthFolder, HorizontalAlignment.Left);
 					lvFolderHistory.Columns.Add("前回使用日時", Program.settingData.nListHistroyWidthDate, HorizontalAlignment.Left);
