@@ -955,7 +955,7 @@ namespace f_footmark
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
-		private void checkOpenAutoList_CheckedChanged(object sender, System.EventArgs e)
+		private void checkOpenAutoList_CheckedChanged_1(object sender, System.EventArgs e)
 		{
 			try {
 				// 自動切り替えを行なうのチェックボックスのオン・オフ判定を行なう
@@ -1089,7 +1089,7 @@ namespace f_footmark
 		/// </summary>
 		/// <param name="sender">radioシステムが通知するオブジェクト</param>
 		/// <param name="e">eシステムが通知するイベントオブジェクト</param>
-		private void radioShortPathYesNo_CheckedChanged(object sender, EventArgs e)
+		private void radioShortPathYesNoOnly_CheckedChanged(object sender, EventArgs e)
 		{
 			try {
 				// ラジオボタンのチェック状態を判定

@@ -37,13 +37,13 @@ namespace f_footmark
 								if (favoriteFolderWork[i].nFavoriteIconType == 1) {
 									// Only items whose icon type is 1 own a slot in the bitmap
 									// arrays, so the index into them is the count of type-1 items
-									// before this one, not the list position. The shift starts at
-									// i itself.
+									// before this one, not the list position. Earlier deleted items
+									// already gave up their slots, so the survivors are counted.
 									int j;
 									// Each slot is disposed before it takes a clone of the next
 									// slot, so the shift does not leak the replaced bitmap; the
 									// last slot is dropped by the resize below.
-									for (j = i; j < bitmapFavoriteSmall.Length - 1; j++) {
+									for (j = Array.FindAll(favorites, f => f.nFavoriteIconType == 1).Length; j < bitmapFavoriteSmall.Length - 1; j++) {
 										bitmapFavoriteSmall[j].Dispose();
 										bitmapFavoriteSmall[j] = (Bitmap)bitmapFavoriteSmall[j + 1].Clone();
 										bitmapFavoriteLarge[j].Dispose();
