@@ -107,5 +107,105 @@ namespace f_footmark.Tests
 			Assert.Equal(0, f.lstFolderList.FocusedItem.Index);
 			f.Hide();
 		}
+			[Fact]
+		public void ThumbnailsComeFromFolderJpgOrPicturesInTheFolder()
+		{
+			Program.InitSettingData(ref Program.settingData);
+			Program.settingData.nThumbSize = 64;
+			Program.cacheThumbImage = new Program.CacheThumbImage[0];
+			string sDir = Path.Combine(Path.GetTempPath(), "fflist_" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(sDir);
+			try
+			{
+				int nPos;
+				bool bJpg;
+				Icon ico;
+				// 画像のないフォルダ・存在しないフォルダは対象外
+				Assert.False(frmFolderList.SearchIconCache(sDir, out nPos, out bJpg));
+				Assert.False(frmFolderList.SearchIconCache(sDir + "_none", out nPos, out bJpg));
+				// フォルダ内画像は nThumbPicture が 0 なら使わない、1/4 なら使う
+				using (Bitmap bmp = new Bitmap(40, 20)) { bmp.Save(Path.Combine(sDir, "a.png"), ImageFormat.Png); }
+				Program.settingData.nThumbPicture = Program.THUMB_PICTURE_NONE;
+				Assert.False(frmFolderList.SearchIconCache(sDir, out nPos, out bJpg));
+				Assert.False(frmFolderList.CreateThumbIcon(sDir, false, out ico));
+				Program.settingData.nThumbPicture = Program.THUMB_PICTURE_4;
+				Assert.True(frmFolderList.SearchIconCache(sDir, out nPos, out bJpg));
+				Assert.False(bJpg);
+				Assert.Equal(-1, nPos);
+				Assert.True(frmFolderList.CreateThumbIcon(sDir, bJpg, out ico));
+				Assert.Equal(64, ico.Width);
+				// folder.jpg があればそれを使い、同じ日付のキャッシュ登録があればその位置
+				using (Bitmap bmp = new Bitmap(100, 50)) { bmp.Save(Path.Combine(sDir, "folder.jpg"), ImageFormat.Jpeg); }
+				Assert.True(frmFolderList.SearchIconCache(sDir, out nPos, out bJpg));
+				Assert.True(bJpg);
+				Assert.True(frmFolderList.CreateThumbIcon(sDir, bJpg, out ico));
+				frmFolderList.imageThumbIcon.Images.Add(ico);
+				Program.cacheThumbImage = new Program.CacheThumbImage[1];
+				Program.cacheThumbImage[0].sFolderPath = sDir;
+				Program.cacheThumbImage[0].nListPos = frmFolderList.imageThumbIcon.Images.Count - 1;
+				Program.cacheThumbImage[0].nSize = 64;
+				Program.cacheThumbImage[0].dtFileDate = File.GetLastWriteTime(Path.Combine(sDir, "folder.jpg"));
+				Assert.True(frmFolderList.SearchIconCache(sDir, out nPos, out bJpg));
+				Assert.Equal(Program.cacheThumbImage[0].nListPos, nPos);
+				// サイズ変更後のキャッシュは使わない
+				Program.settingData.nThumbSize = 96;
+				Assert.True(frmFolderList.SearchIconCache(sDir, out nPos, out bJpg));
+				Assert.Equal(-1, nPos);
+			}
+			finally
+			{
+				Directory.Delete(sDir, true);
+			}
+		}
+
+		[Fact]
+		public void IconListsStayAlignedAndIgnoreIconIsGrey()
+		{
+			Program.InitSettingData(ref Program.settingData);
+			Program.CheckSettingData(ref Program.settingData);
+			// 起動時のアイコンリスト作成: サムネイルが作れれば3つのリストの位置が揃う
+			Assert.True((bool)typeof(frmFolderList).GetMethod("InitIconList", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null));
+			Assert.Equal(frmFolderList.imageSmallIcon.Images.Count, frmFolderList.imageThumbIcon.Images.Count);
+			Assert.Equal(frmFolderList.imageSmallIcon.Images.Count, frmFolderList.imageLargeIcon.Images.Count);
+
+			Bitmap bmpSmall = new Bitmap(16, 16);
+			bmpSmall.SetPixel(3, 3, Color.FromArgb(255, 255, 0, 0));
+			object[] args = { bmpSmall, new Bitmap(32, 32), new Bitmap(48, 48), null, null, null };
+			Assert.True((bool)typeof(frmFolderList).GetMethod("GetIgnoreIcon", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, args));
+			Color c = ((Bitmap)args[3]).GetPixel(3, 3);
+			Assert.True(c.R == c.G && c.G == c.B && c.A < 200);
+			Assert.Equal(48, ((Bitmap)args[5]).Width);
+		}
+
+		[Fact]
+		public void WorkingAreaIsFoundEvenForAnOffScreenWindow()
+		{
+			Rectangle rc;
+			Assert.True(frmFolderList.GetOnScreenWorkingArea(5000, -3000, 300, 200, out rc));
+			Assert.Equal(Screen.PrimaryScreen.WorkingArea, rc);
+		}
+
+		[Fact]
+		public void ProgramInfoLoadsOnCommand1AndRefreshesStatusOnCommand2()
+		{
+			frmProgramInfo f = new frmProgramInfo();
+			MethodInfo wndProc = typeof(frmProgramInfo).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+			Func<int, TextBox[]> command = n => {
+				Message m = Message.Create(f.Handle, 0x111, (IntPtr)n, IntPtr.Zero);
+				wndProc.Invoke(f, new object[] { m });
+				return (TextBox[])typeof(frmProgramInfo).GetField("txtValue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+			};
+			frmProgramInfo.sProgramPath = "/bin/prog";
+			frmProgramInfo.nRegistCount = 7;
+			frmProgramInfo.sStatus = "A";
+			TextBox[] txt = command(1);
+			Assert.Equal("/bin/prog", txt[0].Text);
+			Assert.Equal("7", txt[4].Text);
+			frmProgramInfo.sProgramPath = "/bin/other";
+			frmProgramInfo.sStatus = "B";
+			command(2);
+			Assert.Equal("B", txt[6].Text);
+			Assert.Equal("/bin/prog", txt[0].Text);
+		}
 	}
 }
