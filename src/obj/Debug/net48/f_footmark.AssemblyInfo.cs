@@ -13,7 +13,7 @@ using System.Reflection;
 [assembly: System.Reflection.AssemblyCompanyAttribute("f_footmark")]
 [assembly: System.Reflection.AssemblyConfigurationAttribute("Debug")]
 [assembly: System.Reflection.AssemblyFileVersionAttribute("1.4.7.0")]
-[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.4.7+6b2b78743cd5c6b0643b7e5721dc64d85e5143a8")]
+[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.4.7+945a68be540fb7d9fa18a33a844e1ccaa948e4dd")]
 [assembly: System.Reflection.AssemblyProductAttribute("f_footmark")]
 [assembly: System.Reflection.AssemblyTitleAttribute("f_footmark")]
 [assembly: System.Reflection.AssemblyVersionAttribute("1.4.7.0")]
