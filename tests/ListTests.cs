@@ -1,0 +1,211 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace f_footmark.Tests
+{
+	[Collection("forms")]
+	public class ListTests
+	{
+		// 設定を初期化し、フォルダ一覧を表示して管理情報に登録する (履歴は存在しないフォルダ)
+		static frmFolderListParts CreateList(int nGetUrl)
+		{
+			Program.InitSettingData(ref Program.settingData);
+			Program.CheckSettingData(ref Program.settingData);
+			frmFolderListParts f = new frmFolderListParts();
+			frmFolderList.folderListManager = new FolderListManager[1];
+			frmFolderList.folderListManager[0].fFolderListParts = f;
+			frmFolderList.folderListManager[0].sProgramPath = "/bin/prog";
+			frmFolderList.folderListManager[0].nGetUrl = nGetUrl;
+			frmFolderList.folderListManager[0].bUrlRuleCheckEnable = true;
+			frmFolderList.cacheFolderList = new frmFolderList.CacheFolderList[1];
+			frmFolderList.SelectFolderList[] sfl = new frmFolderList.SelectFolderList[3];
+			for (int i = 0; i < sfl.Length; i++)
+			{
+				sfl[i].sFolder = "/nonexistent/f" + i;
+				sfl[i].sItemTitle = "f" + i;
+				f.lstFolderList.Items.Add("f" + i);
+			}
+			frmFolderList.cacheFolderList[0].sflData = sfl;
+			frmFolderList.cacheFolderList[0].sflFavorite = new frmFolderList.SelectFolderList[] { sfl[2] };
+			f.nCachePos = 0;
+			f.bSortAsc = true;
+			f.Show();
+			return f;
+		}
+
+		static ToolStripMenuItem FindItem(ToolStripItemCollection items, string sText)
+		{
+			foreach (ToolStripItem item in items)
+			{
+				ToolStripMenuItem tsmi = item as ToolStripMenuItem;
+				if (tsmi == null) continue;
+				if (tsmi.Text == sText) return tsmi;
+				ToolStripMenuItem sub = FindItem(tsmi.DropDownItems, sText);
+				if (sub != null) return sub;
+			}
+			return null;
+		}
+
+		[Fact]
+		public void MenusCarryCommandsThatMenuCommandProcRuns()
+		{
+			frmFolderListParts f = CreateList(1);
+			frmContextMenu cm = f.fContextMenu;
+			cm.UpdateContextMenu((int)ContextMenuGroup.Main, f.Handle);
+
+			// 表示切替: クリックで切り替わり、作り直したメニューのチェックに反映される
+			bool bStatus = f.bViewStatusLabel;
+			FindItem(cm.contextMenuMain.Items, "ステータスバー(&B)").PerformClick();
+			Assert.Equal(!bStatus, f.bViewStatusLabel);
+			Assert.Equal(!bStatus, FindItem(cm.contextMenuMain.Items, "ステータスバー(&B)").Checked);
+
+			// URLを取得するプログラムの絞り込みは4項目、タグはコンボボックスの位置
+			Assert.Equal("3", FindItem(cm.contextMenuMain.Items, "全て表示(&A)").Tag);
+
+			// ダイアログ履歴・お気に入りはタグでフォルダを指し、存在しないフォルダは無効と表示
+			FindItem(cm.contextMenuMain.Items, "f1").PerformClick();
+			Assert.Equal("/nonexistent/f1 は無効なフォルダです", f.StatusBarLabel.Text);
+			cm.UpdateContextMenu((int)ContextMenuGroup.Favorite, f.Handle);
+			FindItem(cm.contextMenuToolbarFavorite.Items, "f2").PerformClick();
+			Assert.Equal("/nonexistent/f2 は無効なフォルダです", f.StatusBarLabel.Text);
+
+			// エクスプローラのフォルダがなければ選べない「(なし)」だけ
+			cm.UpdateContextMenu((int)ContextMenuGroup.Exploler, f.Handle);
+			Assert.Single(cm.contextMenuToolbarExploler.Items);
+			Assert.False(cm.contextMenuToolbarExploler.Items[0].Enabled);
+			f.Hide();
+		}
+
+		[Fact]
+		public void HotkeysSelectRowsAndMoveTheDialog()
+		{
+			frmFolderListParts f = CreateList(0);
+			Program.RegistKeyAssign(ref Program.settingData.KeyAssign);
+			MethodInfo keyUp = typeof(frmFolderListParts).GetMethod("frmFolderListParts_KeyUp", BindingFlags.NonPublic | BindingFlags.Instance);
+			Action<Keys> press = k => keyUp.Invoke(f, new object[] { f, new KeyEventArgs(k) });
+
+			press(Keys.Control | Keys.D2);
+			Assert.Equal(1, f.lstFolderList.FocusedItem.Index);
+			Assert.Equal("/nonexistent/f1 は無効なフォルダです", f.StatusBarLabel.Text);
+			// 次選択は末尾で止まる
+			press(Keys.Control | Keys.F6);
+			press(Keys.Control | Keys.F6);
+			Assert.Equal(2, f.lstFolderList.FocusedItem.Index);
+			// 降順表示では行と履歴が逆順
+			f.bSortAsc = false;
+			press(Keys.Control | Keys.F5);
+			Assert.Equal("/nonexistent/f1 は無効なフォルダです", f.StatusBarLabel.Text);
+			press(Keys.Control | Keys.D1);
+			Assert.Equal("/nonexistent/f2 は無効なフォルダです", f.StatusBarLabel.Text);
+			// 割り当てのないキー・修飾キー違いは何もしない
+			press(Keys.D3);
+			Assert.Equal(0, f.lstFolderList.FocusedItem.Index);
+			f.Hide();
+		}
+			[Fact]
+		public void ThumbnailsComeFromFolderJpgOrPicturesInTheFolder()
+		{
+			Program.InitSettingData(ref Program.settingData);
+			Program.settingData.nThumbSize = 64;
+			Program.cacheThumbImage = new Program.CacheThumbImage[0];
+			string sDir = Path.Combine(Path.GetTempPath(), "fflist_" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(sDir);
+			try
+			{
+				int nPos;
+				bool bJpg;
+				Icon ico;
+				// 画像のないフォルダ・存在しないフォルダは対象外
+				Assert.False(frmFolderList.SearchIconCache(sDir, out nPos, out bJpg));
+				Assert.False(frmFolderList.SearchIconCache(sDir + "_none", out nPos, out bJpg));
+				// フォルダ内画像は nThumbPicture が 0 なら使わない、1/4 なら使う
+				using (Bitmap bmp = new Bitmap(40, 20)) { bmp.Save(Path.Combine(sDir, "a.png"), ImageFormat.Png); }
+				Program.settingData.nThumbPicture = Program.THUMB_PICTURE_NONE;
+				Assert.False(frmFolderList.SearchIconCache(sDir, out nPos, out bJpg));
+				Assert.False(frmFolderList.CreateThumbIcon(sDir, false, out ico));
+				Program.settingData.nThumbPicture = Program.THUMB_PICTURE_4;
+				Assert.True(frmFolderList.SearchIconCache(sDir, out nPos, out bJpg));
+				Assert.False(bJpg);
+				Assert.Equal(-1, nPos);
+				Assert.True(frmFolderList.CreateThumbIcon(sDir, bJpg, out ico));
+				Assert.Equal(64, ico.Width);
+				// folder.jpg があればそれを使い、同じ日付のキャッシュ登録があればその位置
+				using (Bitmap bmp = new Bitmap(100, 50)) { bmp.Save(Path.Combine(sDir, "folder.jpg"), ImageFormat.Jpeg); }
+				Assert.True(frmFolderList.SearchIconCache(sDir, out nPos, out bJpg));
+				Assert.True(bJpg);
+				Assert.True(frmFolderList.CreateThumbIcon(sDir, bJpg, out ico));
+				frmFolderList.imageThumbIcon.Images.Add(ico);
+				Program.cacheThumbImage = new Program.CacheThumbImage[1];
+				Program.cacheThumbImage[0].sFolderPath = sDir;
+				Program.cacheThumbImage[0].nListPos = frmFolderList.imageThumbIcon.Images.Count - 1;
+				Program.cacheThumbImage[0].nSize = 64;
+				Program.cacheThumbImage[0].dtFileDate = File.GetLastWriteTime(Path.Combine(sDir, "folder.jpg"));
+				Assert.True(frmFolderList.SearchIconCache(sDir, out nPos, out bJpg));
+				Assert.Equal(Program.cacheThumbImage[0].nListPos, nPos);
+				// サイズ変更後のキャッシュは使わない
+				Program.settingData.nThumbSize = 96;
+				Assert.True(frmFolderList.SearchIconCache(sDir, out nPos, out bJpg));
+				Assert.Equal(-1, nPos);
+			}
+			finally
+			{
+				Directory.Delete(sDir, true);
+			}
+		}
+
+		[Fact]
+		public void IconListsStayAlignedAndIgnoreIconIsGrey()
+		{
+			Program.InitSettingData(ref Program.settingData);
+			Program.CheckSettingData(ref Program.settingData);
+			// 起動時のアイコンリスト作成: サムネイルが作れれば3つのリストの位置が揃う
+			Assert.True((bool)typeof(frmFolderList).GetMethod("InitIconList", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null));
+			Assert.Equal(frmFolderList.imageSmallIcon.Images.Count, frmFolderList.imageThumbIcon.Images.Count);
+			Assert.Equal(frmFolderList.imageSmallIcon.Images.Count, frmFolderList.imageLargeIcon.Images.Count);
+
+			Bitmap bmpSmall = new Bitmap(16, 16);
+			bmpSmall.SetPixel(3, 3, Color.FromArgb(255, 255, 0, 0));
+			object[] args = { bmpSmall, new Bitmap(32, 32), new Bitmap(48, 48), null, null, null };
+			Assert.True((bool)typeof(frmFolderList).GetMethod("GetIgnoreIcon", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, args));
+			Color c = ((Bitmap)args[3]).GetPixel(3, 3);
+			Assert.True(c.R == c.G && c.G == c.B && c.A < 200);
+			Assert.Equal(48, ((Bitmap)args[5]).Width);
+		}
+
+		[Fact]
+		public void WorkingAreaIsFoundEvenForAnOffScreenWindow()
+		{
+			Rectangle rc;
+			Assert.True(frmFolderList.GetOnScreenWorkingArea(5000, -3000, 300, 200, out rc));
+			Assert.Equal(Screen.PrimaryScreen.WorkingArea, rc);
+		}
+
+		[Fact]
+		public void ProgramInfoLoadsOnCommand1AndRefreshesStatusOnCommand2()
+		{
+			frmProgramInfo f = new frmProgramInfo();
+			MethodInfo wndProc = typeof(frmProgramInfo).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+			Func<int, TextBox[]> command = n => {
+				Message m = Message.Create(f.Handle, 0x111, (IntPtr)n, IntPtr.Zero);
+				wndProc.Invoke(f, new object[] { m });
+				return (TextBox[])typeof(frmProgramInfo).GetField("txtValue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+			};
+			frmProgramInfo.sProgramPath = "/bin/prog";
+			frmProgramInfo.nRegistCount = 7;
+			frmProgramInfo.sStatus = "A";
+			TextBox[] txt = command(1);
+			Assert.Equal("/bin/prog", txt[0].Text);
+			Assert.Equal("7", txt[4].Text);
+			frmProgramInfo.sProgramPath = "/bin/other";
+			frmProgramInfo.sStatus = "B";
+			command(2);
+			Assert.Equal("B", txt[6].Text);
+			Assert.Equal("/bin/prog", txt[0].Text);
+		}
+	}
+}
