@@ -30,7 +30,7 @@ static class FFLaunch
         OP_SETFOCUS = 14, OP_SETACTIVE = 15, OP_GETACTIVE = 16, OP_FIND = 17;
     static readonly IntPtr NH = new IntPtr(long.MinValue);   // "not handled": the stub falls back to X11 / a default
 
-    class Fake { public string Cls, Title, Path; public int L, T, R, B; public bool Visible = true; }
+    class Fake { public string Cls, Title, Path, FileName = ""; public int L, T, R, B; public bool Visible = true; }
     static readonly Dictionary<long, Fake> fakes = new Dictionary<long, Fake>();
     static IntPtr fg;                     // the foreground window as the program sees it
     static Disp dispKeep;
@@ -160,7 +160,10 @@ static class FFLaunch
         switch (op)
         {
             case OP_POST: Log("PostMessage " + H(h) + " 0x" + a.ToInt64().ToString("x") + " " + b.ToInt64() + " " + c.ToInt64()); return new IntPtr(1);
-            case OP_SEND: Log("SendMessage " + H(h) + " 0x" + a.ToInt64().ToString("x") + " " + b.ToInt64() + " " + c.ToInt64() + SharedMemory()); return IntPtr.Zero;
+            case OP_SEND:
+                if (a.ToInt64() == 0x8004) WriteSharedMemory(fk.FileName);   // FF_GET_FILENAME_TEXT: the hook answers
+                Log("SendMessage " + H(h) + " 0x" + a.ToInt64().ToString("x") + " " + b.ToInt64() + " " + c.ToInt64() + SharedMemory());
+                return IntPtr.Zero;
             case OP_ISWINDOW: return new IntPtr(1);
             case OP_ENABLED: return new IntPtr(1);
             case OP_RECT: Marshal.Copy(new[] { fk.L, fk.T, fk.R, fk.B }, 0, buf, 4); return new IntPtr(1);
@@ -184,23 +187,35 @@ static class FFLaunch
         return NH;
     }
 
-    // what the program put into the hook's shared memory (FF_CHANGE_FOLDER etc.), when it exists
+    // the hook's shared memory "FF_SHARED_MEMORY" (as clsControlSharedMemory lays it out: Int32 count,
+    // then UTF-16LE characters at offset 4); in-process, so a named MemoryMappedFile is enough
+    const string SHM = "FF_SHARED_MEMORY";
     static string SharedMemory()
     {
         try
         {
-            using (var m = MemoryMappedFile.OpenExisting("FF_SHARED_MEMORY"))
-            using (var v = m.CreateViewAccessor(0, 0, MemoryMappedFileAccess.Read))
+            using (var m = MemoryMappedFile.OpenExisting(SHM))
+            using (var v = m.CreateViewAccessor())
             {
-                var bytes = new byte[Math.Min(v.Capacity, 4096)];
-                v.ReadArray(0, bytes, 0, bytes.Length);
-                bool uni = bytes.Length > 1 && bytes[0] != 0 && bytes[1] == 0;
-                string s = uni ? Encoding.Unicode.GetString(bytes) : Encoding.UTF8.GetString(bytes);
-                int z = s.IndexOf('\0');
-                return " shm=" + (z >= 0 ? s.Substring(0, z) : s);
+                int n = v.ReadInt32(0);
+                if (n < 0 || n > (v.Capacity - 4) / 2) return "";
+                var ch = new char[n];
+                v.ReadArray(4, ch, 0, n);
+                return " shm=" + new string(ch);
             }
         }
         catch (Exception) { return ""; }
+    }
+
+    static void WriteSharedMemory(string text)
+    {
+        using (var m = MemoryMappedFile.CreateOrOpen(SHM, 65536))
+        using (var v = m.CreateViewAccessor())
+        {
+            char[] ch = text.ToCharArray();
+            v.Write(0, ch.Length);
+            v.WriteArray(4, ch, 0, ch.Length);
+        }
     }
 
     static string Utf8(IntPtr p, int len)
@@ -267,6 +282,7 @@ static class FFLaunch
                     if (c != null) c.BeginInvoke((Action)(() => { Form fm = c.FindForm(); if (fm != null) fm.Activate(); }));
                     break;
                 }
+            case "filename": { Fake fk; lock (fakes) fk = fakes[Num(t[1])]; fk.FileName = t.Count > 2 ? t[2] : ""; break; }
             case "close":
                 lock (fakes) fakes.Remove(Num(t[1]));
                 if (fg.ToInt64() == Num(t[1])) fg = IntPtr.Zero;
