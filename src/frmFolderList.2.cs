@@ -456,7 +456,7 @@ namespace f_footmark
                                 {
                                     for (i = 0; i < cacheFolderList.Length; i++)
                                     {
-                                        if (cacheFolderList[i].sProgramPath.Length > 0)
+                                        if (cacheFolderList[i].sProgramPath.Length > 0 && cacheFolderList[i].sflData.Length > 0)
                                         {
                                             cacheFolderList[i].sflData[0].dtUpdateTime = folderListManagerRegist.dtUpdateTime;
                                         }
