@@ -2,6 +2,9 @@ using System;
 using f_footmark;
 using Xunit;
 
+// 各テストは Program.settingData などの共有状態を使うので順に実行する
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace f_footmark.Tests
 {
     public class SettingDataTests

@@ -69,6 +69,7 @@ namespace f_footmark.Tests
         static frmSettingDailog Open(string sHome)
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", sHome);
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));   // Mono's file dialog starts there
             Program.InitSettingData(ref Program.settingData);
             Program.RegistKeyAssign(ref Program.settingData.KeyAssign);
             Program.settingData.bSettingFileCrypt = false;
