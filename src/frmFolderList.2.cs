@@ -379,7 +379,7 @@ namespace f_footmark
                     else if (nCommandNo == 7)
                     {
                         // フォルダを開くダイアログのフォーカスが移動した時にカレントフォルダを登録
-                        if (folderListManagerRegist.sCurrentFolder.Length > 0)
+                        if (folderListManagerRegist.sCurrentFolder.Length > 0 && Program.settingData.bLearnHistory)
                         {
                             Boolean bAppendFolder = true;
                             // A folder that belongs to a group marked bNoHistory is not added to
@@ -456,7 +456,7 @@ namespace f_footmark
                                 {
                                     for (i = 0; i < cacheFolderList.Length; i++)
                                     {
-                                        if (cacheFolderList[i].sProgramPath.Length > 0)
+                                        if (cacheFolderList[i].sProgramPath.Length > 0 && cacheFolderList[i].sflData.Length > 0)
                                         {
                                             cacheFolderList[i].sflData[0].dtUpdateTime = folderListManagerRegist.dtUpdateTime;
                                         }
