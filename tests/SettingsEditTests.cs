@@ -8,6 +8,7 @@ using Xunit;
 
 namespace f_footmark.Tests
 {
+    [Collection("SettingsDialog")]
     public class SettingsEditTests
     {
         const BindingFlags ALL = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
@@ -16,15 +17,18 @@ namespace f_footmark.Tests
         public SettingsEditTests()
         {
             // 色付きフォルダ／お気に入りアイコン 8個 (フォルダ一覧が起動時に作るもの)
-            if (frmFolderList.nIconFolderIndex.Length < 8)
+            if (frmFolderList.nIconFolderIndex.Length < 8 || frmFolderList.nFavoriteIconIndex.Length < 8 ||
+                frmFolderList.nIconFolderIndex.Concat(frmFolderList.nFavoriteIconIndex).Max() >= frmFolderList.imageSmallIcon.Images.Count)
             {
+                int n = frmFolderList.imageSmallIcon.Images.Count;
                 for (int i = 0; i < 8; i++)
                 {
                     frmFolderList.imageSmallIcon.Images.Add(new Bitmap(16, 16));
                     frmFolderList.imageLargeIcon.Images.Add(new Bitmap(32, 32));
+                    frmFolderList.imageThumbIcon.Images.Add(new Bitmap(frmFolderList.imageThumbIcon.ImageSize.Width, frmFolderList.imageThumbIcon.ImageSize.Height));
                 }
-                frmFolderList.nIconFolderIndex = Enumerable.Range(0, 8).ToArray();
-                frmFolderList.nFavoriteIconIndex = Enumerable.Range(0, 8).ToArray();
+                frmFolderList.nIconFolderIndex = Enumerable.Range(n, 8).ToArray();
+                frmFolderList.nFavoriteIconIndex = Enumerable.Range(n, 8).ToArray();
             }
             dlg = frmSettingDailog.Instance();
         }
