@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -12,7 +13,7 @@ namespace f_footmark.Tests
     public class SettingsEditTests
     {
         const BindingFlags ALL = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-        readonly frmSettingDailog dlg;
+        frmSettingDailog dlg;
 
         public SettingsEditTests()
         {
@@ -75,6 +76,66 @@ namespace f_footmark.Tests
         // the editor's OK handler (Mono closes a modal form as soon as a button's DialogResult is set, before Click runs)
         static Action OK(Form f) { return () => f.GetType().GetMethod("btnOK_Click", ALL).Invoke(f, new object[] { f, EventArgs.Empty }); }
         static T Find<T>(Form f, string name) where T : Control { return (T)f.Controls.Find(name, true)[0]; }
+
+        // フォルダグループ追加 (編集画面に入力して OK)。icon があればアイコン選択画面が残す形でファイルアイコンにする
+        void AddGroup(string name, Bitmap icon)
+        {
+            Answer(f =>
+            {
+                if (!(f is frmFolderGroupEdit)) return null;
+                Find<TextBox>(f, "txtFolderGroupName").Text = name;
+                Find<TextBox>(f, "txtFolderGroupPath").Text = "/tmp/" + name + "/";
+                if (icon != null)
+                {
+                    Find<RadioButton>(f, "radioIconFile").Checked = true;
+                    typeof(frmFolderGroupEdit).GetField("bSelectedFileBrowseIcon", ALL).SetValue(null, true);
+                    frmSettingDailog.bitmapEditFolderGroupSmall = icon;
+                    frmSettingDailog.bitmapEditFolderGroupLarge = new Bitmap(32, 32);
+                }
+                return OK(f);
+            }, () => Click("btnFolderGroupAdd_Click"));
+        }
+
+        [Fact]
+        public void EditsSurviveOkAndReload()
+        {
+            string sHome = Path.Combine(Path.GetTempPath(), "ffset2_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(sHome);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", sHome);
+            Program.InitSettingData(ref Program.settingData);
+            Program.RegistKeyAssign(ref Program.settingData.KeyAssign);
+            Program.settingData.bSettingFileCrypt = false;
+            Program.sIconDataFileName = Path.Combine(sHome, "Icon.dat");
+            Program.hFolderList = new IntPtr(0x5001);
+            dlg.Dispose();
+            dlg = frmSettingDailog.Instance();
+            dlg.Show();
+
+            Ctl<ListBox>("lstToolbarDest").SelectedIndex = 0;
+            Click("btnToolbarRemove_Click");                        // the filter button
+            Bitmap blue = new Bitmap(16, 16);
+            blue.SetPixel(0, 0, Color.Blue);
+            AddGroup("G", blue);
+            Answer(f =>
+            {
+                if (!(f is frmUrlRuleEdit)) return null;
+                Find<TextBox>(f, "txtRuleString").Text = "*.example/*";
+                return OK(f);
+            }, () => Click("btnUrlRuleAdd_Click"));
+            Ctl<Button>("btnOK").PerformClick();
+            Assert.True(dlg.IsDisposed);
+
+            Program.SettingData sd = new Program.SettingData();
+            string sErr;
+            Assert.True(clsSettingData.Load(ref sd, out sErr), sErr);
+            Assert.Equal(Program.settingData.nToolbarButton, sd.nToolbarButton);
+            Assert.DoesNotContain(Program.TOOLBAR_ID_FILTER, sd.nToolbarButton);
+            Assert.Equal("G", sd.FolderGroupList.Single().sGroupName);
+            Assert.Equal("*.example/*", sd.UrlRule.Single().sUrlRuleString);
+            Bitmap[] small = { new Bitmap(16, 16) }, large = { new Bitmap(32, 32) };
+            Assert.True(clsIconListFile.Load(0, Program.sIconDataFileName, Program.sSettingKey, 1, ref small, ref large));
+            Assert.Equal(Color.Blue.ToArgb(), small[0].GetPixel(0, 0).ToArgb());
+        }
 
         [Fact]
         public void ToolbarButtonsAreAddedRemovedMovedSeparatedAndReset()
@@ -143,23 +204,7 @@ namespace f_footmark.Tests
             var lv = Ctl<ListView>("lvFolderGroup");
             Bitmap red = new Bitmap(16, 16);
             red.SetPixel(0, 0, Color.Red);
-            foreach (string name in new[] { "A", "B", "C" })
-            {
-                Answer(f =>
-                {
-                    if (!(f is frmFolderGroupEdit)) return null;
-                    Find<TextBox>(f, "txtFolderGroupName").Text = name;
-                    Find<TextBox>(f, "txtFolderGroupPath").Text = "/tmp/" + name + "/";
-                    if (name == "C")
-                    {   // a file icon, as the icon picker leaves it
-                        Find<RadioButton>(f, "radioIconFile").Checked = true;
-                        typeof(frmFolderGroupEdit).GetField("bSelectedFileBrowseIcon", ALL).SetValue(null, true);
-                        frmSettingDailog.bitmapEditFolderGroupSmall = red;
-                        frmSettingDailog.bitmapEditFolderGroupLarge = new Bitmap(32, 32);
-                    }
-                    return OK(f);
-                }, () => Click("btnFolderGroupAdd_Click"));
-            }
+            foreach (string name in new[] { "A", "B", "C" }) AddGroup(name, name == "C" ? red : null);
             Assert.Equal(new[] { "A", "B", "C" }, lv.Items.Cast<ListViewItem>().Select(i => i.Text));
             Assert.Equal("/tmp/B", lv.Items[1].SubItems[1].Text);   // trailing separator stripped by the editor
 
