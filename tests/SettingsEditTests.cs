@@ -73,8 +73,7 @@ namespace f_footmark.Tests
         {
             return f.GetType().Name != "MessageBoxForm" ? null : (Action)f.Controls.OfType<Button>().First(b => b.Text == sButton).PerformClick;
         }
-        // the editor's OK handler (Mono closes a modal form as soon as a button's DialogResult is set, before Click runs)
-        static Action OK(Form f) { return () => f.GetType().GetMethod("btnOK_Click", ALL).Invoke(f, new object[] { f, EventArgs.Empty }); }
+        static Action OK(Form f) { return Find<Button>(f, "btnOK").PerformClick; }
         static T Find<T>(Form f, string name) where T : Control { return (T)f.Controls.Find(name, true)[0]; }
 
         // フォルダグループ追加 (編集画面に入力して OK)。icon があればアイコン選択画面が残す形でファイルアイコンにする
