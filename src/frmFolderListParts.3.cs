@@ -48,6 +48,7 @@ namespace f_footmark
                     // it still holds ordinary items.
                     lstFolderList.VirtualListSize = 0;
                     lstFolderList.Items.Clear();
+                    lstFolderList.Groups.Clear();
 
                     // The VirtualMode set in each case here is only provisional; the block after
                     // the image-list choice decides the final mode.
