@@ -47,7 +47,7 @@ namespace f_footmark
                     // VirtualMode change. A WinForms ListView refuses to enter virtual mode while
                     // it still holds ordinary items.
                     lstFolderList.VirtualListSize = 0;
-                    lstFolderList.Items.Clear();
+                    if (lstFolderList.VirtualMode == false) { lstFolderList.Items.Clear(); }
                     lstFolderList.Groups.Clear();
 
                     // The VirtualMode set in each case here is only provisional; the block after
@@ -231,9 +231,9 @@ namespace f_footmark
 
                     // Groups are cleared only in non-virtual mode, the only mode where this list
                     // holds groups.
-                    lstFolderList.Items.Clear();
                     if (lstFolderList.VirtualMode == false)
                     {
+                        lstFolderList.Items.Clear();
                         if (lstFolderList.Groups.Count > 0) { lstFolderList.Groups.Clear(); }
                     }
                     treeViewGroupList.Nodes.Clear();
