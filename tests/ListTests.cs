@@ -207,5 +207,18 @@ namespace f_footmark.Tests
 			Assert.Equal("B", txt[6].Text);
 			Assert.Equal("/bin/prog", txt[0].Text);
 		}
+
+		[Fact]
+		public void ViewChangeDropsTheGroupsOfTheGroupedList()
+		{
+			// グループ表示から一覧 (仮想モード) へ、続けて詳細へ: 前のグループは残らず、詳細表示になる
+			frmFolderListParts f = CreateList(0);
+			f.lstFolderList.Groups.Add(new ListViewGroup("g"));
+			f.MenuCommandProc("一覧(&L)", "");
+			Assert.Empty(f.lstFolderList.Groups);
+			f.MenuCommandProc("詳細(&D)", "");
+			Assert.Equal(View.Details, f.lstFolderList.View);
+			f.Hide();
+		}
 	}
 }
