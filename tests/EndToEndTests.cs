@@ -1,0 +1,166 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace f_footmark.Tests
+{
+	// 本物のプログラムを fflaunch.exe (stubs/) で子プロセスとして起動し、フックDLLの通知をフィードで再生する
+	public class EndToEndTests
+	{
+		const string EDITOR = "/apps/editor.exe";
+
+		// 一時HOMEとフィードファイルを用意する (sHome/.config が子プロセスの ApplicationData)
+		static string NewHome()
+		{
+			string sHome = Path.Combine(Path.GetTempPath(), "ffe2e-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(sHome, ".config"));
+			return sHome;
+		}
+
+		// フックDLLが送る "FF_DLL" 通知 (copydatax の行)
+		static string Dll(int nStatus, int hDialog, string sProgram, string sValue)
+		{
+			return "copydatax FF_DLL" + nStatus + "\\t" + hDialog + "\\t" + (hDialog - 1) + "\\t" + (hDialog + 1) +
+				"\\t0\\t0\\t0\\t" + sProgram + "\\tMainClass\\tTitle\\t" + sValue + "\n";
+		}
+
+		// ダイアログを作成して前面に出し、フォルダ sFolder を表示した状態にする
+		static string Open(int hDialog, string sProgram, string sFolder)
+		{
+			return "fakewin " + hDialog + " #32770 \"開く\" " + sProgram + "\nrect " + hDialog + " 100 80 600 460\nforeground " + hDialog + "\n" +
+				Dll(0, hDialog, sProgram, sFolder) + Dll(12, hDialog, sProgram, sFolder);
+		}
+
+		static string Close(int hDialog, string sProgram)
+		{
+			return Dll(99, hDialog, sProgram, "") + "close " + hDialog + "\n";
+		}
+
+		// フィード (最後に quit) を再生してプログラムの終了を待ち、呼び出しログを返す
+		static string Run(string sHome, string sFeed)
+		{
+			string sDir = Path.GetDirectoryName(new Uri(typeof(Program).Assembly.CodeBase).LocalPath);
+			File.WriteAllText(Path.Combine(sHome, "feed"), sFeed + "sleep 300\nquit\n");
+			ProcessStartInfo psi = new ProcessStartInfo("mono", "fflaunch.exe f_footmark.exe");
+			psi.WorkingDirectory = sDir;
+			psi.UseShellExecute = false;
+			psi.RedirectStandardError = true;
+			psi.EnvironmentVariables["HOME"] = sHome;
+			psi.EnvironmentVariables.Remove("XDG_CONFIG_HOME");
+			psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+			psi.EnvironmentVariables["FFSTUB_FEED"] = Path.Combine(sHome, "feed");
+			psi.EnvironmentVariables["FFSTUB_CALLLOG"] = Path.Combine(sHome, "call.log");
+			psi.EnvironmentVariables["FFSTUB_EXPLORER_LOG"] = Path.Combine(sHome, "explorer.log");
+			using (Process p = Process.Start(psi))
+			{
+				Task<string> tErr = p.StandardError.ReadToEndAsync();
+				bool bExited = p.WaitForExit(90000);
+				if (!bExited)
+				{
+					p.Kill();
+				}
+				Assert.True(bExited && File.Exists(Path.Combine(sHome, "call.log")), tErr.Result);
+			}
+			string sLog = File.ReadAllText(Path.Combine(sHome, "call.log"));
+			Assert.Contains("EndHook", sLog);
+			return sLog;
+		}
+
+		// 子プロセスが保存した設定と履歴をプログラム自身の読込み処理で読み戻す
+		static Program.SettingData Load(string sHome)
+		{
+			string sSaved = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+			try
+			{
+				Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(sHome, ".config"));
+				Program.SettingData sd = new Program.SettingData();
+				string sErr;
+				Assert.True(clsSettingData.Load(ref sd, out sErr), sErr);
+				return sd;
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", sSaved);
+			}
+		}
+
+		[Fact]
+		public void OkRecordsTheFolderAndTheNextDialogsHotkeyMovesThere()
+		{
+			string sHome = NewHome();
+			string sWork = Directory.CreateDirectory(Path.Combine(sHome, "work")).FullName;
+			string sDocs = Directory.CreateDirectory(Path.Combine(sHome, "docs")).FullName;
+			string sLog = Run(sHome, Open(5001, EDITOR, sHome) +
+				Dll(13, 5001, EDITOR, sWork) + "key 0x0d\n" + Dll(1, 5001, EDITOR, sDocs) + Close(5001, EDITOR) +
+				Open(5011, EDITOR, sHome) + "sleep 1500\nkey 0x31 ctrl\n");
+
+			// 2つ目のダイアログの一覧の1番目 (最新の履歴) へ移動を指示した
+			Assert.Contains("SendMessage 0x1393 0x8003 0 0 shm=" + sDocs + "\n", sLog);
+			// 終了時に保存された履歴 (暗号化された既定の FolderHistroy.dat)
+			Program.FolderHistory[] fh = Load(sHome).FolderHistory;
+			Assert.Equal(2, fh.Length);
+			Assert.Equal(sDocs, fh[0].sFolder);
+			Assert.Equal(sWork, fh[1].sFolder);
+			Assert.Equal(EDITOR, fh[0].sProgramPath);
+			Directory.Delete(sHome, true);
+		}
+
+		[Fact]
+		public void NoHistoryGroupIgnoredAndNewlyDisabledProgramsRecordNothing()
+		{
+			string sHome = NewHome();
+			string sSaved = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+			Program.SettingData sdSaved = Program.settingData;
+			try
+			{
+				// 履歴なしのフォルダグループ、除外プログラム、新規プログラムは無効で登録 の設定を書いておく
+				Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(sHome, ".config"));
+				Program.settingData = new Program.SettingData();
+				Program.InitSettingData(ref Program.settingData);
+				Program.RegistKeyAssign(ref Program.settingData.KeyAssign);
+				Program.settingData.bSettingFileCrypt = false;
+				Program.settingData.bInitProgramIgnore = true;
+				Program.FolderGroup fg = new Program.FolderGroup();
+				fg.sGroupPath = Path.Combine(sHome, "private");
+				fg.sGroupName = "private";
+				fg.sGroupIconFilePath = "";
+				fg.bSubFolder = true;
+				fg.bNoHistory = true;
+				Program.settingData.FolderGroupList = new Program.FolderGroup[] { fg };
+				Program.settingData.ProgramSetting = new Program.ProgramSetting[2];
+				string[] sProgram = { EDITOR, "/apps/ignored.exe" };
+				for (int i = 0; i < 2; i++)
+				{
+					Program.settingData.ProgramSetting[i].sProgramPath = sProgram[i];
+					Program.settingData.ProgramSetting[i].sProgramTitle = "Title";
+					Program.settingData.ProgramSetting[i].sClassName = "MainClass";
+					Program.settingData.ProgramSetting[i].nIntervalTime = 1;
+					Program.settingData.ProgramSetting[i].bIgnore = (i == 1);
+				}
+				Assert.True(clsSettingData.Save(Program.settingData));
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", sSaved);
+				Program.settingData = sdSaved;
+			}
+			string sMail = Directory.CreateDirectory(Path.Combine(sHome, "private", "mail")).FullName;
+			string sPub = Directory.CreateDirectory(Path.Combine(sHome, "pub")).FullName;
+			string sLog = Run(sHome, Open(5001, EDITOR, sHome) + Dll(13, 5001, EDITOR, sMail) + Dll(1, 5001, EDITOR, sPub) + Close(5001, EDITOR) +
+				Open(6001, "/apps/ignored.exe", sHome) + Dll(1, 6001, "/apps/ignored.exe", Path.Combine(sHome, "ign")) +
+				Open(7001, "/apps/new.exe", sHome) + Dll(1, 7001, "/apps/new.exe", sHome) + "sleep 800\nkey 0x31 ctrl\n");
+
+			// 一覧のない除外プログラムではホットキーも働かない
+			Assert.DoesNotContain("0x8003", sLog);
+			Program.SettingData sd = Load(sHome);
+			Assert.Single(sd.FolderHistory);
+			Assert.Equal(sPub, sd.FolderHistory[0].sFolder);
+			// 新しいプログラムは無効として先頭に登録された
+			Assert.Equal("/apps/new.exe", sd.ProgramSetting[0].sProgramPath);
+			Assert.True(sd.ProgramSetting[0].bIgnore);
+			Directory.Delete(sHome, true);
+		}
+	}
+}
