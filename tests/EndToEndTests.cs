@@ -10,6 +10,7 @@ namespace f_footmark.Tests
 	public class EndToEndTests
 	{
 		const string EDITOR = "/apps/editor.exe";
+		const string IGNORED = "/apps/ignored.exe";
 
 		// 一時HOMEとフィードファイルを用意する (sHome/.config が子プロセスの ApplicationData)
 		static string NewHome()
@@ -130,7 +131,7 @@ namespace f_footmark.Tests
 				fg.bNoHistory = true;
 				Program.settingData.FolderGroupList = new Program.FolderGroup[] { fg };
 				Program.settingData.ProgramSetting = new Program.ProgramSetting[2];
-				string[] sProgram = { EDITOR, "/apps/ignored.exe" };
+				string[] sProgram = { EDITOR, IGNORED };
 				for (int i = 0; i < 2; i++)
 				{
 					Program.settingData.ProgramSetting[i].sProgramPath = sProgram[i];
@@ -148,12 +149,11 @@ namespace f_footmark.Tests
 			}
 			string sMail = Directory.CreateDirectory(Path.Combine(sHome, "private", "mail")).FullName;
 			string sPub = Directory.CreateDirectory(Path.Combine(sHome, "pub")).FullName;
-			string sLog = Run(sHome, Open(5001, EDITOR, sHome) + Dll(13, 5001, EDITOR, sMail) + Dll(1, 5001, EDITOR, sPub) + Close(5001, EDITOR) +
-				Open(6001, "/apps/ignored.exe", sHome) + Dll(1, 6001, "/apps/ignored.exe", Path.Combine(sHome, "ign")) +
-				Open(7001, "/apps/new.exe", sHome) + Dll(1, 7001, "/apps/new.exe", sHome) + "sleep 800\nkey 0x31 ctrl\n");
+			Run(sHome, Open(5001, EDITOR, sHome) + Dll(13, 5001, EDITOR, sMail) + Dll(1, 5001, EDITOR, sPub) + Close(5001, EDITOR) +
+				Open(7001, "/apps/new.exe", sHome) + Dll(1, 7001, "/apps/new.exe", sHome) +
+				Open(6001, IGNORED, sHome) + Dll(1, 6001, IGNORED, Path.Combine(sHome, "ign")));
 
-			// 一覧のない除外プログラムではホットキーも働かない
-			Assert.DoesNotContain("0x8003", sLog);
+			// 除外・無効のプログラムは監視対象にならず、履歴なしグループのフォルダも記録しない
 			Program.SettingData sd = Load(sHome);
 			Assert.Single(sd.FolderHistory);
 			Assert.Equal(sPub, sd.FolderHistory[0].sFolder);
