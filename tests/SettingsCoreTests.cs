@@ -289,5 +289,18 @@ namespace f_footmark.Tests
             Assert.Equal(frmSettingDailog.TAB_SYSTEM_INDEX, F<TabControl>(dlgNew, "tabControlDisplay").SelectedIndex);
             dlgNew.Close();
         }
+
+        [Fact]
+        public void InfoTabShowsVersionAndStartsUpdateCheck()
+        {
+            frmSettingDailog dlg = Open(NewHome());
+            F<TabControl>(dlg, "tabControlDisplay").SelectedIndex = frmSettingDailog.TAB_INFO_INDEX;
+            Assert.Equal("Version 1.47", F<TextBox>(dlg, "txtVersion").Text);
+            Program.settingData.nWebCheckStatus = Program.WEB_UPD_STATUS_NONE;
+            F<Button>(dlg, "btnWebUpdateCheck").PerformClick();
+            Assert.True(F<bool>(typeof(frmWebUpdateCheck), "bManualUpdateCheck"));
+            Assert.Equal(Program.WEB_UPD_STATUS_ACCESS, Program.settingData.nWebCheckStatus);
+            dlg.Close();
+        }
     }
 }
