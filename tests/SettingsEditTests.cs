@@ -221,6 +221,12 @@ namespace f_footmark.Tests
             lv.Items[1].Selected = true;
             Answer(f => MessageBoxButton(f, "OK"), () => Click("btnFolderGroupDelete_Click"));
             Assert.Equal(new[] { "C", "B" }, lv.Items.Cast<ListViewItem>().Select(i => i.Text));
+
+            // フォルダのドロップ: そのフォルダで追加画面が開く
+            string sDir = Path.GetTempPath().TrimEnd('/');
+            Answer(f => { if (!(f is frmFolderGroupEdit)) return null; Find<TextBox>(f, "txtFolderGroupName").Text = "D"; return OK(f); },
+                () => Call("lvFolderGroup_DragDrop", lv, new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { sDir }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy)));
+            Assert.Equal(sDir, lv.Items[2].SubItems[1].Text);
         }
 
         [Fact]
