@@ -44,6 +44,8 @@ namespace f_footmark
                     // With AutoSize off, the width set above (SEARCH_WORD_WIDTH_MAX) stays fixed
                     // and does not follow the text.
                     toolStripComboSearchWord.AutoSize = false;
+                    // 右端の項目なので右マージンは不要 (検索バーの幅は右マージンを含めていない)
+                    toolStripComboSearchWord.Margin = new Padding(1, 0, 0, 0);
                     // Typed input is cut at 256 characters. Every change to the text triggers a
                     // list reload through TextChanged.
                     toolStripComboSearchWord.MaxLength = 256;

@@ -220,5 +220,53 @@ namespace f_footmark.Tests
 			Assert.Equal(View.Details, f.lstFolderList.View);
 			f.Hide();
 		}
+
+		[Fact]
+		public void SearchWordNarrowsTheListFromTheCachedRows()
+		{
+			// 履歴3件から検索語句なしの一覧を作り、検索ボックスへの入力 (TextChanged) で絞り込む
+			// (先に他のテストの一覧作成スレッドを終わらせる)
+			for (int i = 0; i < 30; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+			frmFolderListParts f = CreateList(0);
+			frmFolderList.folderListManager[0].hFolderListParts = f.Handle;
+			frmFolderList.folderListManager[0].sUrlString = "";
+			frmFolderList.cacheFolderList = new frmFolderList.CacheFolderList[0];
+			string[] sFolders = { "/tmp/x/work/docs", "/tmp/x/work/src", "/tmp/x/pics" };
+			Program.settingData.FolderHistory = new Program.FolderHistory[sFolders.Length];
+			for (int i = 0; i < sFolders.Length; i++)
+			{
+				Program.settingData.FolderHistory[i].sProgramPath = "/bin/prog";
+				Program.settingData.FolderHistory[i].sFolder = sFolders[i];
+				Program.settingData.FolderHistory[i].dtUpdateTime = DateTime.Now.AddMinutes(-i);
+				Program.settingData.FolderHistory[i].sUrl = "";
+			}
+			BindingFlags bf = BindingFlags.NonPublic | BindingFlags.Instance;
+			Action<string> search = sWord => {
+				f.toolStripComboSearchWord.Text = sWord;
+				for (int i = 0; i < 500 && (i < 20 || typeof(frmFolderListParts).GetField("threadFolderList", bf).GetValue(f) is System.Threading.Thread t && t.IsAlive); i++)
+				{
+					Application.DoEvents();
+					System.Threading.Thread.Sleep(10);
+				}
+			};
+			Func<int> rows = () => f.lstFolderList.VirtualMode ? f.lstFolderList.VirtualListSize : f.lstFolderList.Items.Count;
+			f.UpdateFolderList(f.Handle);
+			search("");
+			Assert.Equal(3, rows());
+			int nCache = frmFolderList.cacheFolderList.Length;
+			// 長い語句は短い語句のキャッシュ行から抜き出す (履歴は読み直さない、大文字小文字を区別しない)
+			Program.settingData.FolderHistory[2].sFolder = "/tmp/x/work/new";
+			search("WORK");
+			Assert.Equal(2, rows());
+			search("WORK/S");
+			Assert.Equal(1, rows());
+			Assert.Equal("/tmp/x/work/src", frmFolderList.cacheFolderList[f.nCachePos].sflData[0].sFolder);
+			Assert.Equal("検索語句 WORK/S に該当するフォルダが1件あります", f.StatusBarLabel.Text);
+			Assert.Equal(nCache + 2, frmFolderList.cacheFolderList.Length);
+			// 検索ボックスは検索バーの幅に収まり、隠れない
+			f.Width = 700;
+			Assert.Equal(ToolStripItemPlacement.Main, f.toolStripComboSearchWord.Placement);
+			f.Hide();
+		}
 	}
 }
