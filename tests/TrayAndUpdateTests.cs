@@ -62,6 +62,15 @@ namespace f_footmark.Tests
 			Program.settingData = sd;
 		}
 
+		// MainForm's static update form may have been made on another test's thread, which does
+		// not pump its messages; a fresh one (with its own WebClient) is made on this thread.
+		static void NewUpdateForm(int nWebUpdateCheck)
+		{
+			InitSettings(nWebUpdateCheck);
+			typeof(frmWebUpdateCheck).GetField("downloadClient", ALL).SetValue(null, null);
+			MainForm.fWebUpdateCheck = new frmWebUpdateCheck();
+		}
+
 		// The stand-in server (an HTTP proxy for updates.example) on a free loopback port; it stops
 		// itself after 60 s. The program's WebClient reaches it through the default proxy.
 		static Process StartServer(string sDir)
@@ -83,12 +92,24 @@ namespace f_footmark.Tests
 			return sDir;
 		}
 
+		// The WebClient's completion is posted to the context current at the call; this one keeps it
+		// on the test's thread (Mono's Windows Forms context posts to the thread that made it first).
+		class PumpContext : SynchronizationContext
+		{
+			public readonly ConcurrentQueue<Action> posted = new ConcurrentQueue<Action>();
+			public override void Post(SendOrPostCallback d, object state) { posted.Enqueue(() => d(state)); }
+		}
+
 		static void RunCheck(bool bManual)
 		{
+			PumpContext ctx = new PumpContext();
+			SynchronizationContext.SetSynchronizationContext(ctx);
 			Assert.True(frmWebUpdateCheck.GetWebUpdateFile(bManual));
 			Stopwatch sw = Stopwatch.StartNew();
 			while (Program.settingData.nWebCheckStatus == Program.WEB_UPD_STATUS_ACCESS && sw.ElapsedMilliseconds < 20000)
 			{
+				Action a;
+				while (ctx.posted.TryDequeue(out a)) a();
 				Application.DoEvents();
 				Thread.Sleep(20);
 			}
@@ -101,7 +122,7 @@ namespace f_footmark.Tests
 		{
 			OnUi(() =>
 			{
-				InitSettings(Program.WEB_UPDATE_CHECK_INIT);
+				NewUpdateForm(Program.WEB_UPDATE_CHECK_INIT);
 				string sDir = ServeVersion("9.99");
 				using (Process p = StartServer(sDir))
 				{
@@ -125,7 +146,7 @@ namespace f_footmark.Tests
 		{
 			OnUi(() =>
 			{
-				InitSettings(Program.WEB_UPDATE_CHECK_DONE);
+				NewUpdateForm(Program.WEB_UPDATE_CHECK_DONE);
 				string sNow = Program.settingData.nVersionNumber.ToString("#0.00");
 				string sDir = ServeVersion(sNow);
 				using (Process p = StartServer(sDir))
@@ -160,7 +181,7 @@ namespace f_footmark.Tests
 		{
 			OnUi(() =>
 			{
-				InitSettings(Program.WEB_UPDATE_CHECK_DONE);
+				NewUpdateForm(Program.WEB_UPDATE_CHECK_DONE);
 				TcpListener l = new TcpListener(IPAddress.Loopback, 0);
 				l.Start();
 				int nPort = ((IPEndPoint) l.LocalEndpoint).Port;
