@@ -860,7 +860,6 @@ namespace f_footmark
 						{
 							Help.ShowHelp(this, 
 								"f_footmark.chm", 
-								HelpNavigator.Topic, 
 								sHelpHtmlFile);
 						}
 					}

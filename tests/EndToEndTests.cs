@@ -40,7 +40,7 @@ namespace f_footmark.Tests
 		}
 
 		// フィード (最後に quit) を再生してプログラムの終了を待ち、呼び出しログを返す
-		static string Run(string sHome, string sFeed)
+		static string Run(string sHome, string sFeed, Action<ProcessStartInfo> aWhileRunning = null)
 		{
 			string sDir = Path.GetDirectoryName(new Uri(typeof(Program).Assembly.CodeBase).LocalPath);
 			File.WriteAllText(Path.Combine(sHome, "feed"), sFeed + "sleep 300\nquit\n");
@@ -54,9 +54,16 @@ namespace f_footmark.Tests
 			psi.EnvironmentVariables["FFSTUB_FEED"] = Path.Combine(sHome, "feed");
 			psi.EnvironmentVariables["FFSTUB_CALLLOG"] = Path.Combine(sHome, "call.log");
 			psi.EnvironmentVariables["FFSTUB_EXPLORER_LOG"] = Path.Combine(sHome, "explorer.log");
+			psi.EnvironmentVariables["FFSTUB_HELP_LOG"] = Path.Combine(sHome, "help.log");
+			psi.EnvironmentVariables["MONO_HELP_VIEWER"] = Path.GetFullPath(Path.Combine(sDir, "../../../../stubs/helpviewer"));
+			psi.EnvironmentVariables["PATH"] = Path.GetFullPath(Path.Combine(sDir, "../../../../stubs")) + ":" + psi.EnvironmentVariables["PATH"];   // explorer.exe の代役
 			using (Process p = Process.Start(psi))
 			{
 				Task<string> tErr = p.StandardError.ReadToEndAsync();
+				if (aWhileRunning != null)
+				{
+					aWhileRunning(psi);
+				}
 				bool bExited = p.WaitForExit(90000);
 				if (!bExited)
 				{
@@ -95,7 +102,7 @@ namespace f_footmark.Tests
 			string sDocs = Directory.CreateDirectory(Path.Combine(sHome, "docs")).FullName;
 			string sLog = Run(sHome, Open(5001, EDITOR, sHome) +
 				Dll(13, 5001, EDITOR, sWork) + "key 0x0d\n" + Dll(1, 5001, EDITOR, sDocs) + Close(5001, EDITOR) +
-				Open(5011, EDITOR, sHome) + "sleep 1500\nkey 0x31 ctrl\n");
+				Open(5011, EDITOR, sHome) + "sleep 1500\nkey 0x31 ctrl\n" + "post main 0x111 100 270\nmark recorded\nsleep 8000\n", SecondStartOpen);
 
 			// 2つ目のダイアログの一覧の1番目 (最新の履歴) へ移動を指示した
 			Assert.Contains("SendMessage 0x1393 0x8003 0 0 shm=" + sDocs + "\n", sLog);
@@ -105,7 +112,38 @@ namespace f_footmark.Tests
 			Assert.Equal(sDocs, fh[0].sFolder);
 			Assert.Equal(sWork, fh[1].sFolder);
 			Assert.Equal(EDITOR, fh[0].sProgramPath);
+			// ヘルプはURLタブの項目 (270) を開くよう求めた
+			Assert.Contains("f_footmark.chm::/setting_url.htm", File.ReadAllText(Path.Combine(sHome, "help.log")));
+			// 2つ目の起動 (-OPEN) で常駐中のプログラムが最後のフォルダをエクスプローラで開いた
+			Assert.Contains(sDocs, File.ReadAllText(Path.Combine(sHome, "explorer.log")));
 			Directory.Delete(sHome, true);
+		}
+
+		// 常駐中 (フィードの mark recorded の後) に -OPEN で2つ目を起動し、エクスプローラの記録を待つ
+		static void SecondStartOpen(ProcessStartInfo psi)
+		{
+			string sHome = psi.EnvironmentVariables["HOME"];
+			for (int i = 0; i < 300 && !(File.Exists(Path.Combine(sHome, "call.log")) && File.ReadAllText(Path.Combine(sHome, "call.log")).Contains("mark recorded")); i++)
+			{
+				System.Threading.Thread.Sleep(100);
+			}
+			ProcessStartInfo psi2 = new ProcessStartInfo("mono", "fflaunch.exe f_footmark.exe -OPEN");
+			psi2.WorkingDirectory = psi.WorkingDirectory;
+			psi2.UseShellExecute = false;
+			foreach (string sKey in new string[] { "HOME", "MONO_IOMAP", "FFSTUB_EXPLORER_LOG" })
+			{
+				psi2.EnvironmentVariables[sKey] = psi.EnvironmentVariables[sKey];
+			}
+			psi2.EnvironmentVariables.Remove("XDG_CONFIG_HOME");
+			psi2.EnvironmentVariables["FFSTUB_CALLLOG"] = Path.Combine(sHome, "call2.log");
+			using (Process p2 = Process.Start(psi2))
+			{
+				Assert.True(p2.WaitForExit(30000));
+			}
+			for (int i = 0; i < 50 && !File.Exists(psi.EnvironmentVariables["FFSTUB_EXPLORER_LOG"]); i++)
+			{
+				System.Threading.Thread.Sleep(100);
+			}
 		}
 
 		[Fact]
