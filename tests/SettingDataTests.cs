@@ -23,6 +23,26 @@ namespace f_footmark.Tests
         }
 
         [Fact]
+        public void LegacyXmlSettingsRoundTripThroughTheKey()
+        {
+            // 旧形式 SettingData.cfg の読み込み (Program.Main の移行処理) が使う暗号化XML
+            Program.SettingData sd = new Program.SettingData();
+            Program.InitSettingData(ref sd);
+            sd.nOpacity = 70;
+            sd.sSearchBoxHistory = new string[] { "検索語" };
+            string sFile = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ffcfg-" + Guid.NewGuid().ToString("N") + ".cfg");
+            Assert.NotEqual("", NorriTo.clsControlXml.SaveXmlStruct(sFile, sd, "testkey1", true));
+            object objWork = new Program.SettingData();
+            Assert.True(NorriTo.clsControlXml.LoadXmlStruct(sFile, true, ref objWork, "testkey1", true));
+            Assert.Equal(70, ((Program.SettingData)objWork).nOpacity);
+            Assert.Equal("検索語", ((Program.SettingData)objWork).sSearchBoxHistory[0]);
+            // 鍵が違えば読めない
+            objWork = new Program.SettingData();
+            Assert.False(NorriTo.clsControlXml.LoadXmlStruct(sFile, true, ref objWork, "otherkey", true));
+            System.IO.File.Delete(sFile);
+        }
+
+        [Fact]
         public void HistoryIsSortedNewestFirst()
         {
             Program.FolderHistory[] fh = new Program.FolderHistory[3];
