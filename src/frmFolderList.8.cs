@@ -84,6 +84,8 @@ namespace f_footmark
 					case DIALOG_STATUS_POPUP:
 					case DIALOG_STATUS_ACTIVE:
 					case DIALOG_STATUS_DLG_SIZE:
+						// 前面になったダイアログを、アクティブ状態を戻す先 (WM_COMMAND 14) とする
+						if (nStatus != DIALOG_STATUS_DLG_SIZE) hActiveWindow = hDialog;
 						// ダイアログの位置に合わせてフォルダリストを移動
 						if (fParts != null)
 						{
