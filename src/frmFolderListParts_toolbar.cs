@@ -271,6 +271,8 @@ namespace f_footmark
                 // search box offers a blank choice before any history is loaded.
                 cbSearchWordWnd.Items.Add(@"");
                 cbSearchWordWnd.Text = @"";
+                // 検索ボックスのポップアップは検索ボタンで開くまで隠しておく
+                pictureBoxSearchBack.Visible = cbSearchWordWnd.Visible = false;
 
                 return true;
             }
