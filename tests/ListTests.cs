@@ -268,5 +268,29 @@ namespace f_footmark.Tests
 			Assert.Equal(ToolStripItemPlacement.Main, f.toolStripComboSearchWord.Placement);
 			f.Hide();
 		}
+
+		[Fact]
+		public void ToolbarButtonsStayLeftOfTheSearchBar()
+		{
+			// 既定のボタン構成: 500px では検索ボックスをボタンに畳み、800px では長いURLもタイトルの幅に収め、
+			// 設定・ヘルプは表示されたまま検索バーに重ならない
+			frmFolderListParts f = CreateList(1);
+			frmFolderList.folderListManager[0].hFolderListParts = f.Handle;
+			frmFolderList.folderListManager[0].sUrlString = "http://example.com/" + new string('a', 200);
+			Func<string, object> field = sName => typeof(frmFolderListParts).GetField(sName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+			ToolStrip tsMain = (ToolStrip)field("toolStripMain"), tsSearch = (ToolStrip)field("toolStripSearch");
+			foreach (int nWidth in new int[] { 500, 800 })
+			{
+				f.Width = nWidth;
+				foreach (string sName in new string[] { "toolStripSetting", "toolStripHelp" })
+				{
+					ToolStripItem item = (ToolStripItem)field(sName);
+					Assert.Equal(ToolStripItemPlacement.Main, item.Placement);
+					Assert.True(tsMain.Left + item.Bounds.Right <= tsSearch.Left, sName + " " + nWidth);
+				}
+			}
+			Assert.Equal(frmFolderList.folderListManager[0].sUrlString, ((ToolStripTextBox)field("toolStripTextProgramTitle")).Text);
+			f.Hide();
+		}
 	}
 }
