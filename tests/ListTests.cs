@@ -241,25 +241,24 @@ namespace f_footmark.Tests
 				Program.settingData.FolderHistory[i].sUrl = "";
 			}
 			BindingFlags bf = BindingFlags.NonPublic | BindingFlags.Instance;
-			Action<string> search = sWord => {
+			Func<int> rows = () => f.lstFolderList.VirtualMode ? f.lstFolderList.VirtualListSize : f.lstFolderList.Items.Count;
+			// 一覧作成スレッドが終わり、行数が揃うまで待つ
+			Action<string, int> search = (sWord, nRows) => {
 				f.toolStripComboSearchWord.Text = sWord;
-				for (int i = 0; i < 500 && (i < 20 || typeof(frmFolderListParts).GetField("threadFolderList", bf).GetValue(f) is System.Threading.Thread t && t.IsAlive); i++)
+				for (int i = 0; i < 500 && (i < 20 || rows() != nRows || typeof(frmFolderListParts).GetField("threadFolderList", bf).GetValue(f) is System.Threading.Thread t && t.IsAlive); i++)
 				{
 					Application.DoEvents();
 					System.Threading.Thread.Sleep(10);
 				}
+				Assert.Equal(nRows, rows());
 			};
-			Func<int> rows = () => f.lstFolderList.VirtualMode ? f.lstFolderList.VirtualListSize : f.lstFolderList.Items.Count;
 			f.UpdateFolderList(f.Handle);
-			search("");
-			Assert.Equal(3, rows());
+			search("", 3);
 			int nCache = frmFolderList.cacheFolderList.Length;
 			// 長い語句は短い語句のキャッシュ行から抜き出す (履歴は読み直さない、大文字小文字を区別しない)
 			Program.settingData.FolderHistory[2].sFolder = "/tmp/x/work/new";
-			search("WORK");
-			Assert.Equal(2, rows());
-			search("WORK/S");
-			Assert.Equal(1, rows());
+			search("WORK", 2);
+			search("WORK/S", 1);
 			Assert.Equal("/tmp/x/work/src", frmFolderList.cacheFolderList[f.nCachePos].sflData[0].sFolder);
 			Assert.Equal("検索語句 WORK/S に該当するフォルダが1件あります", f.StatusBarLabel.Text);
 			Assert.Equal(nCache + 2, frmFolderList.cacheFolderList.Length);
