@@ -32,6 +32,7 @@ namespace f_footmark
 
 		// 開いているエクスプローラのフォルダ (列挙する手段がないときは空)
 		public static string[] sExplolerPath = new string[0];
+		const string EXPLOLER_CLASS_NAME = "CabinetWClass";		// エクスプローラのウィンドウクラス
 		public IntPtr hTargetFolderListParts;
 		public bool bMenuOpen;
 		public int nMenuType;
@@ -319,6 +320,18 @@ namespace f_footmark
 		/// </summary>
 		void AddExplolerItems(ToolStripItemCollection items)
 		{
+			// エクスプローラのウィンドウ (タイトルにフォルダのパスを表示) を順に探す
+			sExplolerPath = new string[0];
+			IntPtr hExploler = IntPtr.Zero;
+			while ((hExploler = clsWinAPI.FindWindowEx(IntPtr.Zero, hExploler, EXPLOLER_CLASS_NAME, null)) != IntPtr.Zero)
+			{
+				System.Text.StringBuilder sbTitle = new System.Text.StringBuilder(1024);
+				if (clsWinAPI.GetWindowText(hExploler, sbTitle, sbTitle.Capacity) > 0 && System.IO.Directory.Exists(sbTitle.ToString()) && Array.IndexOf(sExplolerPath, sbTitle.ToString()) < 0)
+				{
+					Array.Resize(ref sExplolerPath, sExplolerPath.Length + 1);
+					sExplolerPath[sExplolerPath.Length - 1] = sbTitle.ToString();
+				}
+			}
 			for (int i = 0; i < sExplolerPath.Length; i++)
 			{
 				AddMenuItem(items, GetMenuText("", sExplolerPath[i]), "MENU_TEXT_EXPLOLER_FOLDER_" + i, false, true);

@@ -84,7 +84,7 @@ static class FFLaunch
             switch (op)
             {
                 case OP_FIRST: RestoreOs(); return IntPtr.Zero;
-                case OP_FIND: return Find(Utf8(buf, len));
+                case OP_FIND: return Find(Utf8(buf, len), a.ToInt64());
                 case OP_GETFG: return Foreground();
                 case OP_GETACTIVE: { IntPtr w = Foreground(); return Control.FromHandle(w) != null ? w : IntPtr.Zero; }
             }
@@ -109,10 +109,17 @@ static class FFLaunch
         return af != null && af.IsHandleCreated ? af.Handle : fg;
     }
 
-    static IntPtr Find(string title)
+    // key = "class\u0001title" (either may be empty); the next fake after the window `after` (0 = from the first)
+    static IntPtr Find(string key, long after)
     {
-        lock (fakes) foreach (var kv in fakes) if (kv.Value.Title == title) return new IntPtr(kv.Key);
-        return IntPtr.Zero;   // the stub then searches X11 (own windows and other processes)
+        string[] k = key.Split('\u0001');
+        bool past = after == 0;
+        lock (fakes) foreach (var kv in fakes)
+        {
+            if (past && (k[0] == "" || kv.Value.Cls == k[0]) && (k[1] == "" || kv.Value.Title == k[1])) return new IntPtr(kv.Key);
+            if (kv.Key == after) past = true;
+        }
+        return IntPtr.Zero;   // the stub then searches X11 (own windows and other processes) by title
     }
 
     static IntPtr OnOwn(Control ctl, int op, IntPtr h, IntPtr a, IntPtr b, IntPtr c, IntPtr d, IntPtr e, IntPtr f, IntPtr buf, int len)

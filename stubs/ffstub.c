@@ -121,10 +121,12 @@ EXPORT IP SendMessageA(IP h, IP m, IP w, IP l) { return SendMessage(h, m, w, l);
 
 EXPORT IP FindWindowEx(IP parent, IP after, const char *cls, const char *title)
 {
-    IP r; (void)after; (void)cls;
-    if (!title) return 0;
-    r = D(OP_FIND, parent, 0, 0, 0, 0, 0, 0, (void *)title, (int)strlen(title));
-    return r != NOT_HANDLED && r ? r : x_find(parent, title);
+    IP r; char key[1024];
+    /* the launcher's fake windows by class and/or title, after the window `after`: "class\001title" */
+    snprintf(key, sizeof key, "%s\001%s", cls ? cls : "", title ? title : "");
+    r = D(OP_FIND, parent, after, 0, 0, 0, 0, 0, key, (int)strlen(key));
+    if (r != NOT_HANDLED && r) return r;
+    return title && !cls && !after ? x_find(parent, title) : 0;
 }
 EXPORT IP FindWindowExA(IP p, IP a, const char *c, const char *t) { return FindWindowEx(p, a, c, t); }
 
