@@ -89,6 +89,7 @@ namespace f_footmark
 						break;
 					case frmFolderList.IDM_SETTING_UPDATE:
 						ApplySetting();
+						RegistToolbarButton();
 						SetWindowLayout();
 						break;
 					case frmFolderList.IDM_UPDATE_LIST:

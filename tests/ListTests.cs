@@ -269,6 +269,22 @@ namespace f_footmark.Tests
 		}
 
 		[Fact]
+		public void SettingUpdateRebuildsTheOpenListsToolbar()
+		{
+			// 設定変更 (IDM_SETTING_UPDATE) で開いているフォルダリストのツールバーも設定のボタン構成になる
+			frmFolderListParts f = CreateList(0);
+			Func<string, object> field = sName => typeof(frmFolderListParts).GetField(sName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+			ToolStrip tsMain = (ToolStrip)field("toolStripMain");
+			Assert.True(tsMain.Items.Contains((ToolStripItem)field("toolStripSort")));
+			Program.settingData.nToolbarButton = new int[] { Program.TOOLBAR_ID_FILTER, Program.TOOLBAR_ID_CLOSE };
+			object[] args = { Message.Create(f.Handle, 0x0111, (IntPtr)frmFolderList.IDM_SETTING_UPDATE, IntPtr.Zero) };
+			typeof(frmFolderListParts).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, args);
+			Assert.False(tsMain.Items.Contains((ToolStripItem)field("toolStripSort")));
+			Assert.True(tsMain.Items.Contains((ToolStripItem)field("toolStripClose")));
+			f.Hide();
+		}
+
+		[Fact]
 		public void ToolbarButtonsStayLeftOfTheSearchBar()
 		{
 			// 既定のボタン構成: 500px では検索ボックスをボタンに畳み、800px では長いURLもタイトルの幅に収め、
