@@ -112,8 +112,8 @@ namespace f_footmark.Tests
 			Assert.Equal(sDocs, fh[0].sFolder);
 			Assert.Equal(sWork, fh[1].sFolder);
 			Assert.Equal(EDITOR, fh[0].sProgramPath);
-			// ヘルプはURLタブの項目 (270) を開くよう求めた
-			Assert.Contains("f_footmark.chm::/setting_url.htm", File.ReadAllText(Path.Combine(sHome, "help.log")));
+			// ヘルプはURLタブの項目 (270) を開くよう求め、ビルドしたヘルプファイルにそのページがあった
+			Assert.Contains("f_footmark.chm::/setting_url.htm -> file found, page setting_url.htm found", File.ReadAllText(Path.Combine(sHome, "help.log")));
 			// 2つ目の起動 (-OPEN) で常駐中のプログラムが最後のフォルダをエクスプローラで開いた
 			Assert.Contains(sDocs, File.ReadAllText(Path.Combine(sHome, "explorer.log")));
 			Directory.Delete(sHome, true);
