@@ -327,7 +327,8 @@ namespace f_footmark
                 nProgramTitlePos = -1;
                 // Clearing first lets the same item instances be added again without duplicates on
                 // a repeated call.
-                toolStripMain.Items.Clear();
+                // 末尾から1つずつ外す (Mono の Clear() は絞込みコンボなどのホストしたコントロールを外さず、再追加で表示されなくなる)
+                for (int nItem = toolStripMain.Items.Count - 1; nItem >= 0; nItem--) toolStripMain.Items.RemoveAt(nItem);
                 // Unknown codes in the settings array fall to the default case and are dropped
                 // silently. A code listed twice adds the same instance twice, and WinForms keeps
                 // only the last position for it.

@@ -281,6 +281,8 @@ namespace f_footmark.Tests
 			typeof(frmFolderListParts).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, args);
 			Assert.False(tsMain.Items.Contains((ToolStripItem)field("toolStripSort")));
 			Assert.True(tsMain.Items.Contains((ToolStripItem)field("toolStripClose")));
+			// 作り直した絞込みコンボはツールバーの上に表示されたまま
+			Assert.Same(tsMain, ((ToolStripComboBox)field("toolStripComboFilter")).Control.Parent);
 			f.Hide();
 		}
 
