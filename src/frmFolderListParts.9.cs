@@ -50,6 +50,8 @@ namespace f_footmark
 							clsWinAPI.SetParent(this.Handle, frmFolderList.folderListManager[nPos].hFolderListBase);
 						}
 						ApplySetting();
+						// 保存されたグループリストの表示状態を反映する
+						ViewGroupList(nPos, false);
 						SetCtrlFilterItem(frmFolderList.folderListManager[nPos].nListFilterPos, frmFolderList.folderListManager[nPos].nGetUrl);
 						SetFolderListPosition(nPos);
 						RefreshFolderList();

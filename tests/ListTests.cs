@@ -309,5 +309,19 @@ namespace f_footmark.Tests
 			Assert.Equal(frmFolderList.folderListManager[0].sUrlString, ((ToolStripTextBox)field("toolStripTextProgramTitle")).Text);
 			f.Hide();
 		}
+
+		[Fact]
+		public void NewListFollowsTheSavedGroupListOff()
+		{
+			// 保存された「グループリスト表示」オフ (bGroupListView=False) の新しい一覧: 初期化でグループ一覧を畳む
+			frmFolderListParts f = CreateList(0);
+			f.bGroupListView = false;
+			object[] args = { Message.Create(f.Handle, 0x0111, (IntPtr)frmFolderList.IDM_FLW_PARTS_INIT, IntPtr.Zero) };
+			typeof(frmFolderListParts).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, args);
+			SplitContainer sc = (SplitContainer)typeof(frmFolderListParts).GetField("splitContainerFolderList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+			Assert.Equal(0, sc.SplitterDistance);
+			Assert.True(sc.IsSplitterFixed);
+			f.Hide();
+		}
 	}
 }
