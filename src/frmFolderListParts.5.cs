@@ -80,6 +80,9 @@ namespace f_footmark {
                 if (sMenuText.CompareTo("お気に入りフォルダの整理(O)...") == 0) {
                     // Tab 7 is the page the settings dialog opens on.
                     Program.settingData.nSelectTab = 7;
+                    // タスクトレイの「設定」と同じく、前回の対象プログラム・URLを残さない
+                    MainForm.sSettingProgramPath = "";
+                    MainForm.sSettingDefaultUrl = "";
                     frmSettingDailog.Instance().Show();
                 }
                 //タイトル

@@ -323,5 +323,33 @@ namespace f_footmark.Tests
 			Assert.True(sc.IsSplitterFixed);
 			f.Hide();
 		}
+
+		[Fact]
+		public void OrganiseFavouritesOpensNoProgramEditor()
+		{
+			// プログラム設定(&P) の後 (対象プログラムが残る) でも、お気に入りフォルダの整理はプログラム編集画面を開かない
+			frmFolderListParts f = CreateList(0);
+			Program.settingData.ProgramSetting = new Program.ProgramSetting[1];
+			Program.settingData.ProgramSetting[0].sProgramPath = "/bin/prog";
+			MainForm.sSettingProgramPath = "/bin/prog";
+			frmSettingDailog.Instance().Dispose();
+			bool bEditor = false;
+			Timer timer = new Timer();
+			timer.Interval = 50;
+			timer.Tick += delegate {
+				foreach (Form fOpen in Application.OpenForms)
+				{
+					if (fOpen is frmProgramEdit && fOpen.Visible) { bEditor = true; fOpen.DialogResult = DialogResult.Cancel; }
+				}
+			};
+			timer.Start();
+			f.MenuCommandProc("お気に入りフォルダの整理(O)...", "");
+			for (int i = 0; i < 50; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+			timer.Stop();
+			Assert.False(bEditor);
+			Assert.True(frmSettingDailog.Instance().Visible);
+			frmSettingDailog.Instance().Close();
+			f.Hide();
+		}
 	}
 }
