@@ -917,9 +917,11 @@ namespace f_footmark
                     clsWinAPI.SetForegroundWindow(fContextMenu.Handle);
                 }
 
+                // 表示元のコントロール名 (Mono では右クリック前の Show(lstFolderList, …) で SourceControl が null なので一覧とする)
+                string sSourceName = (contextMenuBase.SourceControl != null) ? contextMenuBase.SourceControl.Name : lstFolderList.Name;
                 // Right clicks on the toolbars always open the main menu.
-                if ((contextMenuBase.SourceControl.Name.CompareTo(toolStripMain.Name) == 0) ||
-                    (contextMenuBase.SourceControl.Name.CompareTo(toolStripSearch.Name) == 0))
+                if ((sSourceName.CompareTo(toolStripMain.Name) == 0) ||
+                    (sSourceName.CompareTo(toolStripSearch.Name) == 0))
                 {
                     fContextMenu.contextMenuMain.Show(Cursor.Position);
                 }
@@ -991,7 +993,7 @@ namespace f_footmark
                     }
                     else
                     {
-                        if (contextMenuBase.SourceControl.Name.CompareTo(lstFolderList.Name) == 0)
+                        if (sSourceName.CompareTo(lstFolderList.Name) == 0)
                         {
                             Point point = lstFolderList.PointToClient(Cursor.Position);
                             ListViewItem listViewItem = lstFolderList.GetItemAt(point.X, point.Y);

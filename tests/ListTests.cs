@@ -351,5 +351,19 @@ namespace f_footmark.Tests
 			frmSettingDailog.Instance().Close();
 			f.Hide();
 		}
+
+		[Fact]
+		public void MenuHotkeyOpensTheMenuOnAListNeverRightClicked()
+		{
+			// メニューのホットキー (Ctrl+Home): 右クリックしていない一覧でも選択項目のメニューが開く
+			frmFolderListParts f = CreateList(0);
+			frmFolderList.folderListManager[0].hFolderListParts = f.Handle;
+			Program.RegistKeyAssign(ref Program.settingData.KeyAssign);
+			f.lstFolderList.Items[1].Selected = true;
+			typeof(frmFolderListParts).GetMethod("frmFolderListParts_KeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, new KeyEventArgs(Keys.Control | Keys.Home) });
+			Assert.True(f.fContextMenu.contextMenuItem.Visible);
+			f.fContextMenu.contextMenuItem.Close();
+			f.Hide();
+		}
 	}
 }
