@@ -338,7 +338,12 @@ namespace f_footmark {
                         if (frmFolderList.folderListManager[iPos].fFolderListParts.Visible) {
                             frmFolderList.folderListManager[iPos].fFolderListParts.Activate();
                         }
-                        toolStripComboSearchWord.Focus();
+                        // 検索ボックスが検索ボタンに畳まれている時はボタンと同じくポップアップを開く (開いていればフォーカスのみ)
+                        if (toolStripSearchButton.Visible) {
+                            if (cbSearchWordWnd.Visible) cbSearchWordWnd.Focus(); else toolStripSearchButton.PerformClick();
+                        } else {
+                            toolStripComboSearchWord.Focus();
+                        }
                     }
                 }
                 //URLルールなし

@@ -365,5 +365,20 @@ namespace f_footmark.Tests
 			f.fContextMenu.contextMenuItem.Close();
 			f.Hide();
 		}
+
+		[Fact]
+		public void SearchHotkeyOpensThePopupWhenTheBoxIsFoldedIntoTheButton()
+		{
+			// 検索のホットキー (Ctrl+F3): 500px では検索ボタンと同じく検索ボックスのポップアップを開く
+			frmFolderListParts f = CreateList(0);
+			frmFolderList.folderListManager[0].hFolderListParts = f.Handle;
+			Program.RegistKeyAssign(ref Program.settingData.KeyAssign);
+			f.Width = 500;
+			ComboBox cbPopup = (ComboBox)typeof(frmFolderListParts).GetField("cbSearchWordWnd", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+			Assert.False(cbPopup.Visible);
+			typeof(frmFolderListParts).GetMethod("frmFolderListParts_KeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, new KeyEventArgs(Keys.Control | Keys.F3) });
+			Assert.True(cbPopup.Visible);
+			f.Hide();
+		}
 	}
 }
