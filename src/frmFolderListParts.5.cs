@@ -80,6 +80,9 @@ namespace f_footmark {
                 if (sMenuText.CompareTo("お気に入りフォルダの整理(O)...") == 0) {
                     // Tab 7 is the page the settings dialog opens on.
                     Program.settingData.nSelectTab = 7;
+                    // タスクトレイの「設定」と同じく、前回の対象プログラム・URLを残さない
+                    MainForm.sSettingProgramPath = "";
+                    MainForm.sSettingDefaultUrl = "";
                     frmSettingDailog.Instance().Show();
                 }
                 //タイトル
@@ -335,7 +338,12 @@ namespace f_footmark {
                         if (frmFolderList.folderListManager[iPos].fFolderListParts.Visible) {
                             frmFolderList.folderListManager[iPos].fFolderListParts.Activate();
                         }
-                        toolStripComboSearchWord.Focus();
+                        // 検索ボックスが検索ボタンに畳まれている時はボタンと同じくポップアップを開く (開いていればフォーカスのみ)
+                        if (toolStripSearchButton.Visible) {
+                            if (cbSearchWordWnd.Visible) cbSearchWordWnd.Focus(); else toolStripSearchButton.PerformClick();
+                        } else {
+                            toolStripComboSearchWord.Focus();
+                        }
                     }
                 }
                 //URLルールなし

@@ -281,6 +281,8 @@ namespace f_footmark.Tests
 			typeof(frmFolderListParts).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, args);
 			Assert.False(tsMain.Items.Contains((ToolStripItem)field("toolStripSort")));
 			Assert.True(tsMain.Items.Contains((ToolStripItem)field("toolStripClose")));
+			// 作り直した絞込みコンボはツールバーの上に表示されたまま
+			Assert.Same(tsMain, ((ToolStripComboBox)field("toolStripComboFilter")).Control.Parent);
 			f.Hide();
 		}
 
@@ -305,6 +307,77 @@ namespace f_footmark.Tests
 				}
 			}
 			Assert.Equal(frmFolderList.folderListManager[0].sUrlString, ((ToolStripTextBox)field("toolStripTextProgramTitle")).Text);
+			f.Hide();
+		}
+
+		[Fact]
+		public void NewListFollowsTheSavedGroupListOff()
+		{
+			// 保存された「グループリスト表示」オフ (bGroupListView=False) の新しい一覧: 初期化でグループ一覧を畳む
+			frmFolderListParts f = CreateList(0);
+			f.bGroupListView = false;
+			object[] args = { Message.Create(f.Handle, 0x0111, (IntPtr)frmFolderList.IDM_FLW_PARTS_INIT, IntPtr.Zero) };
+			typeof(frmFolderListParts).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, args);
+			SplitContainer sc = (SplitContainer)typeof(frmFolderListParts).GetField("splitContainerFolderList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+			Assert.Equal(0, sc.SplitterDistance);
+			Assert.True(sc.IsSplitterFixed);
+			f.Hide();
+		}
+
+		[Fact]
+		public void OrganiseFavouritesOpensNoProgramEditor()
+		{
+			// プログラム設定(&P) の後 (対象プログラムが残る) でも、お気に入りフォルダの整理はプログラム編集画面を開かない
+			frmFolderListParts f = CreateList(0);
+			Program.settingData.ProgramSetting = new Program.ProgramSetting[1];
+			Program.settingData.ProgramSetting[0].sProgramPath = "/bin/prog";
+			MainForm.sSettingProgramPath = "/bin/prog";
+			frmSettingDailog.Instance().Dispose();
+			bool bEditor = false;
+			Timer timer = new Timer();
+			timer.Interval = 50;
+			timer.Tick += delegate {
+				foreach (Form fOpen in Application.OpenForms)
+				{
+					if (fOpen is frmProgramEdit && fOpen.Visible) { bEditor = true; fOpen.DialogResult = DialogResult.Cancel; }
+				}
+			};
+			timer.Start();
+			f.MenuCommandProc("お気に入りフォルダの整理(O)...", "");
+			for (int i = 0; i < 50; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+			timer.Stop();
+			Assert.False(bEditor);
+			Assert.True(frmSettingDailog.Instance().Visible);
+			frmSettingDailog.Instance().Close();
+			f.Hide();
+		}
+
+		[Fact]
+		public void MenuHotkeyOpensTheMenuOnAListNeverRightClicked()
+		{
+			// メニューのホットキー (Ctrl+Home): 右クリックしていない一覧でも選択項目のメニューが開く
+			frmFolderListParts f = CreateList(0);
+			frmFolderList.folderListManager[0].hFolderListParts = f.Handle;
+			Program.RegistKeyAssign(ref Program.settingData.KeyAssign);
+			f.lstFolderList.Items[1].Selected = true;
+			typeof(frmFolderListParts).GetMethod("frmFolderListParts_KeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, new KeyEventArgs(Keys.Control | Keys.Home) });
+			Assert.True(f.fContextMenu.contextMenuItem.Visible);
+			f.fContextMenu.contextMenuItem.Close();
+			f.Hide();
+		}
+
+		[Fact]
+		public void SearchHotkeyOpensThePopupWhenTheBoxIsFoldedIntoTheButton()
+		{
+			// 検索のホットキー (Ctrl+F3): 500px では検索ボタンと同じく検索ボックスのポップアップを開く
+			frmFolderListParts f = CreateList(0);
+			frmFolderList.folderListManager[0].hFolderListParts = f.Handle;
+			Program.RegistKeyAssign(ref Program.settingData.KeyAssign);
+			f.Width = 500;
+			ComboBox cbPopup = (ComboBox)typeof(frmFolderListParts).GetField("cbSearchWordWnd", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+			Assert.False(cbPopup.Visible);
+			typeof(frmFolderListParts).GetMethod("frmFolderListParts_KeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, new KeyEventArgs(Keys.Control | Keys.F3) });
+			Assert.True(cbPopup.Visible);
 			f.Hide();
 		}
 	}
