@@ -30,8 +30,9 @@ def main():
 
     def body_for(path):
         if a.dir:
-            f = os.path.normpath(os.path.join(a.dir, path.lstrip("/")))
-            if f.startswith(os.path.abspath(a.dir)) and os.path.isfile(f):
+            d = os.path.abspath(a.dir)
+            f = os.path.normpath(os.path.join(d, path.lstrip("/")))
+            if f.startswith(d) and os.path.isfile(f):
                 with open(f, "rb") as fh:
                     return fh.read()
         if a.version and path.endswith("/version.html"):
