@@ -107,7 +107,8 @@ namespace f_footmark.Tests
 			Assert.Equal(0, f.lstFolderList.FocusedItem.Index);
 			f.Hide();
 		}
-			[Fact]
+
+		[Fact]
 		public void ThumbnailsComeFromFolderJpgOrPicturesInTheFolder()
 		{
 			Program.InitSettingData(ref Program.settingData);

@@ -31,7 +31,7 @@ namespace f_footmark.Tests
         }
         static Type D { get { return typeof(frmSettingDailog); } }
 
-        /// <summary>Answers the modal windows the dialog opens: message boxes (OK, text kept), file dialogs, frmProgramEdit.</summary>
+        /// <summary>設定画面が開くモーダル画面に答える: メッセージボックス (OK、本文を記録)、ファイル選択画面、frmProgramEdit</summary>
         sealed class ModalAnswerer : IDisposable
         {
             public readonly List<string> Texts = new List<string>();
@@ -65,11 +65,11 @@ namespace f_footmark.Tests
             return fh;
         }
 
-        /// <summary>Fresh settings (3 programs, 3 history entries) in a temp APPDATA, and a freshly built dialog shown.</summary>
+        /// <summary>一時 APPDATA に初期設定 (プログラム3件、履歴3件) を用意し、作り直した設定画面を表示する</summary>
         static frmSettingDailog Open(string sHome)
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", sHome);
-            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));   // Mono's file dialog starts there
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));   // Mono のファイル選択画面はここから開く
             Program.InitSettingData(ref Program.settingData);
             Program.RegistKeyAssign(ref Program.settingData.KeyAssign);
             Program.settingData.bSettingFileCrypt = false;
@@ -115,7 +115,7 @@ namespace f_footmark.Tests
             frmSettingDailog dlg = Open(sHome);
             using (ModalAnswerer ans = new ModalAnswerer())
             {
-                // Apply with a wait time above 99.9 s and with two functions on one key: refused
+                // 待ち時間 99.9 秒超、1つのキーに2つの機能: 適用は拒否される
                 F<NumericUpDown>(dlg, "numericUpDownInterval").Value = 120;
                 F<Button>(dlg, "btnApply").PerformClick();
                 Assert.Contains("99.9", ans.Texts.Last());
@@ -136,7 +136,7 @@ namespace f_footmark.Tests
                 keys.SetValue(kSaved[0], 0);
                 keys.SetValue(kSaved[1], 1);
 
-                // OK with good values: applied and saved unencrypted
+                // 正しい値で OK: 反映され、暗号化なしで保存される
                 F<CheckBox>(dlg, "checkBoxCrypt").Checked = false;
                 F<Button>(dlg, "btnOK").PerformClick();
                 Assert.True(dlg.IsDisposed);
@@ -145,7 +145,7 @@ namespace f_footmark.Tests
                 Assert.StartsWith("<?xml", sXml.TrimStart('\uFEFF'));
                 Assert.Contains("/home/u/docs", File.ReadAllText(Path.Combine(sHome, "Folder Footmark", "FolderHistroy.dat")));
 
-                // Cancel keeps the applied settings
+                // キャンセルは反映済みの設定を変えない
                 dlg = frmSettingDailog.Instance();
                 dlg.Show();
                 F<NumericUpDown>(dlg, "numericUpDownInterval").Value = 7;
@@ -168,14 +168,14 @@ namespace f_footmark.Tests
 
             using (ModalAnswerer ans = new ModalAnswerer())
             {
-                // edit the first row in frmProgramEdit
+                // 1行目を frmProgramEdit で編集する
                 lv.Items[0].Selected = true;
                 Call(dlg, "lvProgramSetting_MouseUp", lv, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
                 ans.onEdit = f => { F<TextBox>(f, "txtProgramTitle").Text = "edited"; F<Button>(f, "btnOK").PerformClick(); };
                 F<Button>(dlg, "btnProgramEdit").PerformClick();
                 Assert.Equal("edited", lv.Items[0].SubItems[2].Text);
 
-                // unregister the second row (prog0, "b-title")
+                // 2行目 (prog0, "b-title") の登録を解除する
                 lv.SelectedIndices.Clear();
                 lv.Items[1].Selected = true;
                 Call(dlg, "lvProgramSetting_MouseUp", lv, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
@@ -193,9 +193,9 @@ namespace f_footmark.Tests
             frmSettingDailog dlg = Open(NewHome());
             F<TabControl>(dlg, "tabControlDisplay").SelectedIndex = frmSettingDailog.TAB_HISTORY_INDEX;
             ListView lv = F<ListView>(dlg, "lvFolderHistory");
-            Assert.Equal(new[] { "/home/u/docs", "/home/u/Work", "/home/u/down" }, HistoryFolders());   // newest first
+            Assert.Equal(new[] { "/home/u/docs", "/home/u/Work", "/home/u/down" }, HistoryFolders());   // 新しい順
 
-            // by column: program "NOTEPAD" (case ignored); by word over all columns: "x.example" hits the URL
+            // 列指定: プログラム "NOTEPAD" (大文字小文字を区別しない)、全列の語句: "x.example" は URL に該当
             F<ComboBox>(dlg, "cbFilterColumn").SelectedIndex = 2;
             F<TextBox>(dlg, "txtFilterWord").Text = " NOTEPAD ";
             F<Button>(dlg, "btnFilterList").PerformClick();
@@ -209,7 +209,7 @@ namespace f_footmark.Tests
             F<Button>(dlg, "btnFilterList").PerformClick();
             Assert.Equal(new[] { "/home/u/down" }, HistoryFolders());
 
-            // sort by folder ascending (case ignored), then descending
+            // フォルダで昇順 (大文字小文字を区別しない)、次に降順に並べる
             F<TextBox>(dlg, "txtFilterWord").Text = "";
             F<Button>(dlg, "btnFilterList").PerformClick();
             Call(dlg, "lvFolderHistory_ColumnClick", lv, new ColumnClickEventArgs(0));
@@ -217,7 +217,7 @@ namespace f_footmark.Tests
             Call(dlg, "lvFolderHistory_ColumnClick", lv, new ColumnClickEventArgs(0));
             Assert.Equal("/home/u/Work", lv.Items[0].Text);
 
-            // delete the top row; a later filter does not bring it back, OK removes it from the history
+            // 先頭行を削除: 後の絞り込みでも戻らず、OK で履歴から消える
             using (new ModalAnswerer())
             {
                 lv.Items[0].Selected = true;
@@ -239,7 +239,7 @@ namespace f_footmark.Tests
             F<TabControl>(dlg, "tabControlDisplay").SelectedIndex = frmSettingDailog.TAB_HISTORY_INDEX;
             using (ModalAnswerer ans = new ModalAnswerer())
             {
-                // a bad date on line 2 stops the import and names the line
+                // 2行目の不正な日付で読み込みを中止し、その行を示す
                 ans.sFile = Path.Combine(sHome, "bad.txt");
                 File.WriteAllLines(ans.sFile, new[] { "/apps/a.exe\t/home/u/x\t2024/01/05 10:00:00\t", "/apps/a.exe\t/home/u/y\tyesterday\t" });
                 F<Button>(dlg, "btnLoadHistory").PerformClick();
@@ -250,7 +250,7 @@ namespace f_footmark.Tests
                 F<Button>(dlg, "btnSaveHistory").PerformClick();
                 Assert.Equal(3, File.ReadAllLines(ans.sFile).Length);
 
-                // import the exported file with one entry dropped: replaces the history on OK
+                // 書き出したファイルから1件除いて読み込む: OK で履歴が置き換わる
                 File.WriteAllLines(ans.sFile, File.ReadAllLines(ans.sFile).Take(2));
                 F<Button>(dlg, "btnLoadHistory").PerformClick();
                 Assert.Equal("2", F<TextBox>(dlg, "txtHistoryCount").Text);
@@ -274,7 +274,7 @@ namespace f_footmark.Tests
                 Assert.Empty(Program.settingData.sSearchBoxHistory);
                 Assert.Equal(3000, Program.settingData.nFolderHistoryMax);
 
-                // reset: defaults back, history kept, the dialog reopens on the system tab
+                // 初期化: 既定値に戻り、履歴は残り、設定画面はシステムタブで開き直す
                 dlg = frmSettingDailog.Instance();
                 dlg.Show();
                 F<TabControl>(dlg, "tabControlDisplay").SelectedIndex = frmSettingDailog.TAB_SYSTEM_INDEX;

@@ -39,13 +39,13 @@ namespace f_footmark.Tests
         T Ctl<T>(string name) where T : Control
         {
             var c = (T)Get(name);
-            c.Handle.ToInt64();     // the tab is never shown; a list view reports its selection only with a handle
+            c.Handle.ToInt64();     // タブは表示されない: リストビューはハンドルがあるときだけ選択を返す
             return c;
         }
         object Call(string name, params object[] args) { return typeof(frmSettingDailog).GetMethod(name, ALL).Invoke(dlg, args); }
         void Click(string handler) { Call(handler, dlg, EventArgs.Empty); }
         int[] Dest() { return (int[])Get("nDestToolbarButtonList"); }
-        void Layout(params int[] d)     // as the constructor lays out the toolbar tab
+        void Layout(params int[] d)     // コンストラクタがツールバータブを作るのと同じ手順
         {
             Set("nDestToolbarButtonList", d);
             Call("UpdateDestToolbarButton", d);
@@ -63,7 +63,7 @@ namespace f_footmark.Tests
                 Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible);
                 Action click = f == null ? null : answer(f);
                 if (click == null) return;
-                timer.Stop();       // the click may open another modal loop: not inside this tick
+                timer.Stop();       // クリックが別のモーダルループを開くことがあるので、この Tick の中では押さない
                 f.BeginInvoke(new Action(() => { timer.Start(); click(); }));
             };
             timer.Start();
@@ -111,7 +111,7 @@ namespace f_footmark.Tests
             dlg.Show();
 
             Ctl<ListBox>("lstToolbarDest").SelectedIndex = 0;
-            Click("btnToolbarRemove_Click");                        // the filter button
+            Click("btnToolbarRemove_Click");                        // フィルタボタン
             Bitmap blue = new Bitmap(16, 16);
             blue.SetPixel(0, 0, Color.Blue);
             AddGroup("G", blue);
@@ -142,16 +142,16 @@ namespace f_footmark.Tests
             Layout(Program.TOOLBAR_ID_FILTER, Program.TOOLBAR_ID_SEPARATOR, Program.TOOLBAR_ID_VIEW);
             var src = Ctl<ListBox>("lstToolbarSrc");
             var dest = Ctl<ListBox>("lstToolbarDest");
-            Assert.Equal(4, dest.Items.Count);                      // 3 buttons + the end slot
+            Assert.Equal(4, dest.Items.Count);                      // ボタン3つ + 末尾の枠
             Assert.DoesNotContain(Program.TOOLBAR_ID_VIEW, (int[])Get("nSrcToolbarButtonList"));
 
             src.SelectedIndex = Array.IndexOf((int[])Get("nSrcToolbarButtonList"), Program.TOOLBAR_ID_SORT);
             dest.SelectedIndex = 1;
-            Click("btnToolbarAdd_Click");                            // inserted before the selected row
+            Click("btnToolbarAdd_Click");                            // 選択行の前に挿入
             Assert.Equal(new[] { 0, Program.TOOLBAR_ID_SORT, 10, 1 }, Dest());
             Assert.DoesNotContain(Program.TOOLBAR_ID_SORT, (int[])Get("nSrcToolbarButtonList"));
 
-            Click("btnToolbarUp_Click");                             // the separator (row 2) moves up
+            Click("btnToolbarUp_Click");                             // 区切り (2行目) が上へ移動
             Assert.Equal(new[] { 0, 10, Program.TOOLBAR_ID_SORT, 1 }, Dest());
             Assert.Equal(1, dest.SelectedIndex);
             Click("btnToolbarDown_Click");
@@ -159,10 +159,10 @@ namespace f_footmark.Tests
             Assert.Equal(new[] { 0, Program.TOOLBAR_ID_SORT, 1, 10 }, Dest());
 
             dest.SelectedIndex = 1;
-            Click("btnToolbarRemove_Click");                         // back to the left list
+            Click("btnToolbarRemove_Click");                         // 左のリストへ戻る
             Assert.Equal(new[] { 0, 1, 10 }, Dest());
             Assert.Contains(Program.TOOLBAR_ID_SORT, (int[])Get("nSrcToolbarButtonList"));
-            dest.SelectedIndex = dest.Items.Count - 1;               // the end slot
+            dest.SelectedIndex = dest.Items.Count - 1;               // 末尾の枠
             Click("btnToolbarSeparator_Click");
             Assert.Equal(new[] { 0, 1, 10, 10 }, Dest());
 
@@ -182,11 +182,11 @@ namespace f_footmark.Tests
             var foreign = drag("C:\\folder");
             Call("lstToolbarDest_DragEnter", null, foreign);
             Assert.Equal(DragDropEffects.None, foreign.Effect);
-            Call("lstToolbarDest_DragDrop", null, drag("DRAG_AND_DROP_ADD_0"));      // outside the rows: appended
+            Call("lstToolbarDest_DragDrop", null, drag("DRAG_AND_DROP_ADD_0"));      // 行の外: 末尾に追加
             Assert.Equal(new[] { 0, 1, nFirstSrc }, Dest());
-            Call("lstToolbarDest_DragDrop", null, drag("DRAG_AND_DROP_DELETE_0"));   // moved within the toolbar
+            Call("lstToolbarDest_DragDrop", null, drag("DRAG_AND_DROP_DELETE_0"));   // ツールバー内の移動
             Assert.Equal(new[] { 1, nFirstSrc, 0 }, Dest());
-            Call("lstToolbarSrc_DragDrop", null, drag("DRAG_AND_DROP_DELETE_3"));    // the end slot is not a button
+            Call("lstToolbarSrc_DragDrop", null, drag("DRAG_AND_DROP_DELETE_3"));    // 末尾の枠はボタンではない
             Assert.Equal(3, Dest().Length);
             Call("lstToolbarSrc_DragDrop", null, drag("DRAG_AND_DROP_DELETE_0"));
             Assert.Equal(new[] { nFirstSrc, 0 }, Dest());
@@ -205,12 +205,12 @@ namespace f_footmark.Tests
             red.SetPixel(0, 0, Color.Red);
             foreach (string name in new[] { "A", "B", "C" }) AddGroup(name, name == "C" ? red : null);
             Assert.Equal(new[] { "A", "B", "C" }, lv.Items.Cast<ListViewItem>().Select(i => i.Text));
-            Assert.Equal("/tmp/B", lv.Items[1].SubItems[1].Text);   // trailing separator stripped by the editor
+            Assert.Equal("/tmp/B", lv.Items[1].SubItems[1].Text);   // 末尾の区切り文字は編集画面が除く
 
             lv.Items[2].Selected = true;
             Click("btnFolderGroupUp_Click");
             Click("btnFolderGroupUp_Click");
-            Click("btnFolderGroupUp_Click");                        // already at the top: stays
+            Click("btnFolderGroupUp_Click");                        // 既に先頭: 動かない
             Assert.Equal(new[] { "C", "A", "B" }, lv.Items.Cast<ListViewItem>().Select(i => i.Text));
             Assert.True(lv.Items[0].Selected);
             var bmp = (Bitmap[])Get("bitmapFolderGroupSmall");
@@ -264,7 +264,7 @@ namespace f_footmark.Tests
             Program.GetFunctionKeyDefine(ref defs);
             var lv = Ctl<ListView>("lvKeyAssign");
             if (lv.Items.Count == 0)
-            {   // what the constructor does
+            {   // コンストラクタが行う処理
                 Call("InitKeyCodeMap");
                 Set("keyAssignWork", defs.Select(d => new frmSettingDailog.KeyAssignWork { nFunctionCode = d.nFunctionCode, nKeyCode = d.nInitKeyCode, nKeyModCode = d.nInitKeyModCode }).ToArray());
                 Call("SetKeyAssignList", new object[] { defs });
@@ -274,7 +274,7 @@ namespace f_footmark.Tests
             lv.Items[nRow].Selected = true;
             Assert.True(Ctl<Button>("btnKeyAssignEdit").Enabled);
 
-            string[] sTry = { "F12", "F11" };   // Ctrl+F12 belongs to the first function
+            string[] sTry = { "F12", "F11" };   // Ctrl+F12 は最初の機能に割り当て済み
             bool bRefused = false;
             foreach (string sKey in sTry)
             {
@@ -299,7 +299,7 @@ namespace f_footmark.Tests
         [Fact]
         public void DeletingAFavouriteRemovesItsOwnIcon()
         {
-            // types 1,0,1,1 : bitmaps belong to items 0, 2, 3 in that order
+            // 種別 1,0,1,1 : 画像は項目 0, 2, 3 の順に対応する
             Type t = Get("favoriteFolderWork").GetType().GetElementType();
             int[] types = { 1, 0, 1, 1 };
             var work = Array.CreateInstance(t, 4);
@@ -325,7 +325,7 @@ namespace f_footmark.Tests
             Set("bitmapFavoriteLarge", large);
             var lv = Ctl<ListView>("lvFavoriteFolderList");
             Call("SetFavoriteFolderList");
-            // a shown list has made its image lists take copies of the bitmaps
+            // 表示済みの一覧ではイメージリストが画像の複製を持つ
             ((ImageList)Get("imageSmallFavoriteIcon")).Handle.ToInt64();
             ((ImageList)Get("imageLargeFavoriteIcon")).Handle.ToInt64();
             lv.Items[2].Selected = true;
@@ -354,11 +354,11 @@ namespace f_footmark.Tests
             Ctl<RadioButton>("radioButtonSingleClk").Checked = true;
             Assert.True(Ctl<CheckBox>("checkBoxbDClickOk").Enabled);
 
-            var auto = Ctl<CheckBox>("checkOpenAutoList");          // wired as checkOpenAutoList_CheckedChanged_1
+            var auto = Ctl<CheckBox>("checkOpenAutoList");          // checkOpenAutoList_CheckedChanged_1 に接続
             auto.Checked = true;
             auto.Checked = false;
             Assert.False(Ctl<NumericUpDown>("numericUpDownInterval").Enabled);
-            Ctl<RadioButton>("radioShortPathNo").Checked = true;    // wired as radioShortPathYesNoOnly_CheckedChanged
+            Ctl<RadioButton>("radioShortPathNo").Checked = true;    // radioShortPathYesNoOnly_CheckedChanged に接続
             Assert.False(Ctl<NumericUpDown>("numericUpDownShortLen").Enabled);
             Ctl<RadioButton>("radioShortPathYes").Checked = true;
             Assert.True(Ctl<NumericUpDown>("numericUpDownShortLen").Enabled);

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace f_footmark.Tests
 {
-	// The update check and the tray share MainForm's static forms, so they run one at a time.
+	// 更新チェックとタスクトレイは MainForm の静的なフォームを共有するので、1つずつ実行する
 	[Collection("MainForm")]
 	public class TrayAndUpdateTests
 	{
@@ -21,8 +21,8 @@ namespace f_footmark.Tests
 
 		static T Get<T>(Type t, object o, string sName) { return (T) t.GetField(sName, ALL).GetValue(o); }
 
-		// Mono's Windows Forms keeps each window's messages on the thread that created it, so every
-		// test body runs on one long-lived thread (MainForm's static forms are created there).
+		// Mono の Windows Forms はウィンドウのメッセージを作成したスレッドで処理するので、
+		// 各テスト本体は1本の長寿命スレッドで実行する (MainForm の静的なフォームもそこで作る)
 		static readonly BlockingCollection<Action> queue = new BlockingCollection<Action>();
 		static Thread threadUi;
 
@@ -62,8 +62,8 @@ namespace f_footmark.Tests
 			Program.settingData = sd;
 		}
 
-		// MainForm's static update form may have been made on another test's thread, which does
-		// not pump its messages; a fresh one (with its own WebClient) is made on this thread.
+		// MainForm の静的な更新フォームはメッセージを処理しない別テストのスレッドで作られたことがあるので、
+		// このスレッドで新しく (WebClient も新しく) 作る
 		static void NewUpdateForm(int nWebUpdateCheck)
 		{
 			InitSettings(nWebUpdateCheck);
@@ -71,8 +71,8 @@ namespace f_footmark.Tests
 			MainForm.fWebUpdateCheck = new frmWebUpdateCheck();
 		}
 
-		// The stand-in server (an HTTP proxy for updates.example) on a free loopback port; it stops
-		// itself after 60 s. The program's WebClient reaches it through the default proxy.
+		// 更新サーバーの代役 (updates.example 用の HTTP プロキシ) を空きポートで起動する (60秒で自ら停止)。
+		// プログラムの WebClient は既定のプロキシ経由で接続する
 		static Process StartServer(string sDir)
 		{
 			ProcessStartInfo psi = new ProcessStartInfo("python3", "\"" + Path.Combine(StubsDir(), "updateserver.py") + "\" --port 0 --timeout 60 --dir \"" + sDir + "\"");
@@ -92,8 +92,8 @@ namespace f_footmark.Tests
 			return sDir;
 		}
 
-		// The WebClient's completion is posted to the context current at the call; this one keeps it
-		// on the test's thread (Mono's Windows Forms context posts to the thread that made it first).
+		// WebClient の完了通知は呼出し時のコンテキストへ送られる。このコンテキストはテストのスレッドに留める
+		// (Mono の Windows Forms のコンテキストは最初に作ったスレッドへ送る)
 		class PumpContext : SynchronizationContext
 		{
 			public readonly ConcurrentQueue<Action> posted = new ConcurrentQueue<Action>();
