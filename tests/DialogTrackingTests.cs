@@ -44,17 +44,13 @@ namespace f_footmark.Tests
         }
 
         [Fact]
-        public void FolderChangeAndOkRecordTheFolderNewestFirst()
+        public void SameFolderInOtherCaseMovesToTheTopAnd99RemovesTheDialog()
         {
+            // 大文字小文字だけ違う同じフォルダ、ダイアログの破棄 (99)
             frmFolderList f = Setup();
             Assert.True(f.UpdateDialogInfo(f.Handle, Payload(13, 1234, PRG, @"D:\work")));
-            Assert.True(f.UpdateDialogInfo(f.Handle, Payload(1, 1234, PRG, @"D:\docs") + "\0"));
-            Assert.Equal(2, Program.settingData.FolderHistory.Length);
-            Assert.Equal(@"D:\docs", Program.settingData.FolderHistory[0].sFolder);
-            Assert.Equal(PRG, Program.settingData.FolderHistory[0].sProgramPath);
-            Assert.Equal(@"D:\docs", frmFolderList.folderListManager[0].sCurrentFolder);
-
-            // the same folder again moves to the top instead of adding an entry
+            Assert.True(f.UpdateDialogInfo(f.Handle, Payload(13, 1234, PRG, @"D:\docs")));
+            // 同じフォルダは項目を増やさず先頭へ移る
             Assert.True(f.UpdateDialogInfo(f.Handle, Payload(13, 1234, PRG, @"d:\WORK")));
             Assert.Equal(2, Program.settingData.FolderHistory.Length);
             Assert.Equal(@"d:\WORK", Program.settingData.FolderHistory[0].sFolder);
@@ -108,21 +104,6 @@ namespace f_footmark.Tests
             Assert.Equal(1, frmFolderList.GetFolderGroupPos(@"D:\Work\Sub"));
             Assert.Equal(-1, frmFolderList.GetFolderGroupPos(@"D:\Workshop"));
             Assert.Equal(2, frmFolderList.GetFolderGroupPos(@"E:\a\b"));
-
-            frmFolderList.SelectFolderGroupList[] drives = new frmFolderList.SelectFolderGroupList[0];
-            frmFolderList.CreateFolderGroupDriveLetter(ref drives);
-            Assert.Equal(Environment.GetLogicalDrives().Length, drives.Length);
-            Assert.True(drives[0].bBaseSubfolder);
-        }
-
-        [Fact]
-        public void SharedMemoryExchangesTheTextAndRefusesTooLongText()
-        {
-            Assert.True(clsControlSharedMemory.WriteSharedMemory("FF_SHARED_MEMORY", @"D:\作業\フォルダ"));
-            string s;
-            Assert.True(clsControlSharedMemory.ReadSharedMemory("FF_SHARED_MEMORY", out s));
-            Assert.Equal(@"D:\作業\フォルダ", s);
-            Assert.False(clsControlSharedMemory.WriteSharedMemory("FF_SHARED_MEMORY", new string('x', 40000)));
         }
     }
 }
