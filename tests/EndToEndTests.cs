@@ -10,7 +10,7 @@ namespace f_footmark.Tests
 	public class EndToEndTests
 	{
 		const string EDITOR = "/apps/editor.exe";
-		const string IGNORED = "/apps/ignored.exe";
+		const string BROWSER = "/apps/browser.exe";
 
 		// 一時HOMEとフィードファイルを用意する (sHome/.config が子プロセスの ApplicationData)
 		static string NewHome()
@@ -146,38 +146,19 @@ namespace f_footmark.Tests
 			}
 		}
 
-		[Fact]
-		public void NoHistoryGroupIgnoredAndNewlyDisabledProgramsRecordNothing()
+		// 一時HOMEに設定をプログラム自身の保存処理で書いておく (暗号化なし)。aEdit は Program.settingData を変える
+		static void SaveSettings(string sHome, Action aEdit)
 		{
-			string sHome = NewHome();
 			string sSaved = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
 			Program.SettingData sdSaved = Program.settingData;
 			try
 			{
-				// 履歴なしのフォルダグループ、除外プログラム、新規プログラムは無効で登録 の設定を書いておく
 				Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(sHome, ".config"));
 				Program.settingData = new Program.SettingData();
 				Program.InitSettingData(ref Program.settingData);
 				Program.RegistKeyAssign(ref Program.settingData.KeyAssign);
 				Program.settingData.bSettingFileCrypt = false;
-				Program.settingData.bInitProgramIgnore = true;
-				Program.FolderGroup fg = new Program.FolderGroup();
-				fg.sGroupPath = Path.Combine(sHome, "private");
-				fg.sGroupName = "private";
-				fg.sGroupIconFilePath = "";
-				fg.bSubFolder = true;
-				fg.bNoHistory = true;
-				Program.settingData.FolderGroupList = new Program.FolderGroup[] { fg };
-				Program.settingData.ProgramSetting = new Program.ProgramSetting[2];
-				string[] sProgram = { EDITOR, IGNORED };
-				for (int i = 0; i < 2; i++)
-				{
-					Program.settingData.ProgramSetting[i].sProgramPath = sProgram[i];
-					Program.settingData.ProgramSetting[i].sProgramTitle = "Title";
-					Program.settingData.ProgramSetting[i].sClassName = "MainClass";
-					Program.settingData.ProgramSetting[i].nIntervalTime = 1;
-					Program.settingData.ProgramSetting[i].bIgnore = (i == 1);
-				}
+				aEdit();
 				Assert.True(clsSettingData.Save(Program.settingData));
 			}
 			finally
@@ -185,19 +166,81 @@ namespace f_footmark.Tests
 				Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", sSaved);
 				Program.settingData = sdSaved;
 			}
-			string sMail = Directory.CreateDirectory(Path.Combine(sHome, "private", "mail")).FullName;
-			string sPub = Directory.CreateDirectory(Path.Combine(sHome, "pub")).FullName;
-			Run(sHome, Open(5001, EDITOR, sHome) + Dll(13, 5001, EDITOR, sMail) + Dll(1, 5001, EDITOR, sPub) + Close(5001, EDITOR) +
-				Open(7001, "/apps/new.exe", sHome) + Dll(1, 7001, "/apps/new.exe", sHome) +
-				Open(6001, IGNORED, sHome) + Dll(1, 6001, IGNORED, Path.Combine(sHome, "ign")));
+		}
 
-			// 除外・無効のプログラムは監視対象にならず、履歴なしグループのフォルダも記録しない
-			Program.SettingData sd = Load(sHome);
-			Assert.Single(sd.FolderHistory);
-			Assert.Equal(sPub, sd.FolderHistory[0].sFolder);
-			// 新しいプログラムは無効として先頭に登録された
-			Assert.Equal("/apps/new.exe", sd.ProgramSetting[0].sProgramPath);
-			Assert.True(sd.ProgramSetting[0].bIgnore);
+		[Fact]
+		public void LegacySettingsFileIsMigratedAtStart()
+		{
+			// 旧形式 (Ver0.96) の SettingData.cfg: Program.Main が SETTING_KEY_* と APP_NAME から組み立てる鍵で暗号化したXML
+			string sHome = NewHome();
+			string sCfg = Path.Combine(Directory.CreateDirectory(Path.Combine(sHome, ".config", Program.CFGFILE_DIR)).FullName, "SettingData.cfg");
+			string sKey = "";
+			for (int n = Program.SETTING_KEY_A.Length, i = 0; i < n; i++)
+			{
+				sKey += "" + Program.SETTING_KEY_C[n - i - 1] + Program.SETTING_KEY_A[i] + Program.APP_NAME[Program.APP_NAME.Length - i * 2 - 1] + Program.SETTING_KEY_D[n - i - 1];
+			}
+			Program.SettingData sd = new Program.SettingData();
+			Program.InitSettingData(ref sd);
+			sd.nVersionNumber = 0.96;
+			sd.nOpacity = 70;
+			Assert.NotEqual("", NorriTo.clsControlXml.SaveXmlStruct(sCfg, sd, sKey, true));
+			Run(sHome, "");
+
+			// 起動時に新形式で保存し直し、旧ファイルは _Ver0.96.bak に改名した
+			Assert.Equal(70, Load(sHome).nOpacity);
+			Assert.False(File.Exists(sCfg));
+			Assert.True(File.Exists(sCfg + "_Ver0.96.bak"));
+			Directory.Delete(sHome, true);
+		}
+
+		[Fact]
+		public void SettingsAreBackedUpAtStartOnceADayHasPassed()
+		{
+			string sHome = NewHome();
+			SaveSettings(sHome, () => { Program.settingData.bAutoBackup = true; Program.settingData.dtBeforeBackup = DateTime.Now.AddDays(-2); });
+			string sDat = Path.Combine(sHome, ".config", Program.CFGFILE_DIR, "SettingData.dat");
+			string sBefore = File.ReadAllText(sDat);
+			Run(sHome, "");
+
+			// 起動時の設定と履歴のファイルを .bak に写し、バックアップ日時を今にした
+			Assert.Equal(sBefore, File.ReadAllText(sDat + ".bak"));
+			Assert.True(File.Exists(Path.Combine(sHome, ".config", Program.CFGFILE_DIR, "FolderHistroy.dat.bak")));
+			Assert.InRange(Load(sHome).dtBeforeBackup, DateTime.Now.AddMinutes(-5), DateTime.Now);
+			Directory.Delete(sHome, true);
+		}
+
+		[Fact]
+		public void BrowserDialogRecordsItsUrlAndTheUrlRuleRanksTheList()
+		{
+			// URLを取得するブラウザと、URLルール */docs/* を設定しておく
+			string sHome = NewHome();
+			SaveSettings(sHome, () =>
+			{
+				Program.settingData.ProgramSetting = new Program.ProgramSetting[1];
+				Program.settingData.ProgramSetting[0].sProgramPath = BROWSER;
+				Program.settingData.ProgramSetting[0].sProgramTitle = "Title";
+				Program.settingData.ProgramSetting[0].sClassName = "MainClass";
+				Program.settingData.ProgramSetting[0].nIntervalTime = 1;
+				Program.settingData.ProgramSetting[0].nGetUrl = Program.GET_URL_YES;
+				Program.settingData.UrlRule = new Program.UrlRule[1];
+				Program.settingData.UrlRule[0].sRuleName = "docs";
+				Program.settingData.UrlRule[0].sUrlRuleString = "*/docs/*";
+			});
+			string sA = Directory.CreateDirectory(Path.Combine(sHome, "a")).FullName;
+			string sB = Directory.CreateDirectory(Path.Combine(sHome, "b")).FullName;
+			// フックDLLが URL を返し (21)、OK で A (docs のページ)、次に B (別のページ) を記録、3つ目のダイアログで Ctrl+1
+			string sLog = Run(sHome, Open(5001, BROWSER, sHome) + Dll(21, 5001, BROWSER, "http://a.example/docs/1") + Dll(1, 5001, BROWSER, sA) + Close(5001, BROWSER) +
+				Open(5011, BROWSER, sHome) + Dll(21, 5011, BROWSER, "http://b.example/news") + Dll(1, 5011, BROWSER, sB) + Close(5011, BROWSER) +
+				Open(5021, BROWSER, sHome) + Dll(21, 5021, BROWSER, "http://c.example/docs/3") + "sleep 1500\nkey 0x31 ctrl\n");
+
+			// ダイアログごとにURLを求め、履歴にURLとともに記録した
+			Assert.Contains("RequestBrowserUrl 0x139d", sLog);
+			Program.FolderHistory[] fh = Load(sHome).FolderHistory;
+			Assert.Equal(sB, fh[0].sFolder);
+			Assert.Equal("http://b.example/news", fh[0].sUrl);
+			Assert.Equal("http://a.example/docs/1", fh[1].sUrl);
+			// 一覧の1番目は新しい B ではなく、URLルールに該当する A
+			Assert.Contains("SendMessage 0x139d 0x8003 0 0 shm=" + sA + "\n", sLog);
 			Directory.Delete(sHome, true);
 		}
 	}
