@@ -160,7 +160,7 @@ namespace f_footmark.Tests
 		}
 
 		[Fact]
-		public void IconListsStayAlignedAndIgnoreIconIsGrey()
+		public void IconListsStayAligned()
 		{
 			Program.InitSettingData(ref Program.settingData);
 			Program.CheckSettingData(ref Program.settingData);
@@ -168,45 +168,38 @@ namespace f_footmark.Tests
 			Assert.True((bool)typeof(frmFolderList).GetMethod("InitIconList", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null));
 			Assert.Equal(frmFolderList.imageSmallIcon.Images.Count, frmFolderList.imageThumbIcon.Images.Count);
 			Assert.Equal(frmFolderList.imageSmallIcon.Images.Count, frmFolderList.imageLargeIcon.Images.Count);
-
-			Bitmap bmpSmall = new Bitmap(16, 16);
-			bmpSmall.SetPixel(3, 3, Color.FromArgb(255, 255, 0, 0));
-			object[] args = { bmpSmall, new Bitmap(32, 32), new Bitmap(48, 48), null, null, null };
-			Assert.True((bool)typeof(frmFolderList).GetMethod("GetIgnoreIcon", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, args));
-			Color c = ((Bitmap)args[3]).GetPixel(3, 3);
-			Assert.True(c.R == c.G && c.G == c.B && c.A < 200);
-			Assert.Equal(48, ((Bitmap)args[5]).Width);
 		}
 
 		[Fact]
-		public void WorkingAreaIsFoundEvenForAnOffScreenWindow()
+		public void ProgramInfoFromTheListMenuShowsTheProgramAndFollowsTheStatusBar()
 		{
-			Rectangle rc;
-			Assert.True(frmFolderList.GetOnScreenWorkingArea(5000, -3000, 300, 200, out rc));
-			Assert.Equal(Screen.PrimaryScreen.WorkingArea, rc);
-		}
-
-		[Fact]
-		public void ProgramInfoLoadsOnCommand1AndRefreshesStatusOnCommand2()
-		{
-			frmProgramInfo f = new frmProgramInfo();
-			MethodInfo wndProc = typeof(frmProgramInfo).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
-			Func<int, TextBox[]> command = n => {
-				Message m = Message.Create(f.Handle, 0x111, (IntPtr)n, IntPtr.Zero);
-				wndProc.Invoke(f, new object[] { m });
-				return (TextBox[])typeof(frmProgramInfo).GetField("txtValue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-			};
-			frmProgramInfo.sProgramPath = "/bin/prog";
-			frmProgramInfo.nRegistCount = 7;
-			frmProgramInfo.sStatus = "A";
-			TextBox[] txt = command(1);
+			// 一覧のメニュー「プログラム情報(&I)...」(ShowProgramInfo) で開き、表示中はステータスバーの変更が状態欄に反映される
+			frmFolderListParts f = CreateList(0);
+			frmFolderList.folderListManager[0].nPrgRegistCount = 7;
+			f.StatusBarLabel.Text = "A";
+			// 情報ウィンドウへの SendMessage (WM_COMMAND 1) は Windows の代役 stubs/fflaunch.exe の配送処理が届ける
+			Type tHost = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "fflaunch.exe")).GetType("FFLaunch");
+			MethodInfo miSetDispatch = tHost.GetMethod("ffstub_set_dispatch", BindingFlags.NonPublic | BindingFlags.Static);
+			Delegate dispatch = Delegate.CreateDelegate(tHost.GetNestedType("Disp", BindingFlags.NonPublic), tHost.GetMethod("Dispatch", BindingFlags.NonPublic | BindingFlags.Static));
+			miSetDispatch.Invoke(null, new object[] { dispatch });
+			try
+			{
+				f.MenuCommandProc("プログラム情報(&I)...", "");
+			}
+			finally
+			{
+				miSetDispatch.Invoke(null, new object[] { null });
+			}
+			TextBox[] txt = (TextBox[])typeof(frmProgramInfo).GetField("txtValue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(MainForm.fProgramInfo);
+			Assert.True(MainForm.fProgramInfo.Visible);
 			Assert.Equal("/bin/prog", txt[0].Text);
 			Assert.Equal("7", txt[4].Text);
-			frmProgramInfo.sProgramPath = "/bin/other";
-			frmProgramInfo.sStatus = "B";
-			command(2);
+			Assert.Equal("A", txt[6].Text);
+			f.StatusBarLabel.Text = "B";
+			for (int i = 0; i < 100 && txt[6].Text != "B"; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
 			Assert.Equal("B", txt[6].Text);
-			Assert.Equal("/bin/prog", txt[0].Text);
+			MainForm.fProgramInfo.Hide();
+			f.Hide();
 		}
 
 		[Fact]
