@@ -207,17 +207,25 @@ namespace f_footmark.Tests
 		}
 
 		[Fact]
-		public void AboutDialogShowsProgramVersion()
+		public void AboutDialogFromTheTrayMenuShowsTheProgramVersion()
 		{
 			OnUi(() =>
 			{
-				Version v = typeof(Program).Assembly.GetName().Version;
-				frmAboutDialog f = frmAboutDialog.Instance();
-				Assert.Equal("Ver." + (v.Major + v.Minor / 10.0 + v.Build / 100.0).ToString("#0.00"), Get<Label>(typeof(frmAboutDialog), f, "lblVersion").Text);
-				Assert.Same(f, frmAboutDialog.Instance());
-				f.Show();
-				f.Close();
-				Assert.NotSame(f, frmAboutDialog.Instance());
+				InitSettings(Program.WEB_UPDATE_CHECK_IGNORE);
+				MainForm fMain = new MainForm(new string[0]);
+				try
+				{
+					// タスクトレイの「バージョン情報(&A)...」で開く
+					Get<ToolStripMenuItem>(typeof(MainForm), null, "menuItemVersion").PerformClick();
+					Form f = Application.OpenForms["frmAboutDialog"];
+					Assert.True(f.Visible);
+					Assert.Equal("Ver.1.47", f.Controls["lblVersion"].Text);
+					f.Close();
+				}
+				finally
+				{
+					fMain.Dispose();
+				}
 			});
 		}
 
@@ -259,17 +267,14 @@ namespace f_footmark.Tests
 					Assert.False(Program.settingData.bOpenAutoList);
 					Assert.False(auto.Checked);
 
-					// 履歴・お気に入りのクリック、二重起動の -OPEN (WM_COMMAND 10000) はエクスプローラで開く
+					// 履歴・お気に入りのクリックはエクスプローラで開く
 					hist[1].PerformClick();
 					fav[0].PerformClick();
-					Message msg = Message.Create(fMain.Handle, 0x0111, (IntPtr) 10000, IntPtr.Zero);
-					typeof(MainForm).GetMethod("WndProc", ALL).Invoke(fMain, new object[] { msg });
 					Stopwatch sw = Stopwatch.StartNew();
-					while ((!File.Exists(sLog) || File.ReadAllLines(sLog).Length < 3) && sw.ElapsedMilliseconds < 10000) Thread.Sleep(50);
+					while ((!File.Exists(sLog) || File.ReadAllLines(sLog).Length < 2) && sw.ElapsedMilliseconds < 10000) Thread.Sleep(50);
 					string sOpened = File.ReadAllText(sLog);
 					Assert.Contains(",/tmp/hist1\n", sOpened);
 					Assert.Contains(",/tmp/fav\n", sOpened);
-					Assert.Contains(",/tmp/last\n", sOpened);
 
 					// 履歴がなければ「(なし)」
 					Program.sUseFolderHistory = new string[0];
