@@ -82,6 +82,55 @@ namespace f_footmark.Tests
 		}
 
 		[Fact]
+		public void ItemMenuCopiesThePathAndDeletesTheFolderFromTheHistory()
+		{
+			// 履歴3件から一覧を作り、2行目の項目メニュー「パスとしてコピー」「履歴から削除」(確認は OK)
+			frmFolderListParts f = CreateList(0);
+			frmFolderList.folderListManager[0].sUrlString = "";
+			frmFolderList.cacheFolderList = new frmFolderList.CacheFolderList[0];
+			Program.settingData.FolderHistory = new Program.FolderHistory[3];
+			for (int i = 0; i < 3; i++)
+			{
+				Program.settingData.FolderHistory[i].sProgramPath = "/bin/prog";
+				Program.settingData.FolderHistory[i].sFolder = "/tmp/x/f" + i;
+				Program.settingData.FolderHistory[i].dtUpdateTime = DateTime.Now.AddMinutes(-i);
+				Program.settingData.FolderHistory[i].sUrl = "";
+			}
+			Func<int, bool> rowsAre = n =>
+			{
+				for (int i = 0; i < 300 && (f.lstFolderList.VirtualMode ? f.lstFolderList.VirtualListSize : f.lstFolderList.Items.Count) != n; i++)
+				{
+					Application.DoEvents();
+					System.Threading.Thread.Sleep(10);
+				}
+				return (f.lstFolderList.VirtualMode ? f.lstFolderList.VirtualListSize : f.lstFolderList.Items.Count) == n;
+			};
+			f.UpdateFolderList(f.Handle);
+			Assert.True(rowsAre(3));
+			f.lstFolderList.FocusedItem = f.lstFolderList.Items[1];
+			f.fContextMenu.UpdateContextMenu((int)ContextMenuGroup.Main, f.Handle);
+			FindItem(f.fContextMenu.contextMenuItem.Items, "パスとしてコピー(&A)").PerformClick();
+			Assert.Equal("/tmp/x/f1", Clipboard.GetText());
+
+			Timer tAnswer = new Timer();
+			tAnswer.Interval = 50;
+			tAnswer.Tick += (s, e) =>
+			{
+				foreach (Form fm in Application.OpenForms)
+				{
+					if (fm.GetType().Name == "MessageBoxForm") { fm.DialogResult = DialogResult.OK; return; }
+				}
+			};
+			tAnswer.Start();
+			FindItem(f.fContextMenu.contextMenuItem.Items, "履歴から削除(&D)...").PerformClick();
+			tAnswer.Stop();
+			Assert.Equal(2, Program.settingData.FolderHistory.Length);
+			Assert.Equal("/tmp/x/f2", Program.settingData.FolderHistory[1].sFolder);
+			Assert.True(rowsAre(2));
+			f.Hide();
+		}
+
+		[Fact]
 		public void HotkeysSelectRowsAndMoveTheDialog()
 		{
 			frmFolderListParts f = CreateList(0);
