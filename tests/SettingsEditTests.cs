@@ -337,6 +337,58 @@ namespace f_footmark.Tests
         }
 
         [Fact]
+        public void FavouriteEditorAndIconPickerOkAddTheFavouriteWithTheChosenIcon()
+        {
+            // 追加 → 編集画面 (フォルダ・名前、ファイルのアイコンの参照) → アイコン選択 (ファイルを開き3番目を選んで OK) → 編集画面の OK
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));   // Mono のファイル選択画面はここから開く
+            string sDir = Path.GetTempPath().TrimEnd('/');
+            string sIconFile = Path.GetTempFileName();
+            int nBefore = ((Array)Get("favoriteFolderWork")).Length;
+            bool bPicked = false;
+            Answer(f =>
+            {
+                if (f is frmFavoriteFolderEdit && !bPicked)
+                {
+                    Find<TextBox>(f, "txtFolderPath").Text = sDir;
+                    Find<TextBox>(f, "txtFavariteName").Text = "F";
+                    Find<RadioButton>(f, "radioIconFile").Checked = true;
+                    return Find<Button>(f, "btnIconFileBrowse").PerformClick;
+                }
+                if (f is frmExtractIconSelect && Find<ListView>(f, "lvIconSelect").Items.Count == 0)
+                {
+                    return Find<Button>(f, "btnFolderBrowse").PerformClick;
+                }
+                if (f.GetType().Name == "DialogForm")
+                {
+                    object fd = f.GetType().GetField("owner", ALL).GetValue(f);
+                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", ALL).GetValue(fd)).Text = sIconFile;
+                    return ((Button)typeof(FileDialog).GetField("openSaveButton", ALL).GetValue(fd)).PerformClick;
+                }
+                if (f is frmExtractIconSelect)
+                {
+                    ListView lv = Find<ListView>(f, "lvIconSelect");
+                    lv.SelectedIndices.Clear();
+                    lv.Items[2].Selected = true;
+                    bPicked = true;
+                    return OK(f);
+                }
+                return f is frmFavoriteFolderEdit ? OK(f) : null;
+            }, () => Click("btnFavoriteAdd_Click"));
+
+            Array work = (Array)Get("favoriteFolderWork");
+            Assert.Equal(nBefore + 1, work.Length);
+            object fav = work.GetValue(nBefore);
+            Func<string, object> field = sName => fav.GetType().GetField(sName).GetValue(fav);
+            Assert.Equal("F", field("sFavoriteName"));
+            Assert.Equal(sDir, field("sFolderPath"));
+            Assert.Equal(1, field("nFavoriteIconType"));
+            Assert.Equal(sIconFile, field("sFavoriteIconFilePath"));
+            Assert.Equal(2, field("nFavoriteIconFileIndex"));
+            Assert.Equal(16, ((Bitmap)field("bitmapIconSmall")).Width);
+            File.Delete(sIconFile);
+        }
+
+        [Fact]
         public void OptionTabControlsFollowTheirSwitches()
         {
             Ctl<RadioButton>("radioButtonPosManual").Checked = true;
