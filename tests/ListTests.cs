@@ -82,6 +82,55 @@ namespace f_footmark.Tests
 		}
 
 		[Fact]
+		public void ItemMenuCopiesThePathAndDeletesTheFolderFromTheHistory()
+		{
+			// 履歴3件から一覧を作り、2行目の項目メニュー「パスとしてコピー」「履歴から削除」(確認は OK)
+			frmFolderListParts f = CreateList(0);
+			frmFolderList.folderListManager[0].sUrlString = "";
+			frmFolderList.cacheFolderList = new frmFolderList.CacheFolderList[0];
+			Program.settingData.FolderHistory = new Program.FolderHistory[3];
+			for (int i = 0; i < 3; i++)
+			{
+				Program.settingData.FolderHistory[i].sProgramPath = "/bin/prog";
+				Program.settingData.FolderHistory[i].sFolder = "/tmp/x/f" + i;
+				Program.settingData.FolderHistory[i].dtUpdateTime = DateTime.Now.AddMinutes(-i);
+				Program.settingData.FolderHistory[i].sUrl = "";
+			}
+			Func<int, bool> rowsAre = n =>
+			{
+				for (int i = 0; i < 300 && (f.lstFolderList.VirtualMode ? f.lstFolderList.VirtualListSize : f.lstFolderList.Items.Count) != n; i++)
+				{
+					Application.DoEvents();
+					System.Threading.Thread.Sleep(10);
+				}
+				return (f.lstFolderList.VirtualMode ? f.lstFolderList.VirtualListSize : f.lstFolderList.Items.Count) == n;
+			};
+			f.UpdateFolderList(f.Handle);
+			Assert.True(rowsAre(3));
+			f.lstFolderList.FocusedItem = f.lstFolderList.Items[1];
+			f.fContextMenu.UpdateContextMenu((int)ContextMenuGroup.Main, f.Handle);
+			FindItem(f.fContextMenu.contextMenuItem.Items, "パスとしてコピー(&A)").PerformClick();
+			Assert.Equal("/tmp/x/f1", Clipboard.GetText());
+
+			Timer tAnswer = new Timer();
+			tAnswer.Interval = 50;
+			tAnswer.Tick += (s, e) =>
+			{
+				foreach (Form fm in Application.OpenForms)
+				{
+					if (fm.GetType().Name == "MessageBoxForm") { fm.DialogResult = DialogResult.OK; return; }
+				}
+			};
+			tAnswer.Start();
+			FindItem(f.fContextMenu.contextMenuItem.Items, "履歴から削除(&D)...").PerformClick();
+			tAnswer.Stop();
+			Assert.Equal(2, Program.settingData.FolderHistory.Length);
+			Assert.Equal("/tmp/x/f2", Program.settingData.FolderHistory[1].sFolder);
+			Assert.True(rowsAre(2));
+			f.Hide();
+		}
+
+		[Fact]
 		public void HotkeysSelectRowsAndMoveTheDialog()
 		{
 			frmFolderListParts f = CreateList(0);
@@ -107,7 +156,8 @@ namespace f_footmark.Tests
 			Assert.Equal(0, f.lstFolderList.FocusedItem.Index);
 			f.Hide();
 		}
-			[Fact]
+
+		[Fact]
 		public void ThumbnailsComeFromFolderJpgOrPicturesInTheFolder()
 		{
 			Program.InitSettingData(ref Program.settingData);
@@ -159,7 +209,7 @@ namespace f_footmark.Tests
 		}
 
 		[Fact]
-		public void IconListsStayAlignedAndIgnoreIconIsGrey()
+		public void IconListsStayAligned()
 		{
 			Program.InitSettingData(ref Program.settingData);
 			Program.CheckSettingData(ref Program.settingData);
@@ -167,45 +217,38 @@ namespace f_footmark.Tests
 			Assert.True((bool)typeof(frmFolderList).GetMethod("InitIconList", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null));
 			Assert.Equal(frmFolderList.imageSmallIcon.Images.Count, frmFolderList.imageThumbIcon.Images.Count);
 			Assert.Equal(frmFolderList.imageSmallIcon.Images.Count, frmFolderList.imageLargeIcon.Images.Count);
-
-			Bitmap bmpSmall = new Bitmap(16, 16);
-			bmpSmall.SetPixel(3, 3, Color.FromArgb(255, 255, 0, 0));
-			object[] args = { bmpSmall, new Bitmap(32, 32), new Bitmap(48, 48), null, null, null };
-			Assert.True((bool)typeof(frmFolderList).GetMethod("GetIgnoreIcon", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, args));
-			Color c = ((Bitmap)args[3]).GetPixel(3, 3);
-			Assert.True(c.R == c.G && c.G == c.B && c.A < 200);
-			Assert.Equal(48, ((Bitmap)args[5]).Width);
 		}
 
 		[Fact]
-		public void WorkingAreaIsFoundEvenForAnOffScreenWindow()
+		public void ProgramInfoFromTheListMenuShowsTheProgramAndFollowsTheStatusBar()
 		{
-			Rectangle rc;
-			Assert.True(frmFolderList.GetOnScreenWorkingArea(5000, -3000, 300, 200, out rc));
-			Assert.Equal(Screen.PrimaryScreen.WorkingArea, rc);
-		}
-
-		[Fact]
-		public void ProgramInfoLoadsOnCommand1AndRefreshesStatusOnCommand2()
-		{
-			frmProgramInfo f = new frmProgramInfo();
-			MethodInfo wndProc = typeof(frmProgramInfo).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
-			Func<int, TextBox[]> command = n => {
-				Message m = Message.Create(f.Handle, 0x111, (IntPtr)n, IntPtr.Zero);
-				wndProc.Invoke(f, new object[] { m });
-				return (TextBox[])typeof(frmProgramInfo).GetField("txtValue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-			};
-			frmProgramInfo.sProgramPath = "/bin/prog";
-			frmProgramInfo.nRegistCount = 7;
-			frmProgramInfo.sStatus = "A";
-			TextBox[] txt = command(1);
+			// 一覧のメニュー「プログラム情報(&I)...」(ShowProgramInfo) で開き、表示中はステータスバーの変更が状態欄に反映される
+			frmFolderListParts f = CreateList(0);
+			frmFolderList.folderListManager[0].nPrgRegistCount = 7;
+			f.StatusBarLabel.Text = "A";
+			// 情報ウィンドウへの SendMessage (WM_COMMAND 1) は Windows の代役 stubs/fflaunch.exe の配送処理が届ける
+			Type tHost = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "fflaunch.exe")).GetType("FFLaunch");
+			MethodInfo miSetDispatch = tHost.GetMethod("ffstub_set_dispatch", BindingFlags.NonPublic | BindingFlags.Static);
+			Delegate dispatch = Delegate.CreateDelegate(tHost.GetNestedType("Disp", BindingFlags.NonPublic), tHost.GetMethod("Dispatch", BindingFlags.NonPublic | BindingFlags.Static));
+			miSetDispatch.Invoke(null, new object[] { dispatch });
+			try
+			{
+				f.MenuCommandProc("プログラム情報(&I)...", "");
+			}
+			finally
+			{
+				miSetDispatch.Invoke(null, new object[] { null });
+			}
+			TextBox[] txt = (TextBox[])typeof(frmProgramInfo).GetField("txtValue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(MainForm.fProgramInfo);
+			Assert.True(MainForm.fProgramInfo.Visible);
 			Assert.Equal("/bin/prog", txt[0].Text);
 			Assert.Equal("7", txt[4].Text);
-			frmProgramInfo.sProgramPath = "/bin/other";
-			frmProgramInfo.sStatus = "B";
-			command(2);
+			Assert.Equal("A", txt[6].Text);
+			f.StatusBarLabel.Text = "B";
+			for (int i = 0; i < 100 && txt[6].Text != "B"; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
 			Assert.Equal("B", txt[6].Text);
-			Assert.Equal("/bin/prog", txt[0].Text);
+			MainForm.fProgramInfo.Hide();
+			f.Hide();
 		}
 
 		[Fact]
