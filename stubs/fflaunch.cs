@@ -327,6 +327,9 @@ static class FFLaunch
 
     static IntPtr MainHandle()
     {
+        // not before StartHook: reading the field first would run MainForm's static initializer (and create
+        // its static frmFolderList) on this thread
+        if (ffstub_host() == IntPtr.Zero) return IntPtr.Zero;
         Type t = app.GetType("f_footmark.MainForm");
         FieldInfo fi = t == null ? null : t.GetField("hMainForm", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
         return fi == null ? IntPtr.Zero : (IntPtr)fi.GetValue(null);
