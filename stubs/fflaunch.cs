@@ -27,7 +27,7 @@ static class FFLaunch
 
     const int OP_FIRST = 0, OP_POST = 1, OP_SEND = 2, OP_ISWINDOW = 3, OP_RECT = 4, OP_GETFG = 5, OP_SETFG = 6,
         OP_SETPOS = 7, OP_SHOW = 8, OP_ANIMATE = 9, OP_LAYERED = 10, OP_CLASS = 11, OP_TEXT = 12, OP_ENABLED = 13,
-        OP_SETFOCUS = 14, OP_SETACTIVE = 15, OP_GETACTIVE = 16, OP_FIND = 17;
+        OP_SETFOCUS = 14, OP_SETACTIVE = 15, OP_GETACTIVE = 16, OP_FIND = 17, OP_SHM = 18;
     static readonly IntPtr NH = new IntPtr(long.MinValue);   // "not handled": the stub falls back to X11 / a default
 
     class Fake { public string Cls, Title, Path, FileName = ""; public int L, T, R, B; public bool Visible = true; }
@@ -87,6 +87,9 @@ static class FFLaunch
                 case OP_FIND: return Find(Utf8(buf, len), a.ToInt64());
                 case OP_GETFG: return Foreground();
                 case OP_GETACTIVE: { IntPtr w = Foreground(); return Control.FromHandle(w) != null ? w : IntPtr.Zero; }
+                case OP_SHM:   // the hook DLL's side of FF_SHARED_MEMORY: a=0 read into buf, a=1 write buf (UTF-8)
+                    if (a == IntPtr.Zero) { PutUtf8(buf, len, ReadSharedMemory() ?? ""); return new IntPtr(1); }
+                    { string s = Utf8(buf, len); WriteSharedMemory(s); return new IntPtr(s.Length); }
             }
             Fake fk;
             lock (fakes) fakes.TryGetValue(h.ToInt64(), out fk);
@@ -197,7 +200,9 @@ static class FFLaunch
     // the hook's shared memory "FF_SHARED_MEMORY" (as clsControlSharedMemory lays it out: Int32 count,
     // then UTF-16LE characters at offset 4); in-process, so a named MemoryMappedFile is enough
     const string SHM = "FF_SHARED_MEMORY";
-    static string SharedMemory()
+    static string SharedMemory() { string s = ReadSharedMemory(); return s == null ? "" : " shm=" + s; }
+
+    static string ReadSharedMemory()
     {
         try
         {
@@ -205,13 +210,13 @@ static class FFLaunch
             using (var v = m.CreateViewAccessor())
             {
                 int n = v.ReadInt32(0);
-                if (n < 0 || n > (v.Capacity - 4) / 2) return "";
+                if (n < 0 || n > (v.Capacity - 4) / 2) return null;
                 var ch = new char[n];
                 v.ReadArray(4, ch, 0, n);
-                return " shm=" + new string(ch);
+                return new string(ch);
             }
         }
-        catch (Exception) { return ""; }
+        catch (Exception) { return null; }
     }
 
     static void WriteSharedMemory(string text)

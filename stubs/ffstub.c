@@ -26,7 +26,7 @@ typedef intptr_t IP;
 /* ---- the managed dispatcher ---- */
 enum { OP_FIRST, OP_POST, OP_SEND, OP_ISWINDOW, OP_RECT, OP_GETFG, OP_SETFG, OP_SETPOS, OP_SHOW,
        OP_ANIMATE, OP_LAYERED, OP_CLASS, OP_TEXT, OP_ENABLED, OP_SETFOCUS, OP_SETACTIVE, OP_GETACTIVE,
-       OP_FIND };
+       OP_FIND, OP_SHM };
 typedef IP (*disp_t)(int op, IP h, IP a, IP b, IP c, IP d, IP e, IP f, void *buf, int len);
 static disp_t disp;
 static int first_done;
@@ -270,7 +270,21 @@ EXPORT int ExtractIconEx(const void *path, int index, void **large, void **small
     return i;
 }
 
-EXPORT int SHGetPathFromIDList(void *pidl, char *buf) { FIRST(); (void)pidl; if (buf) buf[0] = 0; return 0; }
+/* An item ID list here: items {uint16 cb; cb-2 bytes = one path component, UTF-8} ended by cb 0;
+ * the path is "/" + the components joined by "/" (MAX_PATH = 260 bytes). */
+EXPORT int SHGetPathFromIDList(const uint8_t *pidl, char *buf)
+{
+    int n = 0, cb;
+    FIRST();
+    if (!buf) return 0;
+    buf[0] = 0;
+    for (; pidl && (cb = pidl[0] | pidl[1] << 8) > 2; pidl += cb) {
+        if (n + 1 + cb - 2 >= 260) { buf[0] = 0; return 0; }
+        buf[n++] = '/'; memcpy(buf + n, pidl + 2, cb - 2); n += cb - 2;
+    }
+    buf[n] = 0;
+    return n > 0;
+}
 
 /* ---- f_footmarkHook.dll ---- */
 EXPORT int CheckDllVersion(double v, int count)
@@ -280,5 +294,21 @@ EXPORT int UpdateHook(IP h, IP h64) { FIRST(); host = h; host64 = h64; ffstub_lo
 EXPORT int EndHook(IP h) { FIRST(); ffstub_log("EndHook 0x%lx", (long)h); if (h == host) host = 0; return 1; }
 EXPORT int RequestBrowserUrl(IP h) { FIRST(); ffstub_log("RequestBrowserUrl 0x%lx", (long)h); return 1; }
 EXPORT int GetDlgFileName(IP h) { FIRST(); (void)h; return 0; }
-EXPORT int GetShortCutLinkPath(void) { FIRST(); return 0; }
+/* A shortcut here is a symbolic link named *.LNK. Its path comes in FF_SHARED_MEMORY (kept by the launcher,
+ * OP_SHM a=0 reads it as UTF-8, a=1 writes); the target goes back there; returns its length, 0 for no link. */
+EXPORT int GetShortCutLinkPath(void)
+{
+    char lnk[4096], tgt[4096], full[8192], *slash; ssize_t n; IP r;
+    FIRST();
+    lnk[0] = 0;
+    if (D(OP_SHM, 0, 0, 0, 0, 0, 0, 0, lnk, sizeof lnk) == NOT_HANDLED) return 0;
+    if ((n = readlink(lnk, tgt, sizeof tgt - 1)) <= 0) { ffstub_log("GetShortCutLinkPath %s 0", lnk); return 0; }
+    tgt[n] = 0;
+    slash = strrchr(lnk, '/');
+    if (tgt[0] != '/' && slash) snprintf(full, sizeof full, "%.*s/%s", (int)(slash - lnk), lnk, tgt);
+    else snprintf(full, sizeof full, "%s", tgt);
+    r = D(OP_SHM, 0, 1, 0, 0, 0, 0, 0, full, (int)strlen(full));
+    ffstub_log("GetShortCutLinkPath %s %s", lnk, full);
+    return r != NOT_HANDLED ? (int)r : 0;
+}
 EXPORT int GetDecodeString(char *buf) { FIRST(); if (buf) strcpy(buf, STUB_KEY); return 1; }

@@ -20,18 +20,18 @@ namespace f_footmark.Tests
 			return sHome;
 		}
 
-		// フックDLLが送る "FF_DLL" 通知 (copydatax の行)
-		static string Dll(int nStatus, int hDialog, string sProgram, string sValue)
+		// フックDLLが送る "FF_DLL" 通知 (copydatax の行、nType はプログラムの種類 PRG_TYPE_*)
+		static string Dll(int nStatus, int hDialog, string sProgram, string sValue, int nType = 0, string sClass = "MainClass")
 		{
 			return "copydatax FF_DLL" + nStatus + "\\t" + hDialog + "\\t" + (hDialog - 1) + "\\t" + (hDialog + 1) +
-				"\\t0\\t0\\t0\\t" + sProgram + "\\tMainClass\\tTitle\\t" + sValue + "\n";
+				"\\t0\\t" + nType + "\\t0\\t" + sProgram + "\\t" + sClass + "\\tTitle\\t" + sValue + "\n";
 		}
 
 		// ダイアログを作成して前面に出し、フォルダ sFolder を表示した状態にする
-		static string Open(int hDialog, string sProgram, string sFolder)
+		static string Open(int hDialog, string sProgram, string sFolder, int nType = 0, string sClass = "MainClass")
 		{
 			return "fakewin " + hDialog + " #32770 \"開く\" " + sProgram + "\nrect " + hDialog + " 100 80 600 460\nforeground " + hDialog + "\n" +
-				Dll(0, hDialog, sProgram, sFolder) + Dll(12, hDialog, sProgram, sFolder);
+				Dll(0, hDialog, sProgram, sFolder, nType, sClass) + Dll(12, hDialog, sProgram, sFolder, nType, sClass);
 		}
 
 		static string Close(int hDialog, string sProgram)
@@ -92,6 +92,86 @@ namespace f_footmark.Tests
 			{
 				Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", sSaved);
 			}
+		}
+
+		const string WORD = "/apps/Office12/WINWORD.EXE";
+		const string POWERPOINT = "/apps/Office12/POWERPNT.EXE";
+
+		// sh -c で実行する (シンボリックリンク = このスタブでのショートカット)
+		static void Sh(string sCommand)
+		{
+			ProcessStartInfo psi = new ProcessStartInfo("/bin/sh", "-c \"" + sCommand + "\"");
+			psi.UseShellExecute = false;
+			using (Process p = Process.Start(psi))
+			{
+				p.WaitForExit();
+				Assert.Equal(0, p.ExitCode);
+			}
+		}
+
+		// 子プロセスの Mono レジストリ (HOME/.mono/registry) に「開く」ダイアログの MRU (OpenSavePidlMRU\*) を新しい順に書く
+		// 値はアイテムIDリスト (スタブでは 1項目 = パスの1要素)
+		static void WriteOpenSaveMru(string sHome, string[] sFiles)
+		{
+			string sKey = Path.Combine(sHome, ".mono/registry/CurrentUser/software/microsoft/windows/currentversion/explorer/comdlg32/opensavepidlmru/*");
+			Directory.CreateDirectory(sKey);
+			string sXml = "<values>";
+			byte[] byOrder = new byte[sFiles.Length * 4 + 4];
+			for (int i = 0; i < sFiles.Length; i++)
+			{
+				MemoryStream ms = new MemoryStream();
+				foreach (string sPart in sFiles[i].Trim('/').Split('/'))
+				{
+					byte[] byPart = System.Text.Encoding.UTF8.GetBytes(sPart);
+					ms.Write(new byte[] { (byte)(byPart.Length + 2), 0 }, 0, 2);
+					ms.Write(byPart, 0, byPart.Length);
+				}
+				ms.Write(new byte[] { 0, 0 }, 0, 2);
+				sXml += "<value name=\"" + i + "\" type=\"bytearray\">" + Convert.ToBase64String(ms.ToArray()) + "</value>";
+				byOrder[i * 4] = (byte)i;
+			}
+			byOrder[sFiles.Length * 4] = byOrder[sFiles.Length * 4 + 1] = byOrder[sFiles.Length * 4 + 2] = byOrder[sFiles.Length * 4 + 3] = 0xff;
+			File.WriteAllText(Path.Combine(sKey, "values.xml"), sXml + "<value name=\"MRUListEx\" type=\"bytearray\">" + Convert.ToBase64String(byOrder) + "</value></values>");
+		}
+
+		[Fact]
+		public void OfficeOkRecordsTheFolderOfTheOpenedFile()
+		{
+			string sHome = NewHome();
+			string sRecent = Directory.CreateDirectory(Path.Combine(sHome, ".config/Microsoft/Office/Recent")).FullName;
+			// ダイアログ表示より前のショートカットは対象外
+			Directory.CreateDirectory(Path.Combine(sHome, "old"));
+			File.WriteAllText(Path.Combine(sHome, "old/old.docx"), "");
+			Sh("ln -s " + sHome + "/old/old.docx " + sRecent + "/old.docx.LNK && touch -h -d '1 hour ago' " + sRecent + "/old.docx.LNK");
+			string sSlides = Directory.CreateDirectory(Path.Combine(sHome, "slides")).FullName;
+			WriteOpenSaveMru(sHome, new string[] { sHome + "/other/new.pptx", sSlides + "/talk.pptx" });
+			// Word: OK の後に Recent にできたショートカットのファイルのフォルダ
+			// PowerPoint (通常のダイアログとして通知): 入力したファイル名と一致する MRU のフォルダ
+			string sLog = Run(sHome, Open(5001, WORD, "", frmFolderList.PRG_TYPE_WORD_2007, "OpusApp") + "mark ok\n" + Dll(1, 5001, WORD, "", frmFolderList.PRG_TYPE_WORD_2007, "OpusApp") +
+				"sleep 4000\n" + Open(6001, POWERPOINT, "", 0, "PPTFrameClass") + Dll(41, 6001, POWERPOINT, "talk.pptx") + Dll(1, 6001, POWERPOINT, "") + "sleep 1000\n", ShortcutAfterOk);
+
+			Assert.Contains("GetShortCutLinkPath " + sRecent + "/report.docx.LNK " + sHome + "/docs/report.docx\n", sLog);
+			Program.FolderHistory[] fh = Load(sHome).FolderHistory;
+			Assert.Equal(2, fh.Length);
+			Assert.Equal(sSlides, fh[0].sFolder);
+			Assert.Equal(POWERPOINT, fh[0].sProgramPath);
+			Assert.Equal(Path.Combine(sHome, "docs"), fh[1].sFolder);
+			Assert.Equal(WORD, fh[1].sProgramPath);
+			Directory.Delete(sHome, true);
+		}
+
+		// OK (フィードの mark ok) の1秒余り後、Word が開いたファイルのショートカットを Recent に作る
+		static void ShortcutAfterOk(ProcessStartInfo psi)
+		{
+			string sHome = psi.EnvironmentVariables["HOME"];
+			for (int i = 0; i < 300 && !(File.Exists(Path.Combine(sHome, "call.log")) && File.ReadAllText(Path.Combine(sHome, "call.log")).Contains("mark ok")); i++)
+			{
+				System.Threading.Thread.Sleep(100);
+			}
+			System.Threading.Thread.Sleep(1200);
+			Directory.CreateDirectory(Path.Combine(sHome, "docs"));
+			File.WriteAllText(Path.Combine(sHome, "docs/report.docx"), "");
+			Sh("ln -s " + sHome + "/docs/report.docx " + sHome + "/.config/Microsoft/Office/Recent/report.docx.LNK");
 		}
 
 		[Fact]
