@@ -1,6 +1,7 @@
 #!/bin/sh
 # build.sh — builds the Linux stand-ins for Windows (libffstub.so, fflaunch.exe) and installs them next to
-# f_footmark.exe in each OUTDIR: OUTDIR/fflaunch.exe(.config), OUTDIR/stubs/libffstub.so.
+# f_footmark.exe in each OUTDIR: OUTDIR/fflaunch.exe(.config), OUTDIR/stubs/libffstub.so, and the 64-bit
+# companion's stand-in OUTDIR/f_footmark_x64.exe (the program starts it from its current folder).
 # Usage: stubs/build.sh [OUTDIR...]   (default: src/bin/Debug/net48)
 set -e
 S=$(cd "$(dirname "$0")" && pwd)
@@ -14,5 +15,5 @@ fi
 for d in "$@"; do
   mkdir -p "$d/stubs"
   cp "$S/libffstub.so" "$d/stubs/"
-  cp "$S/fflaunch.exe" "$S/fflaunch.exe.config" "$d/"
+  cp "$S/fflaunch.exe" "$S/fflaunch.exe.config" "$S/f_footmark_x64.exe" "$d/"
 done

@@ -199,7 +199,8 @@ EXPORT void GetNativeSystemInfo(uint8_t *si)
 {
     FIRST();
     if (!si) return;
-    si[0] = si[1] = si[2] = si[3] = 0;      /* wProcessorArchitecture = 0 (x86) */
+    si[0] = si[1] = si[2] = si[3] = 0;      /* wProcessorArchitecture = 0 (x86), 9 (x64) with $FFSTUB_X64=1 */
+    if (getenv("FFSTUB_X64") && !strcmp(getenv("FFSTUB_X64"), "1")) si[0] = 9;
     *(uint32_t *)(si + 4) = 4096;           /* dwPageSize */
 }
 

@@ -175,6 +175,39 @@ namespace f_footmark.Tests
 		}
 
 		[Fact]
+		public void On64BitWindowsTheCompanionGetsTheListHandleSettingsAndExit()
+		{
+			string sHome = NewHome();
+			string sLog;
+			try
+			{
+				// 64bit の Windows (GetNativeSystemInfo が x64 を返す)、64bit版の代役は起動を記録する
+				Environment.SetEnvironmentVariable("FFSTUB_X64", "1");
+				Environment.SetEnvironmentVariable("FFSTUB_X64_LOG", Path.Combine(sHome, "x64.log"));
+				// 64bit版のウィンドウが現れてハンドルを求め (20000)、その後に新しいプログラムのダイアログが開く
+				sLog = Run(sHome, "fakewin 0x6401 WindowsForms10.Window.8.app.0.x64 " + Program.APP_NAME_64 + "\npost main 0x111 20000 0\nsleep 1500\n" +
+					Open(5001, EDITOR, sHome) + "sleep 1000\n");
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("FFSTUB_X64", null);
+				Environment.SetEnvironmentVariable("FFSTUB_X64_LOG", null);
+			}
+
+			// 起動された
+			Assert.True(File.Exists(Path.Combine(sHome, "x64.log")));
+			// 20001 でフォルダ一覧ウィンドウ (StartHook に渡したウィンドウ) のハンドルを受け取った
+			string sHost = sLog.Substring(sLog.IndexOf("StartHook 0x") + 12).Split('\n')[0];
+			Assert.Contains("PostMessage 0x6401 0x111 20001 " + Convert.ToInt64(sHost, 16) + "\n", sLog);
+			// プログラム設定 (共通設定と各プログラム) を受け取った
+			Assert.Contains("SendMessage 0x6401 0x8000 1 0\n", sLog);
+			Assert.Contains("SendMessage 0x6401 0x8000 0 0 shm=" + EDITOR + "\n", sLog);
+			// 終了時に 90000 を受け取った
+			Assert.Contains("PostMessage 0x6401 0x111 90000 0\n", sLog);
+			Directory.Delete(sHome, true);
+		}
+
+		[Fact]
 		public void OkRecordsTheFolderAndTheNextDialogsHotkeyMovesThere()
 		{
 			string sHome = NewHome();
