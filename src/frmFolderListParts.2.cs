@@ -118,11 +118,22 @@ namespace f_footmark {
                     // ツールバーの最小表示幅を求める --------------------------
                     int nToolbarMinWidth;
                     int i;
-                    // プログラムタイトルを除く表示項目の幅と余白の合計 (タイトルを畳んだ時の幅)
-                    // 最後の項目の位置は、収まらなかった項目やレイアウト前には当てにならないので使わない
-                    for (i = 0, nToolbarMinWidth = toolStripMain.DisplayRectangle.Left; i < toolStripMain.Items.Count; i++) {
-                        if (i != nProgramTitlePos && toolStripMain.Items[i].Available) {
-                            nToolbarMinWidth += toolStripMain.Items[i].Width + toolStripMain.Items[i].Margin.Horizontal;
+                    // Mono はタイトルを文字列の長さで並べ、収まらなかった項目の位置を古いまま残すので、
+                    // タイトルを今の幅に固定し、全項目が収まる幅でツールバーを並べ直してから求める
+                    toolStripTextProgramTitle.TextBox.MinimumSize = toolStripTextProgramTitle.TextBox.MaximumSize = new Size(toolStripTextProgramTitle.Width, 0);
+                    toolStripMain.Width = toolStripMain.PreferredSize.Width;
+                    toolStripMain.PerformLayout();
+                    // This walks from the last item to find the rightmost one that is not the
+                    // program title. Its right edge is the width the toolbar needs. If that item
+                    // lies after the title, the title's current width is removed, so the minimum
+                    // assumes a collapsed title.
+                    for (i = toolStripMain.Items.Count - 1, nToolbarMinWidth = 0; i >= 0; i--) {
+                        if (i != nProgramTitlePos) {
+                            nToolbarMinWidth = toolStripMain.Items[i].Bounds.Right;
+                            if (i > nProgramTitlePos) {
+                                nToolbarMinWidth -= toolStripTextProgramTitle.Width;
+                            }
+                            break;
                         }
                     }
                     // 検索ボックスの幅を設定する-------------------------------
