@@ -787,7 +787,7 @@ namespace f_footmark
 					sHistoryEditFilterWord = txtFilterWord.Text.Trim();
 					// The history work arrays are emptied just above, so this reload starts fresh
 					// and uses the current filter column, filter word and sort state.
-					GetFolderHistory(cbFilterColumn.SelectedIndex, sHistoryEditFilterWord, nHistoryEditSortColumn, bHistoryEditSortAsc, true);
+					GetFolderHistory(cbFilterColumn.SelectedIndex, sHistoryEditFilterWord, nHistoryEditSortColumn, bHistoryEditSortAsc, false);
 					// The slider counts in hundreds, so a value of 5 shows 500.
 					txtSliderCount.Text = (trackBarMaxHistory.Value * 100).ToString();
 					// This count is read after the reload, so it reflects the history after the

@@ -310,11 +310,12 @@ namespace f_footmark
 				};
 				folderHistoryWork = (bSortAsc ? listWork.OrderBy(fnKey, sortKeyComparer) : listWork.OrderByDescending(fnKey, sortKeyComparer)).ToArray();
 				SetSortGlyph(lvFolderHistory, nSortColumn, bSortAsc);
+				// 一覧の件数はどちらの場合も反映する
+				lvFolderHistory.VirtualListSize = folderHistoryWork.Length;
 
 				if (bApplyPosition) {
-					// 件数を反映して先頭を表示する
+					// 選択を解除して先頭を表示する
 					lvFolderHistory.SelectedIndices.Clear();
-					lvFolderHistory.VirtualListSize = folderHistoryWork.Length;
 					if (folderHistoryWork.Length > 0) {
 						lvFolderHistory.EnsureVisible(0);
 					}
