@@ -333,7 +333,7 @@ namespace f_footmark
 
 					int nLoadHistoryCount = folderHistoryRead.Length;
 					// The load is capped at 10000 entries, and everything after the 10000th is
-					// dropped before the messages below.
+					// dropped right after the warning below, which reports the number read.
 					if(nLoadHistoryCount > 10000)
 					{
 						//最大履歴数1万件の上限をこえるとき
