@@ -534,8 +534,8 @@ namespace f_footmark
                             MessageBoxIcon.Warning);
                         txtProgramPath.Focus();
                         txtProgramPath.SelectAll();
-                        // btnOK has DialogResult OK, which would close the form. Resetting it to
-                        // None keeps the dialog open after a failed check.
+                        // btnOK has no DialogResult (taken out of the designer for Mono), so an
+                        // early return keeps the dialog open; the reset to None is harmless.
                         this.DialogResult = DialogResult.None;
                         return;
                     }

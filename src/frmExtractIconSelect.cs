@@ -385,8 +385,8 @@ namespace f_footmark
 				// 何も選択されていない場合はｷｬﾝｾﾙ
 				if (nIconSelectedItemIndex < 0) {
 					MessageBox.Show("アイコンが選択されていません。", "アイコン選択", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
-					// btnOK has DialogResult OK, so resetting it to None is what keeps the dialog
-					// open when nothing is selected.
+					// btnOK has no DialogResult (taken out of the designer for Mono), so the dialog
+					// stays open when nothing is selected; the reset to None is harmless.
 					this.DialogResult = DialogResult.None;
 				}
 				else {

@@ -668,9 +668,9 @@ namespace f_footmark
                     MessageBox.Show("フォルダが未入力です。", "お気に入りフォルダ", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     this.txtFolderPath.Focus();
                     this.txtFolderPath.SelectAll();
-                    // btnOK has DialogResult.OK, which would close the form once Click returns.
-                    // Resetting it to None keeps the dialog open after a failed check. Every early
-                    // return below does the same.
+                    // btnOK has no DialogResult (taken out of the designer for Mono), so the form
+                    // closes only at the end of this handler and an early return keeps it open. The
+                    // reset to None here and at every early return below is harmless.
                     this.DialogResult = System.Windows.Forms.DialogResult.None;
                     return;
                 }
