@@ -200,5 +200,7 @@ namespace f_footmark
         /// would overwrite each other's swap.
         /// </summary>
         private static frmSettingDailog.FolderHistoryWork fhwWorkCompareSwap = default(frmSettingDailog.FolderHistoryWork);
+        // プログラム一覧の並べ替えで使う入れ替え用の作業領域
+        private static frmSettingDailog.ProgramSettingWork pswWorkCompareSwap = default(frmSettingDailog.ProgramSettingWork);
     }
 }

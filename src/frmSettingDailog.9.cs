@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.Linq;
 using System.Windows.Forms;
 
 namespace f_footmark
@@ -47,9 +46,32 @@ namespace f_footmark
 			}
 		}
 
-		// 並べ替えのキー比較 (文字列は大文字小文字を区別しない)
-		private static readonly Comparer<IComparable> sortKeyComparer = Comparer<IComparable>.Create(
-			(a, b) => (a is string) ? string.Compare((string)a, (string)b, StringComparison.CurrentCultureIgnoreCase) : a.CompareTo(b));
+		// プログラム設定を指定の列で比較する (文字列は大文字小文字を区別しない)
+		private static int CompareProgramSettingWork(ProgramSettingWork pswA, ProgramSettingWork pswB, int nSortColumn)
+		{
+			switch (nSortColumn) {
+				case 1: return string.Compare(pswA.sClassName ?? "", pswB.sClassName ?? "", StringComparison.CurrentCultureIgnoreCase);
+				case 2: return string.Compare(pswA.sProgramTitle ?? "", pswB.sProgramTitle ?? "", StringComparison.CurrentCultureIgnoreCase);
+				case 3: return pswA.nGetUrl.CompareTo(pswB.nGetUrl);
+				case 4: return pswA.nIntervalTime.CompareTo(pswB.nIntervalTime);
+				case 5: return pswA.bIgnore.CompareTo(pswB.bIgnore);
+				case 6: return pswA.dtRegistTime.CompareTo(pswB.dtRegistTime);
+				case 7: return pswA.dtLastUseTime.CompareTo(pswB.dtLastUseTime);
+				case 8: return pswA.bNoResize.CompareTo(pswB.bNoResize);
+				default: return string.Compare(pswA.sProgramPath ?? "", pswB.sProgramPath ?? "", StringComparison.CurrentCultureIgnoreCase);
+			}
+		}
+
+		// フォルダ履歴を指定の列で比較する (文字列は大文字小文字を区別しない)
+		private static int CompareFolderHistoryWork(FolderHistoryWork fhwA, FolderHistoryWork fhwB, int nSortColumn)
+		{
+			switch (nSortColumn) {
+				case HISTORY_ITEM_TIME: return fhwA.dtUpdateTime.CompareTo(fhwB.dtUpdateTime);
+				case HISTORY_ITEM_PATH: return string.Compare(fhwA.sProgramPath, fhwB.sProgramPath, StringComparison.CurrentCultureIgnoreCase);
+				case HISTORY_ITEM_URL: return string.Compare(fhwA.sUrlString, fhwB.sUrlString, StringComparison.CurrentCultureIgnoreCase);
+				default: return string.Compare(fhwA.sFolder, fhwB.sFolder, StringComparison.CurrentCultureIgnoreCase);
+			}
+		}
 
 		// 見出しにソート方向の画像を表示する
 		private static void SetSortGlyph(ListView lv, int nSortColumn, bool bSortAsc)
@@ -67,20 +89,21 @@ namespace f_footmark
 		private void SortProgramList(int nSortColumn, bool bSortAsc)
 		{
 			try {
-				Func<ProgramSettingWork, IComparable> fnKey = p => {
-					switch (nSortColumn) {
-						case 1: return p.sClassName ?? "";
-						case 2: return p.sProgramTitle ?? "";
-						case 3: return p.nGetUrl;
-						case 4: return p.nIntervalTime;
-						case 5: return p.bIgnore;
-						case 6: return p.dtRegistTime;
-						case 7: return p.dtLastUseTime;
-						case 8: return p.bNoResize;
-						default: return p.sProgramPath ?? "";
+				int i;
+				int j;
+				int nCompare;
+				// 挿入ソート (同じ値どうしは元の並びのまま)
+				for (i = 1; i < programSettingWork.Length; i++) {
+					pswWorkCompareSwap = programSettingWork[i];
+					for (j = i; j > 0; j--) {
+						nCompare = CompareProgramSettingWork(programSettingWork[j - 1], pswWorkCompareSwap, nSortColumn);
+						if (bSortAsc ? (nCompare <= 0) : (nCompare >= 0)) {
+							break;
+						}
+						programSettingWork[j] = programSettingWork[j - 1];
 					}
-				};
-				programSettingWork = (bSortAsc ? programSettingWork.OrderBy(fnKey, sortKeyComparer) : programSettingWork.OrderByDescending(fnKey, sortKeyComparer)).ToArray();
+					programSettingWork[j] = pswWorkCompareSwap;
+				}
 				SetSortGlyph(lvProgramSetting, nSortColumn, bSortAsc);
 				// 並びが変わるので選択を解除する
 				lvProgramSetting.SelectedIndices.Clear();
@@ -277,38 +300,71 @@ namespace f_footmark
 		{
 			try {
 				Program.FolderHistory[] fhSource = bLoadHistory ? folderHistoryRead : Program.settingData.FolderHistory;
-				List<FolderHistoryWork> listWork = new List<FolderHistoryWork>();
-				foreach (Program.FolderHistory fh in fhSource) {
-					FolderHistoryWork fhw = new FolderHistoryWork();
-					fhw.sFolder = fh.sFolder ?? "";
-					fhw.sProgramPath = fh.sProgramPath ?? "";
-					fhw.dtUpdateTime = fh.dtUpdateTime;
-					fhw.sUrlString = fh.sUrl ?? "";
+				FolderHistoryWork[] fhwList = new FolderHistoryWork[fhSource.Length];
+				FolderHistoryWork fhw;
+				string[] sTarget;
+				bool bExclude;
+				int nCount = 0;
+				int i;
+				int j;
+				int nCompare;
+				int nLow;
+				int nHigh;
+				int nMid;
+				for (i = 0; i < fhSource.Length; i++) {
+					fhw = new FolderHistoryWork();
+					fhw.sFolder = fhSource[i].sFolder ?? "";
+					fhw.sProgramPath = fhSource[i].sProgramPath ?? "";
+					fhw.dtUpdateTime = fhSource[i].dtUpdateTime;
+					fhw.sUrlString = fhSource[i].sUrl ?? "";
 					// 削除済みは除く
-					if (folderHistoryDelete.Any(d => d.sFolder == fhw.sFolder && d.sProgramPath == fhw.sProgramPath && d.sUrlString == fhw.sUrlString)) {
-						continue;
+					bExclude = false;
+					for (j = 0; j < folderHistoryDelete.Length; j++) {
+						if (folderHistoryDelete[j].sFolder == fhw.sFolder && folderHistoryDelete[j].sProgramPath == fhw.sProgramPath
+						 && folderHistoryDelete[j].sUrlString == fhw.sUrlString) {
+							bExclude = true;
+							break;
+						}
 					}
 					// 抽出 (0 全て 1 フォルダ 2 プログラム 3 URL)
-					if (!string.IsNullOrEmpty(sFilterWord)) {
-						string[] sTarget = (nFilterColumn == 1) ? new string[] { fhw.sFolder }
+					if (!bExclude && !string.IsNullOrEmpty(sFilterWord)) {
+						sTarget = (nFilterColumn == 1) ? new string[] { fhw.sFolder }
 							: (nFilterColumn == 2) ? new string[] { fhw.sProgramPath }
 							: (nFilterColumn == 3) ? new string[] { fhw.sUrlString }
 							: new string[] { fhw.sFolder, fhw.sProgramPath, fhw.sUrlString };
-						if (!sTarget.Any(s => s.IndexOf(sFilterWord, StringComparison.CurrentCultureIgnoreCase) >= 0)) {
-							continue;
+						bExclude = true;
+						for (j = 0; j < sTarget.Length; j++) {
+							if (sTarget[j].IndexOf(sFilterWord, StringComparison.CurrentCultureIgnoreCase) >= 0) {
+								bExclude = false;
+								break;
+							}
 						}
 					}
-					listWork.Add(fhw);
-				}
-				Func<FolderHistoryWork, IComparable> fnKey = h => {
-					switch (nSortColumn) {
-						case HISTORY_ITEM_TIME: return h.dtUpdateTime;
-						case HISTORY_ITEM_PATH: return h.sProgramPath;
-						case HISTORY_ITEM_URL: return h.sUrlString;
-						default: return h.sFolder;
+					if (bExclude) {
+						continue;
 					}
-				};
-				folderHistoryWork = (bSortAsc ? listWork.OrderBy(fnKey, sortKeyComparer) : listWork.OrderByDescending(fnKey, sortKeyComparer)).ToArray();
+					fhwList[nCount] = fhw;
+					nCount++;
+				}
+				Array.Resize(ref fhwList, nCount);
+				// 二分挿入ソート (同じ値どうしは元の並びのまま、件数が多いので挿入位置は二分探索で求める)
+				for (i = 1; i < fhwList.Length; i++) {
+					fhwWorkCompareSwap = fhwList[i];
+					nLow = 0;
+					nHigh = i;
+					while (nLow < nHigh) {
+						nMid = (nLow + nHigh) / 2;
+						nCompare = CompareFolderHistoryWork(fhwList[nMid], fhwWorkCompareSwap, nSortColumn);
+						if (bSortAsc ? (nCompare <= 0) : (nCompare >= 0)) {
+							nLow = nMid + 1;
+						} else {
+							nHigh = nMid;
+						}
+					}
+					Array.Copy(fhwList, nLow, fhwList, nLow + 1, i - nLow);
+					fhwList[nLow] = fhwWorkCompareSwap;
+				}
+				folderHistoryWork = fhwList;
 				SetSortGlyph(lvFolderHistory, nSortColumn, bSortAsc);
 				// 一覧の件数はどちらの場合も反映する
 				lvFolderHistory.VirtualListSize = folderHistoryWork.Length;
