@@ -59,9 +59,21 @@ namespace f_footmark
 			foreach (ContextMenuStrip cms in new ContextMenuStrip[] { contextMenuMain, contextMenuItem, contextMenuColumn, contextMenuToolbarSetting,
 				contextMenuToolbarView, contextMenuToolbarSort, contextMenuToolbarFavorite, contextMenuToolbarExploler, contextMenuToolbarGroupList })
 			{
-				cms.Opened += delegate { bMenuOpen = true; };
-				cms.Closed += delegate { bMenuOpen = false; };
+				cms.Opened += new EventHandler(contextMenu_Opened);
+				cms.Closed += new ToolStripDropDownClosedEventHandler(contextMenu_Closed);
 			}
+		}
+
+		// メニューが開いた
+		void contextMenu_Opened(object sender, EventArgs e)
+		{
+			bMenuOpen = true;
+		}
+
+		// メニューが閉じた
+		void contextMenu_Closed(object sender, ToolStripDropDownClosedEventArgs e)
+		{
+			bMenuOpen = false;
 		}
 
 		#region メニュー作成

@@ -80,14 +80,14 @@ namespace f_footmark
 					}
 					else
 					{
-						OpenAndRun(delegate { Activate(); lstFolderList.Focus(); });
+						OpenAndRun(new MethodInvoker(ActivateFolderList));
 					}
 					break;
 				case Program.FUNC_WINDOW_OPEN:
 					MenuCommandProc("開く(&O)", "");
 					break;
 				case Program.FUNC_WINDOW_OPEN_FOCUS:
-					OpenAndRun(delegate { Activate(); lstFolderList.Focus(); });
+					OpenAndRun(new MethodInvoker(ActivateFolderList));
 					break;
 				case Program.FUNC_WINDOW_CLOSE:
 					MenuCommandProc("閉じる(&C)", "");
@@ -109,18 +109,10 @@ namespace f_footmark
 					}
 					break;
 				case Program.FUNC_SEARCH_BOX:
-					OpenAndRun(delegate { MenuCommandProc("検索(&S)", ""); });
+					OpenAndRun(new MethodInvoker(OpenSearchBox));
 					break;
 				case Program.FUNC_DIALOG_MENU_OPEN:
-					// アプリケーションキーと同じく選択項目の位置にメニューを表示
-					OpenAndRun(delegate {
-						if (fContextMenu != null)
-						{
-							fContextMenu.UpdateContextMenu((int)ContextMenuGroup.Main, Handle);
-						}
-						bAppButtonMenu = true;
-						contextMenuBase.Show(lstFolderList, Point.Empty);
-					});
+					OpenAndRun(new MethodInvoker(ShowListMenu));
 					break;
 				default:
 					if (nFunctionCode >= Program.FUNC_SELECT_LIST_1 && nFunctionCode <= Program.FUNC_SELECT_LIST_9)
@@ -129,6 +121,36 @@ namespace f_footmark
 					}
 					break;
 			}
+		}
+
+		/// <summary>
+		/// 一覧を前面にしてフォーカスを移す
+		/// </summary>
+		void ActivateFolderList()
+		{
+			Activate();
+			lstFolderList.Focus();
+		}
+
+		/// <summary>
+		/// 検索ボックスを開く
+		/// </summary>
+		void OpenSearchBox()
+		{
+			MenuCommandProc("検索(&S)", "");
+		}
+
+		/// <summary>
+		/// アプリケーションキーと同じく選択項目の位置にメニューを表示
+		/// </summary>
+		void ShowListMenu()
+		{
+			if (fContextMenu != null)
+			{
+				fContextMenu.UpdateContextMenu((int)ContextMenuGroup.Main, Handle);
+			}
+			bAppButtonMenu = true;
+			contextMenuBase.Show(lstFolderList, Point.Empty);
 		}
 
 		/// <summary>

@@ -58,7 +58,7 @@ namespace f_footmark
 				btnClose.Text = "閉じる(&C)";
 				btnClose.Location = new Point(390, 12 + txtValue.Length * 26 + 6);
 				btnClose.Size = new Size(90, 26);
-				btnClose.Click += delegate { this.Hide(); };
+				btnClose.Click += new EventHandler(btnClose_Click);
 				this.Controls.Add(btnClose);
 				this.AcceptButton = btnClose;
 				this.CancelButton = btnClose;
@@ -132,6 +132,14 @@ namespace f_footmark
 			{
 				picProgramIcon.Image = iconLarge.ToBitmap();
 			}
+		}
+
+		/// <summary>
+		/// 閉じるボタンは隠すだけ
+		/// </summary>
+		void btnClose_Click(object sender, EventArgs e)
+		{
+			this.Hide();
 		}
 
 		/// <summary>

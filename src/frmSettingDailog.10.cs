@@ -374,7 +374,13 @@ namespace f_footmark
 		private void UpdateSrcToolbarButton(int[] nDestList, ref int[] nSrcList)
 		{
 			try {
-				nSrcList = Array.FindAll(nToolbarButtonAll, n => Array.IndexOf(nDestList, n) < 0);
+				nSrcList = new int[0];
+				for (int i = 0; i < nToolbarButtonAll.Length; i++) {
+					if (Array.IndexOf(nDestList, nToolbarButtonAll[i]) < 0) {
+						Array.Resize(ref nSrcList, nSrcList.Length + 1);
+						nSrcList[nSrcList.Length - 1] = nToolbarButtonAll[i];
+					}
+				}
 				lstToolbarSrc.DrawMode = DrawMode.OwnerDrawFixed;
 				lstToolbarSrc.ItemHeight = ITEM_HEIGHT;
 				lstToolbarSrc.Items.Clear();
@@ -393,7 +399,12 @@ namespace f_footmark
 				int nSrc = lstToolbarSrc.SelectedIndex;
 				int nDest = lstToolbarDest.SelectedIndex;
 				int nLast = lstToolbarDest.Items.Count - 1;		// 末尾の空き項目
-				int nSeparator = Array.FindAll(nDestToolbarButtonList, n => n == Program.TOOLBAR_ID_SEPARATOR).Length;
+				int nSeparator = 0;
+				for (int i = 0; i < nDestToolbarButtonList.Length; i++) {
+					if (nDestToolbarButtonList[i] == Program.TOOLBAR_ID_SEPARATOR) {
+						nSeparator++;
+					}
+				}
 				btnToolbarAdd.Enabled = nSrc >= 0 && nSrc < nSrcToolbarButtonList.Length;
 				btnToolbarSeparator.Enabled = nSeparator < Program.TOOLBAR_SEPARATOR_MAX;
 				btnToolbarRemove.Enabled = nDest >= 0 && nDest < nLast;

@@ -27,11 +27,13 @@ namespace f_footmark
 						// parallel to the list items; for example, with items 0..4 and 1 and 3
 						// selected, the new array holds 0, 2 and 4.
 						FavoriteFolderWork[] favorites = new FavoriteFolderWork[0];
+						int nIconSlot = 0;		// 残す項目のうちアイコン種別1の件数
 						for (int i = 0; i < lvFavoriteFolderList.Items.Count; i++) {
 							if (!lvFavoriteFolderList.Items[i].Selected) {
 								int iCnt = favorites.Length;
 								Array.Resize(ref favorites, iCnt + 1);
 								favorites[iCnt] = favoriteFolderWork[i];
+								if (favoriteFolderWork[i].nFavoriteIconType == 1) { nIconSlot++; }
 							} else {
 								// アイコンビットマップ削除
 								if (favoriteFolderWork[i].nFavoriteIconType == 1) {
@@ -43,7 +45,7 @@ namespace f_footmark
 									// Each slot is disposed before it takes a clone of the next
 									// slot, so the shift does not leak the replaced bitmap; the
 									// last slot is dropped by the resize below.
-									for (j = Array.FindAll(favorites, f => f.nFavoriteIconType == 1).Length; j < bitmapFavoriteSmall.Length - 1; j++) {
+									for (j = nIconSlot; j < bitmapFavoriteSmall.Length - 1; j++) {
 										bitmapFavoriteSmall[j].Dispose();
 										bitmapFavoriteSmall[j] = (Bitmap)bitmapFavoriteSmall[j + 1].Clone();
 										bitmapFavoriteLarge[j].Dispose();
