@@ -55,13 +55,63 @@ namespace f_footmark
 
 		private void InitializeComponent()
 		{
-			lblFunction = new Label { Location = new Point(12, 12), AutoSize = true };
-			lblKey = new Label { Text = "キー(&K):", Location = new Point(12, 43), AutoSize = true };
-			cbKey = new ComboBox { Name = "cbKey", DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(100, 40), Size = new Size(150, 20), TabIndex = 1 };
-			lblKeyMod = new Label { Text = "修飾キー(&M):", Location = new Point(12, 73), AutoSize = true };
-			cbKeyMod = new ComboBox { Name = "cbKeyMod", DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(100, 70), Size = new Size(150, 20), TabIndex = 3 };
-			btnOK = new Button { Name = "btnOK", Text = "OK", Location = new Point(72, 110), Size = new Size(100, 25), TabIndex = 4 };
-			btnCancel = new Button { Name = "btnCancel", Text = "キャンセル", Location = new Point(178, 110), Size = new Size(100, 25), TabIndex = 5, DialogResult = DialogResult.Cancel };
+			this.lblFunction = new Label();
+			this.lblKey = new Label();
+			this.cbKey = new ComboBox();
+			this.lblKeyMod = new Label();
+			this.cbKeyMod = new ComboBox();
+			this.btnOK = new Button();
+			this.btnCancel = new Button();
+			// 
+			// lblFunction
+			// 
+			this.lblFunction.Location = new Point(12, 12);
+			this.lblFunction.AutoSize = true;
+			// 
+			// lblKey
+			// 
+			this.lblKey.Text = "キー(&K):";
+			this.lblKey.Location = new Point(12, 43);
+			this.lblKey.AutoSize = true;
+			// 
+			// cbKey
+			// 
+			this.cbKey.Name = "cbKey";
+			this.cbKey.DropDownStyle = ComboBoxStyle.DropDownList;
+			this.cbKey.Location = new Point(100, 40);
+			this.cbKey.Size = new Size(150, 20);
+			this.cbKey.TabIndex = 1;
+			// 
+			// lblKeyMod
+			// 
+			this.lblKeyMod.Text = "修飾キー(&M):";
+			this.lblKeyMod.Location = new Point(12, 73);
+			this.lblKeyMod.AutoSize = true;
+			// 
+			// cbKeyMod
+			// 
+			this.cbKeyMod.Name = "cbKeyMod";
+			this.cbKeyMod.DropDownStyle = ComboBoxStyle.DropDownList;
+			this.cbKeyMod.Location = new Point(100, 70);
+			this.cbKeyMod.Size = new Size(150, 20);
+			this.cbKeyMod.TabIndex = 3;
+			// 
+			// btnOK
+			// 
+			this.btnOK.Name = "btnOK";
+			this.btnOK.Text = "OK";
+			this.btnOK.Location = new Point(72, 110);
+			this.btnOK.Size = new Size(100, 25);
+			this.btnOK.TabIndex = 4;
+			// 
+			// btnCancel
+			// 
+			this.btnCancel.Name = "btnCancel";
+			this.btnCancel.Text = "キャンセル";
+			this.btnCancel.Location = new Point(178, 110);
+			this.btnCancel.Size = new Size(100, 25);
+			this.btnCancel.TabIndex = 5;
+			this.btnCancel.DialogResult = DialogResult.Cancel;
 			btnOK.Click += new EventHandler(btnOK_Click);
 
 			this.SuspendLayout();

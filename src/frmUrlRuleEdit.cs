@@ -47,18 +47,99 @@ namespace f_footmark
 
 		private void InitializeComponent()
 		{
-			lblRuleName = new Label { Text = "ルール名(&N):", Location = new Point(12, 15), AutoSize = true };
-			txtRuleName = new TextBox { Name = "txtRuleName", Location = new Point(110, 12), Size = new Size(330, 19), MaxLength = Program.URL_RULE_NAME_MAX_LEN, TabIndex = 1 };
-			lblRuleString = new Label { Text = "URLルール(&R):", Location = new Point(12, 43), AutoSize = true };
-			txtRuleString = new TextBox { Name = "txtRuleString", Location = new Point(110, 40), Size = new Size(330, 19), MaxLength = Program.URL_RULE_MAX_LEN, TabIndex = 3 };
-			groupBoxRuleType = new GroupBox { Text = "ルールの種類", Location = new Point(12, 70), Size = new Size(428, 95), TabIndex = 4 };
-			radioWildCard = new RadioButton { Name = "radioWildCard", Text = "ワイルドカード(&W)  (* ? が使えます)", Location = new Point(14, 20), AutoSize = true };
-			radioRegular = new RadioButton { Name = "radioRegular", Text = "正規表現(&E)", Location = new Point(14, 44), AutoSize = true };
-			radioString = new RadioButton { Name = "radioString", Text = "文字列を含む(&S)  (空白区切りで複数文字列)", Location = new Point(14, 68), AutoSize = true };
+			this.lblRuleName = new Label();
+			this.txtRuleName = new TextBox();
+			this.lblRuleString = new Label();
+			this.txtRuleString = new TextBox();
+			this.groupBoxRuleType = new GroupBox();
+			this.radioWildCard = new RadioButton();
+			this.radioRegular = new RadioButton();
+			this.radioString = new RadioButton();
+			this.checkBoxUpper = new CheckBox();
+			this.btnOK = new Button();
+			this.btnCancel = new Button();
+			// 
+			// lblRuleName
+			// 
+			this.lblRuleName.Text = "ルール名(&N):";
+			this.lblRuleName.Location = new Point(12, 15);
+			this.lblRuleName.AutoSize = true;
+			// 
+			// txtRuleName
+			// 
+			this.txtRuleName.Name = "txtRuleName";
+			this.txtRuleName.Location = new Point(110, 12);
+			this.txtRuleName.Size = new Size(330, 19);
+			this.txtRuleName.MaxLength = Program.URL_RULE_NAME_MAX_LEN;
+			this.txtRuleName.TabIndex = 1;
+			// 
+			// lblRuleString
+			// 
+			this.lblRuleString.Text = "URLルール(&R):";
+			this.lblRuleString.Location = new Point(12, 43);
+			this.lblRuleString.AutoSize = true;
+			// 
+			// txtRuleString
+			// 
+			this.txtRuleString.Name = "txtRuleString";
+			this.txtRuleString.Location = new Point(110, 40);
+			this.txtRuleString.Size = new Size(330, 19);
+			this.txtRuleString.MaxLength = Program.URL_RULE_MAX_LEN;
+			this.txtRuleString.TabIndex = 3;
+			// 
+			// groupBoxRuleType
+			// 
+			this.groupBoxRuleType.Text = "ルールの種類";
+			this.groupBoxRuleType.Location = new Point(12, 70);
+			this.groupBoxRuleType.Size = new Size(428, 95);
+			this.groupBoxRuleType.TabIndex = 4;
+			// 
+			// radioWildCard
+			// 
+			this.radioWildCard.Name = "radioWildCard";
+			this.radioWildCard.Text = "ワイルドカード(&W)  (* ? が使えます)";
+			this.radioWildCard.Location = new Point(14, 20);
+			this.radioWildCard.AutoSize = true;
+			// 
+			// radioRegular
+			// 
+			this.radioRegular.Name = "radioRegular";
+			this.radioRegular.Text = "正規表現(&E)";
+			this.radioRegular.Location = new Point(14, 44);
+			this.radioRegular.AutoSize = true;
+			// 
+			// radioString
+			// 
+			this.radioString.Name = "radioString";
+			this.radioString.Text = "文字列を含む(&S)  (空白区切りで複数文字列)";
+			this.radioString.Location = new Point(14, 68);
+			this.radioString.AutoSize = true;
 			groupBoxRuleType.Controls.AddRange(new Control[] { radioWildCard, radioRegular, radioString });
-			checkBoxUpper = new CheckBox { Name = "checkBoxUpper", Text = "英字の大文字と小文字を区別する(&U)", Location = new Point(14, 175), AutoSize = true, TabIndex = 5 };
-			btnOK = new Button { Name = "btnOK", Text = "OK", Location = new Point(234, 205), Size = new Size(100, 25), TabIndex = 6 };
-			btnCancel = new Button { Name = "btnCancel", Text = "キャンセル", Location = new Point(340, 205), Size = new Size(100, 25), TabIndex = 7, DialogResult = DialogResult.Cancel };
+			// 
+			// checkBoxUpper
+			// 
+			this.checkBoxUpper.Name = "checkBoxUpper";
+			this.checkBoxUpper.Text = "英字の大文字と小文字を区別する(&U)";
+			this.checkBoxUpper.Location = new Point(14, 175);
+			this.checkBoxUpper.AutoSize = true;
+			this.checkBoxUpper.TabIndex = 5;
+			// 
+			// btnOK
+			// 
+			this.btnOK.Name = "btnOK";
+			this.btnOK.Text = "OK";
+			this.btnOK.Location = new Point(234, 205);
+			this.btnOK.Size = new Size(100, 25);
+			this.btnOK.TabIndex = 6;
+			// 
+			// btnCancel
+			// 
+			this.btnCancel.Name = "btnCancel";
+			this.btnCancel.Text = "キャンセル";
+			this.btnCancel.Location = new Point(340, 205);
+			this.btnCancel.Size = new Size(100, 25);
+			this.btnCancel.TabIndex = 7;
+			this.btnCancel.DialogResult = DialogResult.Cancel;
 			btnOK.Click += new EventHandler(btnOK_Click);
 
 			this.SuspendLayout();
