@@ -130,13 +130,18 @@ namespace f_footmark.Tests
 			f.Hide();
 		}
 
+		// 一覧でキーを離した (KeyUp) ときのキー割り当て処理
+		static void PressKey(frmFolderListParts f, Keys keys)
+		{
+			typeof(frmFolderListParts).GetMethod("frmFolderListParts_KeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, new KeyEventArgs(keys) });
+		}
+
 		[Fact]
 		public void HotkeysSelectRowsAndMoveTheDialog()
 		{
 			frmFolderListParts f = CreateList(0);
 			Program.RegistKeyAssign(ref Program.settingData.KeyAssign);
-			MethodInfo keyUp = typeof(frmFolderListParts).GetMethod("frmFolderListParts_KeyUp", BindingFlags.NonPublic | BindingFlags.Instance);
-			Action<Keys> press = k => keyUp.Invoke(f, new object[] { f, new KeyEventArgs(k) });
+			Action<Keys> press = k => PressKey(f, k);
 
 			press(Keys.Control | Keys.D2);
 			Assert.Equal(1, f.lstFolderList.FocusedItem.Index);
@@ -403,7 +408,7 @@ namespace f_footmark.Tests
 			frmFolderList.folderListManager[0].hFolderListParts = f.Handle;
 			Program.RegistKeyAssign(ref Program.settingData.KeyAssign);
 			f.lstFolderList.Items[1].Selected = true;
-			typeof(frmFolderListParts).GetMethod("frmFolderListParts_KeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, new KeyEventArgs(Keys.Control | Keys.Home) });
+			PressKey(f, Keys.Control | Keys.Home);
 			Assert.True(f.fContextMenu.contextMenuItem.Visible);
 			f.fContextMenu.contextMenuItem.Close();
 			f.Hide();
@@ -419,7 +424,7 @@ namespace f_footmark.Tests
 			f.Width = 500;
 			ComboBox cbPopup = (ComboBox)typeof(frmFolderListParts).GetField("cbSearchWordWnd", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
 			Assert.False(cbPopup.Visible);
-			typeof(frmFolderListParts).GetMethod("frmFolderListParts_KeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, new KeyEventArgs(Keys.Control | Keys.F3) });
+			PressKey(f, Keys.Control | Keys.F3);
 			Assert.True(cbPopup.Visible);
 			f.Hide();
 		}
