@@ -909,10 +909,10 @@ namespace f_footmark
 						// --------------------------------------------------------------------
 						Thread.Sleep(1000);
 						// The Sleep(1000) above blocks the UI thread for a second before the
-						// launch. The executable path is built from the current directory at the
-						// time of the call. If Process.Start throws, the catch discards the
+						// launch. The executable path is built from the folder that holds this
+						// program's executable. If Process.Start throws, the catch discards the
 						// exception.
-						string sCurDir = Directory.GetCurrentDirectory();
+						string sCurDir = Application.StartupPath;
 						System.Diagnostics.Process.Start(sCurDir + Path.DirectorySeparatorChar + "f_footmark_x64.exe");
 					}
 					else if((int)msg.WParam == 90000)

@@ -40,12 +40,12 @@ namespace f_footmark.Tests
 		}
 
 		// フィード (最後に quit) を再生してプログラムの終了を待ち、呼び出しログを返す
-		static string Run(string sHome, string sFeed, Action<ProcessStartInfo> aWhileRunning = null)
+		static string Run(string sHome, string sFeed, Action<ProcessStartInfo> aWhileRunning = null, bool bStartInHome = false)
 		{
 			string sDir = Path.GetDirectoryName(new Uri(typeof(Program).Assembly.CodeBase).LocalPath);
 			File.WriteAllText(Path.Combine(sHome, "feed"), sFeed + "sleep 300\nquit\n");
-			ProcessStartInfo psi = new ProcessStartInfo("mono", "fflaunch.exe f_footmark.exe");
-			psi.WorkingDirectory = sDir;
+			ProcessStartInfo psi = new ProcessStartInfo("mono", Path.Combine(sDir, "fflaunch.exe") + " " + Path.Combine(sDir, "f_footmark.exe"));
+			psi.WorkingDirectory = bStartInHome ? sHome : sDir;
 			psi.UseShellExecute = false;
 			psi.RedirectStandardError = true;
 			psi.EnvironmentVariables["HOME"] = sHome;
@@ -185,8 +185,9 @@ namespace f_footmark.Tests
 				Environment.SetEnvironmentVariable("FFSTUB_X64", "1");
 				Environment.SetEnvironmentVariable("FFSTUB_X64_LOG", Path.Combine(sHome, "x64.log"));
 				// 64bit版のウィンドウが現れてハンドルを求め (20000)、その後に新しいプログラムのダイアログが開く
+				// (ログオン時の起動のように、作業フォルダはインストール先ではない)
 				sLog = Run(sHome, "fakewin 0x6401 WindowsForms10.Window.8.app.0.x64 " + Program.APP_NAME_64 + "\npost main 0x111 20000 0\nsleep 1500\n" +
-					Open(5001, EDITOR, sHome) + "sleep 1000\n");
+					Open(5001, EDITOR, sHome) + "sleep 1000\n", null, true);
 			}
 			finally
 			{
