@@ -585,7 +585,7 @@ namespace NorriTo
 
                         object child = afi.GetValue(i);
 
-                        if (LoadXmlStructValue(ref xvl,bErrorAbort, child.GetType(), sName, nDepth + 1, nIndex, ref child) == false)
+                        if (LoadXmlStructValue(ref xvl,bErrorAbort, (child != null) ? child.GetType() : afi.GetType().GetElementType(), sName, nDepth + 1, nIndex, ref child) == false)
                         {
                             if (bErrorAbort == true)
                             {
