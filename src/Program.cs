@@ -957,9 +957,9 @@ namespace f_footmark
 			}
 			catch (Exception e)
 			{
-				// All startup exceptions end here and are not shown. The process then exits with
-				// no message.
+				// All startup exceptions end here and are shown before the process exits.
 				StackTrace sTrace = new StackTrace(e, true);
+				MessageBox.Show(("起動中にエラーが発生しました" + Environment.NewLine + e.Message), APP_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
 			}
 
@@ -2526,18 +2526,19 @@ namespace f_footmark
 			{
 				Int32 nLeft = nStartPos;
 				Int32 nRight = nEndPos;
+				Int64 nPivotTicks = fh[nPivodPos].dtUpdateTime.Ticks;
 				while (nLeft <= nRight)
 				{
 					for (; nLeft <= nEndPos; nLeft++)
 					{
-						if (fh[nLeft].dtUpdateTime.Ticks < fh[nPivodPos].dtUpdateTime.Ticks)
+						if (fh[nLeft].dtUpdateTime.Ticks < nPivotTicks)
 						{
 							break;
 						}
 					}
 					for (; nStartPos <= nRight; nRight--)
 					{
-						if (fh[nRight].dtUpdateTime.Ticks >= fh[nPivodPos].dtUpdateTime.Ticks)
+						if (fh[nRight].dtUpdateTime.Ticks >= nPivotTicks)
 						{
 							break;
 						}
