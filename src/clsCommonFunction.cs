@@ -25,7 +25,7 @@ namespace f_footmark
 		private struct SHFILEINFO
 		{
 			public IntPtr hIcon; // icon
-			public IntPtr iIcon; // icon列
+			public int    iIcon; // icon列
 			public uint   nAttributes;   // SFGAO_ flags
 			[ MarshalAs ( UnmanagedType.ByValTStr, SizeConst = 260 ) ] public string sDisplayName; // 表示
 			[ MarshalAs ( UnmanagedType.ByValTStr, SizeConst =  80 ) ] public string sTypeName; // 種別

@@ -247,9 +247,9 @@ EXPORT IP SHGetFileInfo(const void *path, IP attr, uint8_t *sfi, IP cb, IP flags
     if (!(flags & 0x100)) return 1;                       /* only SHGFI_ICON is asked for */
     if (!(ic = make_icon(p, (flags & 1) ? 16 : 32, 0))) return 0;
     memcpy(sfi, &ic, sizeof ic);                          /* hIcon */
-    memset(sfi + sizeof(void *), 0, sizeof(void *));      /* iIcon */
-    if (flags & 0x200) {                                  /* SHGFI_DISPLAYNAME at offset 2*ptr+4 */
-        int off = 2 * sizeof(void *) + 4, uni = cb >= 600, i;
+    memset(sfi + sizeof(void *), 0, sizeof(int));         /* iIcon */
+    if (flags & 0x200) {                                  /* SHGFI_DISPLAYNAME at offset ptr+8 */
+        int off = sizeof(void *) + 8, uni = cb >= 600, i;
         base = strrchr(p, '/'); base = base && base[1] ? base + 1 : p;
         for (i = 0; base[i] && i < 259; i++) { if (uni) { sfi[off + 2 * i] = base[i]; sfi[off + 2 * i + 1] = 0; } else sfi[off + i] = base[i]; }
         if (uni) { sfi[off + 2 * i] = sfi[off + 2 * i + 1] = 0; } else sfi[off + i] = 0;
