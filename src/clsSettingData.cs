@@ -454,8 +454,8 @@ namespace f_footmark
                         {
                             System.IO.File.Delete(sSettingDataPath + ".$$$");
                         }
-                        // Moves the current file aside before it is overwritten. The finally block
-                        // deletes this copy whether or not the write succeeded.
+                        // Moves the current file aside before it is overwritten. A failed write moves
+                        // this copy back; otherwise the finally block deletes it.
                         System.IO.File.Move(sSettingDataPath, sSettingDataPath + ".$$$");
                     }
 
@@ -542,8 +542,10 @@ namespace f_footmark
                 catch (Exception ex)
                 {
                     StackTrace st = new StackTrace(false);
-                    // Any file error in this block returns false. The finally block still removes
-                    // the ".$$$" copies.
+                    // Any file error in this block returns false. The ".$$$" copies are moved back
+                    // over the files first.
+                    RestoreBackupFile(sSettingDataPath);
+                    RestoreBackupFile(sFolderHistoryPath);
                     return false;
                 }
 
@@ -590,6 +592,24 @@ namespace f_footmark
 
                 }
 
+            }
+        }
+
+        private static void RestoreBackupFile(string sPath)
+        {
+            try
+            {
+                if (sPath.Length > 0 && System.IO.File.Exists(sPath + ".$$$") == true)
+                {
+                    if (System.IO.File.Exists(sPath) == true)
+                    {
+                        System.IO.File.Delete(sPath);
+                    }
+                    System.IO.File.Move(sPath + ".$$$", sPath);
+                }
+            }
+            catch
+            {
             }
         }
 
@@ -951,6 +971,10 @@ namespace f_footmark
                                 nDepth = reader.Depth;
                             }
 
+                            if (xrvPos >= xrv.Length)
+                            {
+                                Array.Resize(ref xrv, xrv.Length * 2);
+                            }
                             xrv[xrvPos].sName = sNeoTagName;
                             xrv[xrvPos].nDepth = nDepth;
                             xrv[xrvPos].sValue = "";
@@ -971,7 +995,7 @@ namespace f_footmark
                             }
 
                             // The list doubles when full, for example from 100 to 200. The check
-                            // runs only after a text node.
+                            // also runs before each element is added.
                             if (xrvPos >= xrv.Length)
                             {
                                 int newSize = xrv.Length * 2;

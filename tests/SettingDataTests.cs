@@ -43,6 +43,37 @@ namespace f_footmark.Tests
         }
 
         [Fact]
+        public void ManyFavouritesLoadBack()
+        {
+            // プログラム指定なし・内蔵アイコンのお気に入りは値のない要素を持つ (読み込み領域の最後の空きを埋めても続きを読める)
+            string sSaved = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            string sHome = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ffsd-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", sHome);
+                Program.InitSettingData(ref Program.settingData);
+                Program.settingData.FavoriteFolder = new Program.FavoriteFolder[20];
+                for (int i = 0; i < Program.settingData.FavoriteFolder.Length; i++)
+                {
+                    Program.settingData.FavoriteFolder[i].sFolderPath = "/f" + i;
+                    Program.settingData.FavoriteFolder[i].sFavoriteName = "f" + i;
+                    Program.settingData.FavoriteFolder[i].sProgramPath = new string[0];
+                    Program.settingData.FavoriteFolder[i].sFavoriteIconFilePath = "";
+                }
+                Assert.True(clsSettingData.Save(Program.settingData));
+                Program.SettingData sd = new Program.SettingData();
+                string sErr;
+                Assert.True(clsSettingData.Load(ref sd, out sErr), sErr);
+                Assert.Equal(20, sd.FavoriteFolder.Length);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", sSaved);
+                if (System.IO.Directory.Exists(sHome)) System.IO.Directory.Delete(sHome, true);
+            }
+        }
+
+        [Fact]
         public void HistoryIsSortedNewestFirst()
         {
             Program.FolderHistory[] fh = new Program.FolderHistory[3];
