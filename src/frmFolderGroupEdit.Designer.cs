@@ -307,6 +307,7 @@ namespace f_footmark
                 this.checkBoxSubFolder.Checked = frmSettingDailog.bEditFolderGroupSubFolder;
                 this.checkBoxNoLearn.Checked = frmSettingDailog.bEditFolderGroupNoHistory;
                 this.txtFolderGroupPath.Text = frmSettingDailog.sEditFolderGroupPath;
+                bSelectedFileBrowseIcon = false;
                 if (frmSettingDailog.nEditFolderGroupIconType == 2)
                 {
                     this.radioIconResource.Checked = false;

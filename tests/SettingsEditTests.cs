@@ -204,6 +204,19 @@ namespace f_footmark.Tests
             Bitmap red = new Bitmap(16, 16);
             red.SetPixel(0, 0, Color.Red);
             foreach (string name in new[] { "A", "B", "C" }) AddGroup(name, name == "C" ? red : null);
+            // C の後に開いた編集画面では、アイコンを選ばずにファイルアイコンにすると未選択として断られる
+            bool bRefused = false;
+            Answer(f =>
+            {
+                if (MessageBoxButton(f, "OK") != null) { bRefused = true; return MessageBoxButton(f, "OK"); }
+                if (!(f is frmFolderGroupEdit)) return null;
+                if (bRefused) return Find<Button>(f, "btnCancel").PerformClick;
+                Find<TextBox>(f, "txtFolderGroupName").Text = "H";
+                Find<TextBox>(f, "txtFolderGroupPath").Text = "/tmp/H/";
+                Find<RadioButton>(f, "radioIconFile").Checked = true;
+                return OK(f);
+            }, () => Click("btnFolderGroupAdd_Click"));
+            Assert.True(bRefused);
             Assert.Equal(new[] { "A", "B", "C" }, lv.Items.Cast<ListViewItem>().Select(i => i.Text));
             Assert.Equal("/tmp/B", lv.Items[1].SubItems[1].Text);   // 末尾の区切り文字は編集画面が除く
 
