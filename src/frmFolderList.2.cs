@@ -479,7 +479,7 @@ namespace f_footmark
                                     if (sHostName.Length > 0)
                                     {
                                         int nFolderHistoryUrlPos = Array.BinarySearch(sFolderHistoryUrlList, sHostName);
-                                        if (nFolderHistoryUrlPos >= 0)
+                                        if (nFolderHistoryUrlPos < 0)
                                         {
                                             frmFolderList.CreateFolderHistoryUrlList(ref sFolderHistoryUrlList);
                                         }

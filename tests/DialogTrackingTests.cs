@@ -60,6 +60,19 @@ namespace f_footmark.Tests
         }
 
         [Fact]
+        public void UrlOfANewHostJoinsTheHostList()
+        {
+            // URLを取得するプログラムで、まだ履歴にないホストのURLとともにフォルダを記録する
+            frmFolderList f = Setup();
+            frmFolderList.folderListManager[0].nGetUrl = Program.GET_URL_YES;
+            frmFolderList.sFolderHistoryUrlList = new string[0];
+            Assert.True(f.UpdateDialogInfo(f.Handle, Payload(frmFolderList.DIALOG_STATUS_GET_URL, 1234, PRG, "http://a.example/docs/1")));
+            Assert.True(f.UpdateDialogInfo(f.Handle, Payload(13, 1234, PRG, @"D:\work")));
+            Assert.Equal("http://a.example/docs/1", Program.settingData.FolderHistory[0].sUrl);
+            Assert.Equal(1, frmFolderList.sFolderHistoryUrlList.Length);
+        }
+
+        [Fact]
         public void NothingIsRecordedWhenLearningIsOffOrTheGroupHasNoHistory()
         {
             frmFolderList f = Setup();
