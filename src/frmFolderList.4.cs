@@ -472,6 +472,7 @@ namespace f_footmark
 			{
 				nLeft = nStartPos;
 				nRight = nEndPos;
+				SelectFolderList sflPivot = sfl[nPivodPos];
 
 				while (nLeft <= nRight)
 				{
@@ -479,12 +480,12 @@ namespace f_footmark
 					{
 						// The left scan stops at items >= pivot and the right scan stops at items
 						// < pivot. The returned nLeft is the first index of the >= pivot side.
-						if (CompareFolderList(nSortItem, bSortAsc, bDisplayFolderPath, sfl[nLeft], sfl[nPivodPos]) >= 0)
+						if (CompareFolderList(nSortItem, bSortAsc, bDisplayFolderPath, sfl[nLeft], sflPivot) >= 0)
 							break;
 					}
 					for (; nRight >= nStartPos; nRight--)
 					{
-						if (CompareFolderList(nSortItem, bSortAsc, bDisplayFolderPath, sfl[nRight], sfl[nPivodPos]) < 0)
+						if (CompareFolderList(nSortItem, bSortAsc, bDisplayFolderPath, sfl[nRight], sflPivot) < 0)
 							break;
 					}
 
