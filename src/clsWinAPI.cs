@@ -132,6 +132,7 @@ namespace f_footmark
 		public const int WM_COPYDATA = 0x004A;
 		public const uint WM_KEYDOWN = 0x0100;
 		public const uint WM_KEYUP = 0x0101;
+		public const uint WM_SYSKEYUP = 0x0105;
 		public const int WH_KEYBOARD_LL = 13;
 		public const int SW_HIDE = 0;
 		public const uint SWP_NOMOVE = 0x0002;

@@ -126,7 +126,7 @@ namespace f_footmark
                 {
                     if (folderListManager.Length > 0)
                     {
-                        if (wParam == (IntPtr)clsWinAPI.WM_KEYUP)
+                        if (wParam == (IntPtr)clsWinAPI.WM_KEYUP || wParam == (IntPtr)clsWinAPI.WM_SYSKEYUP)
                         {
                             // The first field of the hook structure in lParam is the virtual-key
                             // code.
@@ -340,9 +340,9 @@ namespace f_footmark
                     }
                     else
                     {
-                        // When the thumbnail cannot be drawn, this adds the large icon a second
-                        // time rather than adding anything to the thumbnail list.
-                        imageLargeIcon.Images.Add(iconLarge);
+                        // When the thumbnail cannot be drawn, the large icon is added to the
+                        // thumbnail list instead.
+                        imageThumbIcon.Images.Add(iconLarge);
                     }
 
                     // Each slot records the last small-list index, so every colour index points at
@@ -483,9 +483,9 @@ namespace f_footmark
                     }
                     else
                     {
-                        // As in the folder loop, a failed thumbnail adds the large icon again
-                        // rather than adding to the thumbnail list.
-                        imageLargeIcon.Images.Add(iconLarge);
+                        // As in the folder loop, a failed thumbnail adds the large icon to the
+                        // thumbnail list instead.
+                        imageThumbIcon.Images.Add(iconLarge);
                     }
 
                     nFavoriteIconIndex[j] = (imageSmallIcon.Images.Count - 1);
@@ -655,7 +655,7 @@ namespace f_footmark
                                 imageLargeIcon.Images.Add(iconLarge);
                                 if (!DrawThumbIconBitmap(Program.settingData.nThumbSize, iconLarge.ToBitmap(), out bmpThumb))
                                 {
-                                    iconThumb = iconLarge;
+                                    bmpThumb = iconLarge.ToBitmap();
                                 }
                                 imageThumbIcon.Images.Add((Bitmap)bmpThumb.Clone());
 
@@ -714,7 +714,7 @@ namespace f_footmark
                             bmpThumb = null;
                             if (!DrawThumbIconBitmap(Program.settingData.nThumbSize, bmpGroupIconLarge[nGG], out bmpThumb))
                             {
-                                iconThumb = iconLarge;
+                                bmpThumb = (Bitmap)bmpGroupIconLarge[nGG].Clone();
                             }
                             imageThumbIcon.Images.Add((Bitmap)bmpThumb.Clone());
 

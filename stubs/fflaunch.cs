@@ -21,7 +21,7 @@ static class FFLaunch
     delegate IntPtr Disp(int op, IntPtr h, IntPtr a, IntPtr b, IntPtr c, IntPtr d, IntPtr e, IntPtr f, IntPtr buf, int len);
     [DllImport("ffstub")] static extern void ffstub_set_dispatch(Disp d);
     [DllImport("ffstub")] static extern IntPtr ffstub_host();
-    [DllImport("ffstub")] static extern IntPtr ffstub_call_hook(int down, int vk);
+    [DllImport("ffstub")] static extern IntPtr ffstub_call_hook(int down, int vk, int alt);
     [DllImport("ffstub")] static extern void ffstub_logs(string s);
     [DllImport("ffstub")] static extern void ffstub_exit(int code);
 
@@ -374,7 +374,8 @@ static class FFLaunch
         OnUI(host, () =>
         {
             SetMods(mods, true);
-            try { ffstub_call_hook(1, vk); ffstub_call_hook(0, vk); }
+            int alt = Array.IndexOf(mods.Split('+', ','), "alt") >= 0 ? 1 : 0;
+            try { ffstub_call_hook(1, vk, alt); ffstub_call_hook(0, vk, alt); }
             finally { SetMods(mods, false); }
             return IntPtr.Zero;
         });

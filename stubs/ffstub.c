@@ -184,12 +184,13 @@ EXPORT IP SetWindowsHookEx(IP id, IP proc, IP mod, IP tid)
 EXPORT int UnhookWindowsHookEx(IP hh) { FIRST(); (void)hh; hookproc = 0; return 1; }
 EXPORT IP CallNextHookEx(IP hh, IP code, IP w, IP l) { (void)hh; (void)code; (void)w; (void)l; return 0; }
 typedef struct { uint32_t vk, scan, flags, time; uintptr_t extra; } KBDLL;
-EXPORT IP ffstub_call_hook(int down, int vk)
+EXPORT IP ffstub_call_hook(int down, int vk, int alt)
 {
     KBDLL k; static uint32_t t = 1000;
     if (!hookproc) return -1;
-    memset(&k, 0, sizeof k); k.vk = vk; k.flags = down ? 0 : 0x80; k.time = t += 10;
-    return ((IP (*)(int, IP, IP))hookproc)(0, down ? 0x100 : 0x101, (IP)&k);
+    memset(&k, 0, sizeof k); k.vk = vk; k.flags = (down ? 0 : 0x80) | (alt ? 0x20 : 0); k.time = t += 10;
+    /* as on Windows, a key with Alt held comes as WM_SYSKEYDOWN / WM_SYSKEYUP */
+    return ((IP (*)(int, IP, IP))hookproc)(0, (alt ? 0x104 : 0x100) + !down, (IP)&k);
 }
 
 /* ---- kernel32 ---- */

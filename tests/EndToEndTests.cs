@@ -214,12 +214,26 @@ namespace f_footmark.Tests
 			string sHome = NewHome();
 			string sWork = Directory.CreateDirectory(Path.Combine(sHome, "work")).FullName;
 			string sDocs = Directory.CreateDirectory(Path.Combine(sHome, "docs")).FullName;
+			// 2番目へ移動するキーを Alt+2 に割り当てておく (暗号化は既定のまま)
+			SaveSettings(sHome, () =>
+			{
+				Program.settingData.bSettingFileCrypt = true;
+				for (int i = 0; i < Program.settingData.KeyAssign.Length; i++)
+				{
+					if (Program.settingData.KeyAssign[i].nKeyCode == 0x32 && Program.settingData.KeyAssign[i].nKeyModCode == (int)KeyModEnum.Ctrl)
+					{
+						Program.settingData.KeyAssign[i].nKeyModCode = (int)KeyModEnum.Alt;
+					}
+				}
+			});
 			string sLog = Run(sHome, Open(5001, EDITOR, sHome) +
 				Dll(13, 5001, EDITOR, sWork) + "key 0x0d\n" + Dll(1, 5001, EDITOR, sDocs) + Close(5001, EDITOR) +
-				Open(5011, EDITOR, sHome) + "sleep 1500\nkey 0x31 ctrl\n" + "post main 0x111 100 270\nmark recorded\nsleep 8000\n", SecondStartOpen);
+				Open(5011, EDITOR, sHome) + "sleep 1500\nkey 0x31 ctrl\nkey 0x32 alt\n" + "post main 0x111 100 270\nmark recorded\nsleep 8000\n", SecondStartOpen);
 
 			// 2つ目のダイアログの一覧の1番目 (最新の履歴) へ移動を指示した
 			Assert.Contains("SendMessage 0x1393 0x8003 0 0 shm=" + sDocs + "\n", sLog);
+			// Alt 付きのキー (WM_SYSKEYUP) で2番目へ移動を指示した
+			Assert.Contains("SendMessage 0x1393 0x8003 0 0 shm=" + sWork + "\n", sLog);
 			// 終了時に保存された履歴 (暗号化された既定の FolderHistroy.dat)
 			Program.FolderHistory[] fh = Load(sHome).FolderHistory;
 			Assert.Equal(2, fh.Length);
