@@ -304,6 +304,7 @@ namespace f_footmark
             catch (Exception ex)
             {
                 StackTrace st = new StackTrace();
+                throw;
             }
         }
 
