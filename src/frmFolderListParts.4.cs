@@ -128,9 +128,9 @@ namespace f_footmark
 					}
 					bool bHover = false;
 					if (lastListViewItem != null) {
-						// Hover compares against the cache position nPos, so in descending order
-						// it is the reversed index that is matched.
-						if (nPos == lastListViewItem.Index) {
+						// Hover compares against the display index e.ItemIndex, so the hovered row
+						// is matched in either sort order.
+						if (e.ItemIndex == lastListViewItem.Index) {
 							bHover = true;
 						}
 					}
