@@ -668,8 +668,8 @@ namespace f_footmark {
                         // invalid-folder icon with icon type 1.
                         if (Directory.Exists(frmFolderList.cacheFolderList[nCachePos].sflData[iIndex].sFolder) == false) {
                             if (frmFolderList.cacheFolderList[nCachePos].sflData[iIndex].nFolderType == 9) {
-                                int iPos2 = frmFolderList.cacheFolderList[nCachePos].sflData[iListIndex].nFolderHistoryPos;
-                                frmFolderList.cacheFolderList[nCachePos].sflData[iListIndex].nIconIndex = frmFolderList.nFavariteFolderIconIndex[iPos2];
+                                int iPos2 = frmFolderList.cacheFolderList[nCachePos].sflData[iIndex].nFolderHistoryPos;
+                                frmFolderList.cacheFolderList[nCachePos].sflData[iIndex].nIconIndex = frmFolderList.nFavariteFolderIconIndex[iPos2];
                             }
                             else {
                                 frmFolderList.cacheFolderList[nCachePos].sflData[iIndex].nIconIndex = frmFolderList.nIgnoreIconFolderIndex;
@@ -699,24 +699,24 @@ namespace f_footmark {
                             else {
                                 //jpgファイル未対応分
                                 if (frmFolderList.cacheFolderList[nCachePos].sflData[iIndex].nFolderType == 9) {
-                                    int iPos2 = frmFolderList.cacheFolderList[nCachePos].sflData[iListIndex].nFolderHistoryPos;
+                                    int iPos2 = frmFolderList.cacheFolderList[nCachePos].sflData[iIndex].nFolderHistoryPos;
                                     frmFolderList.cacheFolderList[nCachePos].sflData[iIndex].nIconIndex = frmFolderList.nFavariteFolderIconIndex[iPos2];
                                 }
-                                else if (frmFolderList.cacheFolderList[nCachePos].sflData[iListIndex].nFolderType == 4) {
-                                    int iPos2 = frmFolderList.GetFolderGroupPos(frmFolderList.cacheFolderList[nCachePos].sflData[iListIndex].sFolder);
+                                else if (frmFolderList.cacheFolderList[nCachePos].sflData[iIndex].nFolderType == 4) {
+                                    int iPos2 = frmFolderList.GetFolderGroupPos(frmFolderList.cacheFolderList[nCachePos].sflData[iIndex].sFolder);
                                     if (iPos2 >= 0) {
-                                        frmFolderList.cacheFolderList[nCachePos].sflData[iListIndex].nIconIndex = frmFolderList.nFolderGroupIconIndex[iPos2];
-                                        frmFolderList.cacheFolderList[nCachePos].sflData[iListIndex].nIconType = 4;
+                                        frmFolderList.cacheFolderList[nCachePos].sflData[iIndex].nIconIndex = frmFolderList.nFolderGroupIconIndex[iPos2];
+                                        frmFolderList.cacheFolderList[nCachePos].sflData[iIndex].nIconType = 4;
                                     }
                                 }
-                                else if (frmFolderList.cacheFolderList[nCachePos].sflData[iListIndex].nFolderType == 3) {
-                                    frmFolderList.cacheFolderList[nCachePos].sflData[iListIndex].nIconIndex = frmFolderList.nIconFolderIndex[0];
-                                    frmFolderList.cacheFolderList[nCachePos].sflData[iListIndex].nIconType = 3;
+                                else if (frmFolderList.cacheFolderList[nCachePos].sflData[iIndex].nFolderType == 3) {
+                                    frmFolderList.cacheFolderList[nCachePos].sflData[iIndex].nIconIndex = frmFolderList.nIconFolderIndex[0];
+                                    frmFolderList.cacheFolderList[nCachePos].sflData[iIndex].nIconType = 3;
                                     // Special folders start with the plain icon and take their own
                                     // only on an exact path match.
                                     for (int f1 = 0; f1 < frmFolderList.specialFolderList.Length; f1++) {
-                                        if (frmFolderList.cacheFolderList[nCachePos].sflData[iListIndex].sFolder.CompareTo(frmFolderList.specialFolderList[f1].sFolderPath) == 0) {
-                                            frmFolderList.cacheFolderList[nCachePos].sflData[iListIndex].nIconIndex = frmFolderList.specialFolderList[f1].nIconIndex;
+                                        if (frmFolderList.cacheFolderList[nCachePos].sflData[iIndex].sFolder.CompareTo(frmFolderList.specialFolderList[f1].sFolderPath) == 0) {
+                                            frmFolderList.cacheFolderList[nCachePos].sflData[iIndex].nIconIndex = frmFolderList.specialFolderList[f1].nIconIndex;
                                             break;
                                         }
                                     }
