@@ -245,9 +245,9 @@ namespace f_footmark
 							}
 						}
 
-						// An empty word takes the first entry that matches the other conditions,
-						// whatever word that entry was stored with.
-						if (sSearchWord.Length == 0)
+						// An empty word takes the first entry that matches the other conditions
+						// and was itself stored with an empty word.
+						if (sSearchWord.Length == 0 && frmFolderList.cacheFolderList[nLoop].sSearchWord.Length == 0)
 						{
 							//キャッシュと同じ案件（検索対象を含まない体系なので、文字数の多いキャッシュの作成を途中で止めている
 							nFoundPos = nLoop;
