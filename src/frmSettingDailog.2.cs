@@ -452,8 +452,10 @@ namespace f_footmark
 						}
 						else
 						{
-							for (int i = 0; i < nFolderGroupIconCount; i++)
+							for (int i = 0; i < folderGroupWork.Length; i++)
 							{
+								if (folderGroupWork[i].nGroupIconType != 2)
+									continue;
 								// When loading fails, placeholder icons are assigned instead.
 								folderGroupWork[i].bitmapIconSmall = MainResource.IconNone.ToBitmap();
 								folderGroupWork[i].bitmapIconLarge = MainResource.IconNone.ToBitmap();
@@ -854,8 +856,10 @@ namespace f_footmark
 						}
 						else
 						{
-							for (int i = 0; i < nFavoriteIconCount; i++)
+							for (int i = 0; i < favoriteFolderWork.Length; i++)
 							{
+								if (favoriteFolderWork[i].nFavoriteIconType != 1)
+									continue;
 								favoriteFolderWork[i].bitmapIconSmall = MainResource.IconNone.ToBitmap();
 								favoriteFolderWork[i].bitmapIconLarge = MainResource.IconNone.ToBitmap();
 							}
