@@ -2585,7 +2585,7 @@ namespace f_footmark {
             // btnToolbarDown
             // 
             this.btnToolbarDown.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom)));
-            this.btnToolbarDown.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.btnToolbarDown.DialogResult = System.Windows.Forms.DialogResult.None;
             this.btnToolbarDown.Location = new System.Drawing.Point(423, 255);
             this.btnToolbarDown.Name = "btnToolbarDown";
             this.btnToolbarDown.Size = new System.Drawing.Size(70, 25);
@@ -2597,7 +2597,7 @@ namespace f_footmark {
             // btnToolbarUp
             // 
             this.btnToolbarUp.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom)));
-            this.btnToolbarUp.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.btnToolbarUp.DialogResult = System.Windows.Forms.DialogResult.None;
             this.btnToolbarUp.Location = new System.Drawing.Point(346, 255);
             this.btnToolbarUp.Name = "btnToolbarUp";
             this.btnToolbarUp.Size = new System.Drawing.Size(70, 25);
@@ -2609,7 +2609,7 @@ namespace f_footmark {
             // btnToolbarReset
             // 
             this.btnToolbarReset.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom)));
-            this.btnToolbarReset.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.btnToolbarReset.DialogResult = System.Windows.Forms.DialogResult.None;
             this.btnToolbarReset.Location = new System.Drawing.Point(499, 255);
             this.btnToolbarReset.Name = "btnToolbarReset";
             this.btnToolbarReset.Size = new System.Drawing.Size(70, 25);

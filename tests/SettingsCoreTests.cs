@@ -151,6 +151,17 @@ namespace f_footmark.Tests
                 F<NumericUpDown>(dlg, "numericUpDownInterval").Value = 7;
                 F<Button>(dlg, "btnCancel").PerformClick();
                 Assert.Equal(25, Program.settingData.nIntervalTime);
+
+                // ツールバーの「上へ」を押してから閉じても反映しない (OK で閉じたときだけ)
+                dlg = frmSettingDailog.Instance();
+                dlg.Show();
+                F<NumericUpDown>(dlg, "numericUpDownInterval").Value = 7;
+                F<TabControl>(dlg, "tabControlDisplay").SelectedIndex = frmSettingDailog.TAB_TOOLBAR_INDEX;
+                F<ListBox>(dlg, "lstToolbarDest").SelectedIndex = 1;
+                F<Button>(dlg, "btnToolbarUp").PerformClick();
+                Assert.False(dlg.IsDisposed);
+                dlg.Close();
+                Assert.Equal(25, Program.settingData.nIntervalTime);
             }
         }
 
