@@ -467,6 +467,10 @@ namespace f_footmark
 				{
 					return false;
 				}
+				if (downloadClient.IsBusy)
+				{
+					return false;
+				}
 				bManualUpdateCheck = bManualUpdate;
 
 				// Automatic checks in startup mode ask first. Answering No switches checking off,
