@@ -40,12 +40,12 @@ namespace f_footmark.Tests
 		}
 
 		// フィード (最後に quit) を再生してプログラムの終了を待ち、呼び出しログを返す
-		static string Run(string sHome, string sFeed, Action<ProcessStartInfo> aWhileRunning = null)
+		static string Run(string sHome, string sFeed, Action<ProcessStartInfo> aWhileRunning = null, bool bStartInHome = false)
 		{
 			string sDir = Path.GetDirectoryName(new Uri(typeof(Program).Assembly.CodeBase).LocalPath);
 			File.WriteAllText(Path.Combine(sHome, "feed"), sFeed + "sleep 300\nquit\n");
-			ProcessStartInfo psi = new ProcessStartInfo("mono", "fflaunch.exe f_footmark.exe");
-			psi.WorkingDirectory = sDir;
+			ProcessStartInfo psi = new ProcessStartInfo("mono", Path.Combine(sDir, "fflaunch.exe") + " " + Path.Combine(sDir, "f_footmark.exe"));
+			psi.WorkingDirectory = bStartInHome ? sHome : sDir;
 			psi.UseShellExecute = false;
 			psi.RedirectStandardError = true;
 			psi.EnvironmentVariables["HOME"] = sHome;
@@ -185,8 +185,9 @@ namespace f_footmark.Tests
 				Environment.SetEnvironmentVariable("FFSTUB_X64", "1");
 				Environment.SetEnvironmentVariable("FFSTUB_X64_LOG", Path.Combine(sHome, "x64.log"));
 				// 64bit版のウィンドウが現れてハンドルを求め (20000)、その後に新しいプログラムのダイアログが開く
+				// (ログオン時の起動のように、作業フォルダはインストール先ではない)
 				sLog = Run(sHome, "fakewin 0x6401 WindowsForms10.Window.8.app.0.x64 " + Program.APP_NAME_64 + "\npost main 0x111 20000 0\nsleep 1500\n" +
-					Open(5001, EDITOR, sHome) + "sleep 1000\n");
+					Open(5001, EDITOR, sHome) + "sleep 1000\n", null, true);
 			}
 			finally
 			{
@@ -213,12 +214,26 @@ namespace f_footmark.Tests
 			string sHome = NewHome();
 			string sWork = Directory.CreateDirectory(Path.Combine(sHome, "work")).FullName;
 			string sDocs = Directory.CreateDirectory(Path.Combine(sHome, "docs")).FullName;
+			// 2番目へ移動するキーを Alt+2 に割り当てておく (暗号化は既定のまま)
+			SaveSettings(sHome, () =>
+			{
+				Program.settingData.bSettingFileCrypt = true;
+				for (int i = 0; i < Program.settingData.KeyAssign.Length; i++)
+				{
+					if (Program.settingData.KeyAssign[i].nKeyCode == 0x32 && Program.settingData.KeyAssign[i].nKeyModCode == (int)KeyModEnum.Ctrl)
+					{
+						Program.settingData.KeyAssign[i].nKeyModCode = (int)KeyModEnum.Alt;
+					}
+				}
+			});
 			string sLog = Run(sHome, Open(5001, EDITOR, sHome) +
 				Dll(13, 5001, EDITOR, sWork) + "key 0x0d\n" + Dll(1, 5001, EDITOR, sDocs) + Close(5001, EDITOR) +
-				Open(5011, EDITOR, sHome) + "sleep 1500\nkey 0x31 ctrl\n" + "post main 0x111 100 270\nmark recorded\nsleep 8000\n", SecondStartOpen);
+				Open(5011, EDITOR, sHome) + "sleep 1500\nkey 0x31 ctrl\nkey 0x32 alt\n" + "post main 0x111 100 270\nmark recorded\nsleep 8000\n", SecondStartOpen);
 
 			// 2つ目のダイアログの一覧の1番目 (最新の履歴) へ移動を指示した
 			Assert.Contains("SendMessage 0x1393 0x8003 0 0 shm=" + sDocs + "\n", sLog);
+			// Alt 付きのキー (WM_SYSKEYUP) で2番目へ移動を指示した
+			Assert.Contains("SendMessage 0x1393 0x8003 0 0 shm=" + sWork + "\n", sLog);
 			// 終了時に保存された履歴 (暗号化された既定の FolderHistroy.dat)
 			Program.FolderHistory[] fh = Load(sHome).FolderHistory;
 			Assert.Equal(2, fh.Length);
