@@ -750,7 +750,7 @@ namespace f_footmark
                 {
                     // KeyPreview lets F1 reach the form from any focused control. This posts the
                     // same command as the help button, so both show the same help.
-                    clsWinAPI.PostMessage(MainForm.hMainForm, 273u /*WM_COMMAND*/, 100u, 220u);
+                    clsWinAPI.PostMessage(MainForm.hMainForm, clsWinAPI.WM_COMMAND, 100u, MainForm.HELP_KEYINDEX_SETTING_PROGRAM);
                 }
             }
             catch (Exception)
@@ -771,7 +771,7 @@ namespace f_footmark
                 // Cancelling stops the default "?" cursor mode, so a single click goes straight to
                 // help.
                 e.Cancel = true;
-                clsWinAPI.PostMessage(MainForm.hMainForm, 273u /*WM_COMMAND*/, 100u, 220u);
+                clsWinAPI.PostMessage(MainForm.hMainForm, clsWinAPI.WM_COMMAND, 100u, MainForm.HELP_KEYINDEX_SETTING_PROGRAM);
             }
             catch (Exception)
             {
@@ -1251,7 +1251,7 @@ namespace f_footmark
                     // メニュー非表示
                     this.menuItemProgramEnable.Visible = false;
                     // 有効の設定に変更したので，フォルダリストウィンドウを表示させる
-                    clsWinAPI.PostMessage(Program.hFolderList, 273u /*WM_COMMAND*/, 5u /*フォルダリスト:表示*/, 0u);
+                    clsWinAPI.PostMessage(Program.hFolderList, clsWinAPI.WM_COMMAND, 5u /*フォルダリスト:表示*/, 0u);
                     // 次回リスト表示を通知
                     MessageBox.Show("フォルダの足あとを有効にしました。" + Environment.NewLine +
                         "次回からフォルダリストウィンドウが表示されます。",

@@ -226,7 +226,7 @@ namespace f_footmark
 				// Default processing runs first, and the list is rebuilt after it.
 				base.WndProc(ref msg);	// ﾃﾞﾌｫﾙﾄのｳｨﾝﾄﾞｳﾌﾟﾛｼｰｼﾞｬ
 				// ﾒｯｾｰｼﾞ解析
-				if (msg.Msg == 0x0111) {	// WM_COMMAND を拾う
+				if (msg.Msg == clsWinAPI.WM_COMMAND) {	// WM_COMMAND を拾う
 					// The whole wParam is compared, so the list is rebuilt only when the command
 					// id is 1 and the notification code in the high word is 0.
 					int wmId = (int)msg.WParam;

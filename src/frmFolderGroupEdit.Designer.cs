@@ -606,7 +606,7 @@ namespace f_footmark
             {
                 // ベースへの伝播をキャンセル
                 e.Cancel = true;
-                clsWinAPI.PostMessage(MainForm.hMainForm, 273u, 100u, 310u);
+                clsWinAPI.PostMessage(MainForm.hMainForm, clsWinAPI.WM_COMMAND, 100u, MainForm.HELP_KEYINDEX_SETTING_FOLDER);
             }
             catch (System.Exception ex)
             {
@@ -749,7 +749,7 @@ namespace f_footmark
                 frmExtractIconSelect.bitmapEditSmall = frmSettingDailog.bitmapEditFolderGroupSmall;
                 frmExtractIconSelect.bitmapEditLarge = frmSettingDailog.bitmapEditFolderGroupLarge;
                 // アイコンを更新させる
-                clsWinAPI.PostMessage(f.Handle, 273u, 1u, 0u);
+                clsWinAPI.PostMessage(f.Handle, clsWinAPI.WM_COMMAND, 1u, 0u);
                 if (f.ShowDialog() == DialogResult.OK)
                 {
                     // ユーザ定義アイコン

@@ -1367,7 +1367,7 @@ namespace f_footmark
 											folderListManagerRegist.sCurrentFolder = lnkInfo.Directory.FullName;
 										
 											//URL保存指示
-											clsWinAPI.PostMessage(Program.hFolderList, (uint)0x111, 7, 0);
+											clsWinAPI.PostMessage(Program.hFolderList, clsWinAPI.WM_COMMAND, 7, 0);
 
 											return;
 										}
@@ -1385,7 +1385,7 @@ namespace f_footmark
 						folderListManagerRegist.sInputFileName, folderListManagerRegist.dtDialogPopupTime);
 
 					//URL保存指示
-					clsWinAPI.PostMessage(Program.hFolderList, (uint)0x111, 7, 0);
+					clsWinAPI.PostMessage(Program.hFolderList, clsWinAPI.WM_COMMAND, 7, 0);
 
 				}
 			}
@@ -1438,9 +1438,9 @@ namespace f_footmark
 					f_footmark.frmProgramInfo.dtBeforeUseDate = folderListManager[nFind].dtPrgBeforeDate;
 					f_footmark.frmProgramInfo.sStatus = sStatusText;
 					
-					// 0x111 is WM_COMMAND with id 1. It is sent synchronously so the form loads
+					// WM_COMMAND with id 1 is sent synchronously so the form loads
 					// the static fields set above before it is shown.
-					clsWinAPI.SendMessage(MainForm.fProgramInfo.Handle, (uint)0x111, 1, 0);
+					clsWinAPI.SendMessage(MainForm.fProgramInfo.Handle, clsWinAPI.WM_COMMAND, 1, 0);
 					f_footmark.MainForm.fProgramInfo.TopMost = true;
 					f_footmark.MainForm.fProgramInfo.Show();
 					

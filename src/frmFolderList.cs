@@ -290,7 +290,7 @@ namespace f_footmark
                 }
 
                 // 設定読込み要求 (WM_COMMAND)
-                clsWinAPI.PostMessage(this.Handle, 0x0111, IDM_SETTING, 0);
+                clsWinAPI.PostMessage(this.Handle, clsWinAPI.WM_COMMAND, IDM_SETTING, 0);
 
                 // フォーム一覧初期化
                 InitIconList();
@@ -586,21 +586,21 @@ namespace f_footmark
                                         // and the IME is not open.
                                         if (folderListManager[index].fFolderListParts.bFormShow && !folderListManager[index].fFolderListParts.bImeOpen)
                                         {
-                                            // 0x0111 is WM_COMMAND. Posting it, rather than
+                                            // Posting WM_COMMAND, rather than
                                             // sending it, runs the show on the list form's own
                                             // message loop after this tick returns.
-                                            clsWinAPI.PostMessage(folderListManager[index].fFolderListParts.Handle, 0x0111, IDM_FLW_SHOW, System.IntPtr.Zero);
+                                            clsWinAPI.PostMessage(folderListManager[index].fFolderListParts.Handle, clsWinAPI.WM_COMMAND, IDM_FLW_SHOW, System.IntPtr.Zero);
                                         }
                                     }
                                     else if (folderListManager[index].fFolderListParts.bImeOpen && Program.settingData.bImeOpacityCtrl)
                                     {
-                                        clsWinAPI.PostMessage(folderListManager[index].fFolderListParts.Handle, 0x0111, IDM_FLW_HIDE, System.IntPtr.Zero);
+                                        clsWinAPI.PostMessage(folderListManager[index].fFolderListParts.Handle, clsWinAPI.WM_COMMAND, IDM_FLW_HIDE, System.IntPtr.Zero);
                                     }
                                 }
                             }
                             else if (folderListManager[index].fFolderListParts != null && folderListManager[index].fFolderListParts.Visible)
                             {
-                                clsWinAPI.PostMessage(folderListManager[index].fFolderListParts.Handle, 0x0111, IDM_FLW_HIDE, System.IntPtr.Zero);
+                                clsWinAPI.PostMessage(folderListManager[index].fFolderListParts.Handle, clsWinAPI.WM_COMMAND, IDM_FLW_HIDE, System.IntPtr.Zero);
                             }
                         }
                     }

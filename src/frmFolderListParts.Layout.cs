@@ -15,7 +15,7 @@ namespace f_footmark {
                 // The flag is cleared before the close command is posted, so the handler already
                 // sees the window as not shown.
                 bFormShow = false;
-                clsWinAPI.PostMessage(this.Handle, 273u, 4200u, IntPtr.Zero);
+                clsWinAPI.PostMessage(this.Handle, clsWinAPI.WM_COMMAND, 4200u, IntPtr.Zero);
             } catch (Exception ex) {
                 StackTrace st = new StackTrace(ex, true);
             }
@@ -31,7 +31,7 @@ namespace f_footmark {
         // ヘルプクリック時の処理
         private void toolStripHelp_Click(object sender, EventArgs e) {
             try {
-                clsWinAPI.PostMessage(MainForm.hMainForm, 273u, 100u, 100u);
+                clsWinAPI.PostMessage(MainForm.hMainForm, clsWinAPI.WM_COMMAND, 100u, MainForm.HELP_KEYINDEX_FOLDER_LIST);
             } catch (Exception ex) {
                 StackTrace st = new StackTrace(ex, true);
             }
@@ -445,7 +445,7 @@ namespace f_footmark {
                         // The info window is updated only when it is showing this same dialog.
                         if (frmProgramInfo.hDialog == frmFolderList.folderListManager[nPos].hDialog) {
                             frmProgramInfo.sStatus = StatusBarLabel.Text;
-                            clsWinAPI.PostMessage(MainForm.fProgramInfo.Handle, 273u, 2u, 0u);
+                            clsWinAPI.PostMessage(MainForm.fProgramInfo.Handle, clsWinAPI.WM_COMMAND, 2u, 0u);
                         }
                     }
                 }

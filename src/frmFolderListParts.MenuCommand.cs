@@ -445,7 +445,7 @@ namespace f_footmark {
                         }
                         // WM_COMMAND 5001 is posted, not handled inline, so the relayout runs
                         // after the menu closes.
-                        clsWinAPI.PostMessage(Handle, 0x0111, 5001, IntPtr.Zero);
+                        clsWinAPI.PostMessage(Handle, clsWinAPI.WM_COMMAND, 5001, IntPtr.Zero);
                     }
                 }
                 //移動
@@ -601,7 +601,7 @@ namespace f_footmark {
                             // WM_COMMAND 30 with this handle.
                             lstFolderList.VirtualMode = false;
                             lstFolderList.Items.Clear();
-                            clsWinAPI.PostMessage(Program.hFolderList, 0x0111, 30, Handle);
+                            clsWinAPI.PostMessage(Program.hFolderList, clsWinAPI.WM_COMMAND, 30, Handle);
                         }
                         else {
                             // Cancel returns without refreshing the context menu.
@@ -615,7 +615,7 @@ namespace f_footmark {
                 }
                 //ヘルプ
                 else if (sMenuText.CompareTo("ヘルプ(&H)") == 0) {
-                    clsWinAPI.PostMessage(MainForm.hMainForm, 0x0111, 100, 100);
+                    clsWinAPI.PostMessage(MainForm.hMainForm, clsWinAPI.WM_COMMAND, 100, MainForm.HELP_KEYINDEX_FOLDER_LIST);
                 }
                 //閉じる
                 else if (sMenuText.CompareTo("閉じる(&C)") == 0) {
@@ -624,7 +624,7 @@ namespace f_footmark {
                         bFormShow = false;
                         // WM_COMMAND 4200 is posted to this form to hide it after the menu has
                         // closed.
-                        clsWinAPI.PostMessage(Handle, 0x0111, 4200, IntPtr.Zero);
+                        clsWinAPI.PostMessage(Handle, clsWinAPI.WM_COMMAND, 4200, IntPtr.Zero);
                     }
                 }
                 //Enter
@@ -924,7 +924,7 @@ namespace f_footmark {
                         clsWinAPI.SetActiveWindow(frmFolderList.folderListManager[iIndex].hDialog);
                         bFormShow = true;
                         // Activates the dialog and posts WM_COMMAND 4100 to show this form.
-                        clsWinAPI.PostMessage(Handle, 0x0111, 4100, IntPtr.Zero);
+                        clsWinAPI.PostMessage(Handle, clsWinAPI.WM_COMMAND, 4100, IntPtr.Zero);
                     }
                 }
                 //閉じる
@@ -932,7 +932,7 @@ namespace f_footmark {
                     int iIndex = frmFolderList.SearchFolderListWnd(frmFolderList.folderListManager, IntPtr.Zero, IntPtr.Zero, Handle);
                     if (iIndex >= 0 && frmFolderList.folderListManager[iIndex].fFolderListParts != null) {
                         bFormShow = false;
-                        clsWinAPI.PostMessage(Handle, 0x0111, 4200, IntPtr.Zero);
+                        clsWinAPI.PostMessage(Handle, clsWinAPI.WM_COMMAND, 4200, IntPtr.Zero);
                     }
                 }
                 //すべての列の幅を初期状態に戻す

@@ -376,13 +376,13 @@ namespace f_footmark {
                     } else {
                         Program.settingData.nWebUpdateCheck = 2;                                                                            // 確認しない
                     }
-                    clsWinAPI.PostMessage(MainForm.hWebUpdateCheck, 0x0111, 0, 0);                                                        // 最新バージョン確認へ WM_COMMAND を送る
+                    clsWinAPI.PostMessage(MainForm.hWebUpdateCheck, clsWinAPI.WM_COMMAND, 0, 0);                                                        // 最新バージョン確認へ WM_COMMAND を送る
                     // 設定情報の保存
                     if (Program.hFolderList != IntPtr.Zero) {
                         if (clsSettingData.Save(Program.settingData) == false) {
                             System.Windows.Forms.MessageBox.Show("設定情報の保存に失敗しました。", "フォルダの足あと", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);    // 設定情報の保存に失敗しました。
                         }
-                        clsWinAPI.PostMessage(Program.hFolderList, 0x0111, 40, 0);                                                        // フォルダ一覧へ WM_COMMAND を送る
+                        clsWinAPI.PostMessage(Program.hFolderList, clsWinAPI.WM_COMMAND, 40, 0);                                                        // フォルダ一覧へ WM_COMMAND を送る
                     }
                 }
             } catch (System.Exception) {

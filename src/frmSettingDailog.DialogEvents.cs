@@ -888,7 +888,7 @@ namespace f_footmark
 				}
 
 				// ヘルプメッセージ表示要求
-				clsWinAPI.PostMessage(MainForm.hMainForm, 273u, 100u, (uint)nTag);
+				clsWinAPI.PostMessage(MainForm.hMainForm, clsWinAPI.WM_COMMAND, 100u, (uint)nTag);
 
 				// The message is posted, not sent, so this returns without waiting for the main
 				// form to show help.

@@ -21,7 +21,7 @@ namespace f_footmark
                 base.WndProc(ref msg);
 
                 //WM_COMMAND メッセージ
-                if (msg.Msg == 273)
+                if (msg.Msg == clsWinAPI.WM_COMMAND)
                 {
                     // The command id arrives in WParam; 3 refreshes the update status, 4 opens the
                     // editor for one program and 5 adds a URL rule. Any other value is ignored.
