@@ -854,12 +854,12 @@ namespace f_footmark
 
 						if(sHelpHtmlFile.Length == 0)
 						{
-							Help.ShowHelp(this, "f_footmark.chm");
+							Help.ShowHelp(this, Program.HELP_FILE_NAME);
 						}
 						else
 						{
 							Help.ShowHelp(this, 
-								"f_footmark.chm", 
+								Program.HELP_FILE_NAME, 
 								sHelpHtmlFile);
 						}
 					}
@@ -912,8 +912,7 @@ namespace f_footmark
 						// launch. The executable path is built from the folder that holds this
 						// program's executable. If Process.Start throws, the catch discards the
 						// exception.
-						string sCurDir = Application.StartupPath;
-						System.Diagnostics.Process.Start(sCurDir + Path.DirectorySeparatorChar + "f_footmark_x64.exe");
+						System.Diagnostics.Process.Start(Application.StartupPath + Path.DirectorySeparatorChar + Program.X64_EXE_NAME);
 					}
 					else if((int)msg.WParam == 90000)
 					{
