@@ -11,7 +11,7 @@ namespace f_footmark.Tests
 
         static frmFolderList fHost;
 
-        // Fresh settings, one tracked dialog (hDialog 1234) without a list window, and the hidden host window.
+        // 初期設定、一覧ウィンドウのない監視中のダイアログ1件 (hDialog 1234) と、表示しないホストウィンドウ
         static frmFolderList Setup()
         {
             Assert.True(Program.InitSettingData(ref Program.settingData));
@@ -82,7 +82,7 @@ namespace f_footmark.Tests
             Assert.True(f.UpdateDialogInfo(f.Handle, Payload(13, 1234, PRG, @"D:\work")));
             Assert.Empty(Program.settingData.FolderHistory);
 
-            // bad payloads and dialogs that are not tracked change nothing
+            // 不正な通知や監視していないダイアログの通知は何も変えない
             Program.settingData.bLearnHistory = true;
             Assert.False(f.UpdateDialogInfo(f.Handle, "13\t1234\tD:\\work"));
             Assert.False(f.UpdateDialogInfo(f.Handle, Payload(13, 999, PRG, @"D:\work")));
