@@ -595,6 +595,9 @@ namespace f_footmark
             }
         }
 
+        /// <summary>
+        /// 退避したファイル (.$$$) を元のファイル名に戻す
+        /// </summary>
         private static void RestoreBackupFile(string sPath)
         {
             try
