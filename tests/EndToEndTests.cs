@@ -228,7 +228,7 @@ namespace f_footmark.Tests
 			});
 			string sLog = Run(sHome, Open(5001, EDITOR, sHome) +
 				Dll(13, 5001, EDITOR, sWork) + "key 0x0d\n" + Dll(1, 5001, EDITOR, sDocs) + Close(5001, EDITOR) +
-				Open(5011, EDITOR, sHome) + "sleep 1500\nkey 0x31 ctrl\nkey 0x32 alt\n" + "post main 0x111 100 270\nmark recorded\nsleep 8000\n", SecondStartOpen);
+				Open(5011, EDITOR, sHome) + "sleep 2500\nkey 0x31 ctrl\nkey 0x32 alt\n" + "post main 0x111 100 270\nmark recorded\nsleep 8000\n", SecondStartOpen);
 
 			// 2つ目のダイアログの一覧の1番目 (最新の履歴) へ移動を指示した
 			Assert.Contains("SendMessage 0x1393 0x8003 0 0 shm=" + sDocs + "\n", sLog);
