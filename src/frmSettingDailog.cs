@@ -426,18 +426,18 @@ namespace f_footmark
 
         #region 唯一のインスタンスを返す静的メソッド
         /// <summary>
-        /// One dialog instance is created eagerly when the class is first touched; Instance()
-        /// replaces it only after the old one has been disposed, so at most one live dialog exists
-        /// at a time.
+        /// The dialog instance is created by the first Instance() call, after every static field
+        /// that its constructor reads; Instance() replaces it only after the old one has been
+        /// disposed, so at most one live dialog exists at a time.
         /// </summary>
-        private static frmSettingDailog instance = new frmSettingDailog();
+        private static frmSettingDailog instance = null;
         // singletonはC#2.0ではstaticを使うようです。
 
         public static frmSettingDailog Instance() {
             try {
                 // A closed modeless form is disposed and cannot be shown again, so a fresh one
                 // must be built here rather than reusing the old object.
-                if (instance.IsDisposed) {
+                if (instance == null || instance.IsDisposed) {
                     instance = new frmSettingDailog();
                 }
                 else {

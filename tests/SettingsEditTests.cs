@@ -31,6 +31,7 @@ namespace f_footmark.Tests
                 frmFolderList.nIconFolderIndex = Enumerable.Range(n, 8).ToArray();
                 frmFolderList.nFavoriteIconIndex = Enumerable.Range(n, 8).ToArray();
             }
+            if (Program.settingData.nToolbarButton == null) Program.InitSettingData(ref Program.settingData);   // 設定画面は読み込んだ設定で開く
             dlg = frmSettingDailog.Instance();
         }
 

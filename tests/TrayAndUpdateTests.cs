@@ -230,6 +230,30 @@ namespace f_footmark.Tests
 		}
 
 		[Fact]
+		public void SettingsFromTheTrayMenuShowTheSavedSettingsTheFirstTime()
+		{
+			OnUi(() =>
+			{
+				InitSettings(Program.WEB_UPDATE_CHECK_IGNORE);
+				MainForm fMain = new MainForm(new string[0]);
+				try
+				{
+					// 起動後はじめての「設定(&S)...」でも、設定のツールバーのボタン構成 (と末尾の追加位置) を読み込んで開く
+					Get<ToolStripMenuItem>(typeof(MainForm), null, "menuItemSetting").PerformClick();
+					Form f = Application.OpenForms["frmSettingDailog"];
+					Assert.True(f.Visible);
+					Assert.Equal(Program.settingData.nToolbarButton.Length + 1, Get<ListBox>(typeof(frmSettingDailog), f, "lstToolbarDest").Items.Count);
+					Assert.True(Get<Button>(typeof(frmSettingDailog), f, "btnOK").Enabled);
+					f.Close();
+				}
+				finally
+				{
+					fMain.Dispose();
+				}
+			});
+		}
+
+		[Fact]
 		public void TrayMenuListsHistoryAndFavouritesAndOpensThemInExplorer()
 		{
 			OnUi(() =>
