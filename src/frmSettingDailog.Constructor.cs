@@ -1056,11 +1056,15 @@ namespace f_footmark
 
 				btnApply.Enabled = false;
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
-				// Any failure during loading ends the constructor quietly, leaving the remaining
-				// sections at their designer defaults.
+				// Any failure during loading leaves the remaining sections at their designer
+				// defaults, so OK and Apply are disabled: saving them would overwrite the settings.
 				StackTrace st = new StackTrace();
+				this.ResumeLayout(false);
+				btnOK.Enabled = false;
+				btnApply.Enabled = false;
+				MessageBox.Show("設定情報の読み込みに失敗しました。" + Environment.NewLine + ex.Message, "フォルダの足あと 設定", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 	}

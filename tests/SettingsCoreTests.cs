@@ -162,6 +162,15 @@ namespace f_footmark.Tests
                 Assert.False(dlg.IsDisposed);
                 dlg.Close();
                 Assert.Equal(25, Program.settingData.nIntervalTime);
+
+                // 読み込めない値 (位置 X が範囲外): 読込失敗を伝え、途中まで読んだ値は OK で反映できない
+                Program.settingData.nDialogPosX = -1;
+                dlg = frmSettingDailog.Instance();
+                dlg.Show();
+                Assert.Contains("読み込みに失敗", ans.Texts.Last());
+                F<Button>(dlg, "btnOK").PerformClick();
+                Assert.False(dlg.IsDisposed);
+                dlg.Close();
             }
         }
 
