@@ -677,14 +677,13 @@ namespace f_footmark
                             }
                             if (Program.settingData.bToolTipView)
                             {
-                                // A new ToolTip is created on every refresh; the previous one is
-                                // disposed only when the text has changed.
+                                // A new ToolTip replaces the previous one only when the text has
+                                // changed; the previous one is disposed then, and otherwise reused.
                                 if (sBeforeToolTipText.CompareTo(sToolTipText) != 0)
                                 {
                                     toolTipFolderList.Dispose();
-                                    toolTipFolderList = null;
+                                    toolTipFolderList = new ToolTip(this.components);
                                 }
-                                toolTipFolderList = new ToolTip();
                                 toolTipFolderList.InitialDelay = 500;
                                 toolTipFolderList.ShowAlways = true;
                                 toolTipFolderList.SetToolTip(this.lstFolderList, sToolTipText);

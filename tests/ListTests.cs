@@ -428,5 +428,26 @@ namespace f_footmark.Tests
 			Assert.True(cbPopup.Visible);
 			f.Hide();
 		}
+
+		[Fact]
+		public void HoverTooltipIsReusedWhenThePointerReturnsToTheSameItem()
+		{
+			// 項目 → 空白 → 同じ項目: ツールチップは前のものを使うか、前のものを破棄する (残し続けない)
+			frmFolderListParts f = CreateList(0);
+			frmFolderList.cacheFolderList[0].sfGroup = new frmFolderList.SelectFolderGroupList[0];
+			frmFolderList.cacheFolderList[0].sflData[0].sUrlString = "";
+			FieldInfo fiTip = typeof(frmFolderListParts).GetField("toolTipFolderList", BindingFlags.NonPublic | BindingFlags.Instance);
+			MethodInfo miMove = typeof(frmFolderListParts).GetMethod("lstFolderList_MouseMove", BindingFlags.NonPublic | BindingFlags.Instance);
+			Rectangle rc = f.lstFolderList.Items[0].Bounds;
+			Action<int, int> move = (x, y) => miMove.Invoke(f, new object[] { f.lstFolderList, new MouseEventArgs(MouseButtons.None, 0, x, y, 0) });
+			move(rc.X + 5, rc.Y + rc.Height / 2);
+			ToolTip tip = (ToolTip)fiTip.GetValue(f);
+			bool bDisposed = false;
+			tip.Disposed += (s, e) => bDisposed = true;
+			move(rc.X + 5, f.lstFolderList.ClientSize.Height - 2);
+			move(rc.X + 5, rc.Y + rc.Height / 2);
+			Assert.True(bDisposed || tip == fiTip.GetValue(f));
+			f.Hide();
+		}
 	}
 }
